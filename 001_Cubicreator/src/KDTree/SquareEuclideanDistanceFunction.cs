@@ -1,0 +1,49 @@
+using System;
+
+namespace KDTree
+{
+    /// <summary>
+    /// Distance returns the Euclidean distance with the square root taken. DistanceToRectangle
+    /// returns the squared distance.
+    /// </summary>
+    public class SquareEuclideanDistanceFunction : DistanceFunctions
+    {
+        /// <summary>
+        /// Only the first p1.Length coordinates are compared, so p2 must have at least that many.
+        /// </summary>
+        public double Distance(double[] p1, double[] p2)
+        {
+            double dist = 0.0d;
+            for (int i = 0; i < p1.Length; ++i)
+            {
+                double d = (p1[i] - p2[i]);
+                dist += (d * d);
+            }
+            return Math.Sqrt(dist);
+        }
+
+        /// <summary>
+        /// On each axis the gap is 0 inside [min, max], otherwise the distance to the nearer face.
+        /// Example: point (5,0) against box x 0..3, y -1..1 gives 4.
+        /// </summary>
+        public double DistanceToRectangle(double[] point, double[] min, double[] max)
+        {
+            double dist = 0.0d;
+            double d = 0.0d;
+            for (int i = 0; i < point.Length; ++i)
+            {
+                d = 0.0d;
+                if (point[i] > max[i])
+                {
+                    d = point[i] - max[i];
+                }
+                else if (point[i] < min[i])
+                {
+                    d = point[i] - min[i];
+                }
+                dist += (d * d);
+            }
+            return dist;
+        }
+    }
+}

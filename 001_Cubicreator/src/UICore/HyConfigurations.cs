@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+using Cubicreator.ThirdParty.Util;
+
+namespace Cubicreator.UICore
+{
+}
