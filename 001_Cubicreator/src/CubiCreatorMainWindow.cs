@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using System.Net;
 using Cubicreator.Engine3D;
 using Cubicreator.Engine3D.Model3D;
-using Velvovik.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Cubicreator.ThirdParty.Platform;
 using Cubicreator.UICore;
 using Cubicreator.UIs.UIComponents;
@@ -1576,7 +1576,7 @@ namespace Cubicreator
             this.m_FileOpenDialog = new System.Windows.Forms.OpenFileDialog();
             this.m_Timer = new System.Windows.Forms.Timer(this.components);
             this.m_ToolStrip = new HyToolStrip();
-            this.m_DockPanel = new Velvovik.WinFormsUI.Docking.DockPanel();
+            this.m_DockPanel = new WeifenLuo.WinFormsUI.Docking.DockPanel();
             this.m_DrawingPanel = new HyFloatingPanel();
             this.SuspendLayout();
             // 

@@ -10,7 +10,6 @@ using Cubicreator.ThirdParty.Platform;
 using Cubicreator.UICore;
 using Cubicreator.UIs;
 
-using Cubicreator.UICore.Device;
 using RemoteMessage = Cubicreator.UIs.RemoteMessage;
 
 namespace Cubicreator

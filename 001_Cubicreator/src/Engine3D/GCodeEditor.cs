@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 
 using Cubicreator.ThirdParty.GCode;
-using Cubicreator.UICore.HyCanvas;
 using Cubicreator.UICore;
 using Cubicreator.ThirdParty;
 using Cubicreator.ThirdParty.Util;
-using Cubicreator.UIs.HyTimeline;
 
 namespace Cubicreator.Engine3D
 {

@@ -1,4 +1,3 @@
-using Cubicreator.BaseForm;
 using Cubicreator.Engine3D;
 using System;
 using System.Collections.Generic;

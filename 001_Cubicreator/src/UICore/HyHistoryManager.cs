@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Cubicreator.Engine3D;
 using Cubicreator.Engine3D.Model3D;
-using Cubicreator.Engine3D.Physics;
 using Cubicreator.Engine3D.Model3D.ModelTemplate3D;
 
 namespace Cubicreator.UICore

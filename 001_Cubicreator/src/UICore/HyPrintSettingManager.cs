@@ -9,7 +9,6 @@ using OpenTK.Platform;
 using Cubicreator.ThirdParty.Platform;
 using Cubicreator.ThirdParty.Util;
 using Cubicreator.Engine3D.Model3D;
-using Cubicreator.Engine3D.GraphicsBase;
 
 namespace Cubicreator.UICore
 {

@@ -7,7 +7,6 @@ using System.IO;
 using System.ComponentModel;
 using System.Windows.Forms.VisualStyles;
 using Cubicreator.ThirdParty;
-using Cubicreator.ThirdParty.Slice;
 using Cubicreator.UICore;
 using Cubicreator.Engine3D;
 using Cubicreator.ThirdParty.Platform;

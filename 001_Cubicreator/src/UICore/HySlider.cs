@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Cubicreator.UIs;
-using Cubicreator.Resources;
 
 namespace Cubicreator.UICore
 {

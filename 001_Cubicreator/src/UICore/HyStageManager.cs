@@ -4,11 +4,8 @@ using System.Linq;
 using Cubicreator.Engine3D;
 using Cubicreator.Engine3D.Model3D;
 using Cubicreator.Engine3D.Model3D.ModelTemplate3D;
-using Cubicreator.Resources;
 using OpenTK;
 using Velvovik.WinFormsUI.Profile;
-using Cubicreator.Device;
-using Velvovik.Tool;
 
 namespace Cubicreator.UICore
 {

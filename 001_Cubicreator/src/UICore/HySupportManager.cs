@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Cubicreator.Engine3D;
 using Cubicreator.Engine3D.Model3D;
 using Cubicreator.Engine3D.Model3D.ModelTemplate3D;
-using Cubicreator.Engine3D.Model3D.ThinFilm;
 using Cubicreator.Properties;
 using Velvovik.WinFormsUI.Profile;
 using OpenTK;

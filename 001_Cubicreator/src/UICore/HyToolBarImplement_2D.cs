@@ -8,7 +8,6 @@ using Cubicreator.Engine3D;
 using Cubicreator.Engine3D.Model3D;
 using Cubicreator.UIs;
 using Cubicreator.UIs.UIComponents;
-using Cubicreator.UIs.Components;
 
 using Velvovik.WinFormsUI.Profile;
 using Cubicreator.ThirdParty.Platform;

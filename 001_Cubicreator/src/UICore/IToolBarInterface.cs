@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Velvovik;
-using Velvovik.WinFormsUI.Theme;
 using Cubicreator.Engine3D.Model3D;
 using Cubicreator.UICore;
 

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Velvovik.WinFormsUI.Profile;
-using Velvovik.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace Cubicreator.UIs
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Cubicreator.UIs.UIComponents;
 using Velvovik.WinFormsUI.Profile;
 using Cubicreator.UICore;
-using Cubicreator.UIs.HyUICommon;
 
 
 namespace Cubicreator.UIs

@@ -117,8 +117,8 @@ namespace Cubicreator.UIs
             this.Controls.Add(this.m_Content);
             this.Controls.Add(this.m_PreviewProperty);
             this.Controls.Add(this.m_ListProperty);
-            this.DockAreas = ((Velvovik.WinFormsUI.Docking.DockAreas)(((Velvovik.WinFormsUI.Docking.DockAreas.Float | Velvovik.WinFormsUI.Docking.DockAreas.DockLeft) 
-            | Velvovik.WinFormsUI.Docking.DockAreas.DockRight)));
+            this.DockAreas = ((WeifenLuo.WinFormsUI.Docking.DockAreas)(((WeifenLuo.WinFormsUI.Docking.DockAreas.Float | WeifenLuo.WinFormsUI.Docking.DockAreas.DockLeft) 
+            | WeifenLuo.WinFormsUI.Docking.DockAreas.DockRight)));
             this.Font = new System.Drawing.Font("Gulim", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -9,7 +9,7 @@ using Cubicreator.Engine3D.Model3D.ModelTemplate3D;
 using Cubicreator.UICore;
 using Cubicreator.UIs.UIComponents;
 
-using Velvovik.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Velvovik.WinFormsUI.Profile;
 
 namespace Cubicreator.UIs

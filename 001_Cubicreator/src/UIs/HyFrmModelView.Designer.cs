@@ -25,7 +25,7 @@ namespace Cubicreator.UIs
             this.ClientSize = new System.Drawing.Size(371, 1026);
             this.CloseButton = false;
             this.CloseButtonVisible = false;
-            this.DockAreas = Velvovik.WinFormsUI.Docking.DockAreas.Document;
+            this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Document;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
             this.Name = "HyFrmModelView";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.On_FormClosed);

@@ -9,7 +9,7 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 
-using Velvovik.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Velvovik.WinFormsUI.Profile;
 
 using Cubicreator.ThirdParty.Util;

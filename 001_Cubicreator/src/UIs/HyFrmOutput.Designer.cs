@@ -10,7 +10,7 @@ using Cubicreator.UIs.UIComponents;
 
 namespace Cubicreator.UIs
 {
-    public class HyFrmOutput : Velvovik.WinFormsUI.Docking.DockContent, IHyFormEditor
+    public class HyFrmOutput : WeifenLuo.WinFormsUI.Docking.DockContent, IHyFormEditor
     {
         static int MAX_LOG_FILE_COUNT = 20;
         static string LOG_FILE = "";
@@ -406,7 +406,7 @@ namespace Cubicreator.UIs
             this.CloseButtonVisible = false;
             this.Controls.Add(this.m_OutRichTextBox);
             this.Controls.Add(this.panel1);
-            this.DockAreas = Velvovik.WinFormsUI.Docking.DockAreas.Float | Velvovik.WinFormsUI.Docking.DockAreas.DockLeft | Velvovik.WinFormsUI.Docking.DockAreas.DockRight | Velvovik.WinFormsUI.Docking.DockAreas.DockTop | Velvovik.WinFormsUI.Docking.DockAreas.DockBottom;
+            this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Float | WeifenLuo.WinFormsUI.Docking.DockAreas.DockLeft | WeifenLuo.WinFormsUI.Docking.DockAreas.DockRight | WeifenLuo.WinFormsUI.Docking.DockAreas.DockTop | WeifenLuo.WinFormsUI.Docking.DockAreas.DockBottom;
             this.Font = new System.Drawing.Font("Gulim", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
             this.Name = "HyFrmOutput";
             this.Text = "HyFrmOutput";

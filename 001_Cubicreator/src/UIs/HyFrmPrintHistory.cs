@@ -6,23 +6,10 @@ using System.Windows.Forms;
 using Cubicreator.UICore;
 using Cubicreator.UIs.UIComponents;
 using Velvovik.WinFormsUI.Profile;
-using Cubicreator.UICore.StandardItem;
-using Cubicreator.ThirdParty.DataManager;
-using Cubicreator.UICore.Dependency;
 using System.Reflection;
-using Cubicreator.ThirdParty.DataManager.DataExchange;
-using Cubicreator.ThirdParty.Util.DataConverter.Interface;
-using Cubicreator.ThirdParty.Util.DataConverter.Implementation;
 using Cubicreator.ThirdParty.Platform;
-using Cubicreator.UIs.CustomControl;
-using Cubicreator.DataServices;
-using Cubicreator.DataServices.RabbitMQ;
-using Cubicreator.BusinessServices.HyDataServices.Interface;
-using Cubicreator.BusinessServices.HyDataServices.Implementation;
 using Cubicreator.ThirdParty.Util;
 using System.Data.SqlClient;
-using Cubicreator.BusinessServices;
-using Cubicreator.UIs.Config;
 
 namespace Cubicreator.UIs
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Velvovik.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Velvovik.WinFormsUI.Profile;
 using Cubicreator.ThirdParty.Platform;
 using Cubicreator.ThirdParty.Util;
@@ -518,7 +518,7 @@ namespace Cubicreator.UIs
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(975, 269);
 			this.Controls.Add(this.TemperaturePanel);
-			this.DockAreas = Velvovik.WinFormsUI.Docking.DockAreas.Float | Velvovik.WinFormsUI.Docking.DockAreas.DockTop | Velvovik.WinFormsUI.Docking.DockAreas.DockBottom;
+			this.DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Float | WeifenLuo.WinFormsUI.Docking.DockAreas.DockTop | WeifenLuo.WinFormsUI.Docking.DockAreas.DockBottom;
 			this.Font = new System.Drawing.Font("Gulim", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
 			this.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
 			this.Name = "HyFrmPrintMonitor";

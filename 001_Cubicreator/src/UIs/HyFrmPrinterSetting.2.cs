@@ -2,84 +2,13 @@ using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using Cubicreator.CustomControls;
-using Cubicreator.Install;
-using Cubicreator.ThirdParty.Velvovik.UI.VUIKit;
 using Cubicreator.ThirdParty.Util;
 using Cubicreator.UICore;
-using Cubicreator.UIs.Properties;
-using Cubicreator.Util;
-using Velvovik.Desktop.DockingWindow;
-using SevenZip;
 
 namespace Cubicreator.UIs
 {
     public partial class HyFrmPrinterSetting : Form, IHyFormEditor
     {
-        private readonly System.Threading.Timer _myTimer;
-        private Control _ctrlTooltip;
-
-        private Label m_ToolTipTitle;
-        private TextBox Retraction_txtDistance;
-        private TextBox Retraction_txtMinimalExtrusion;
-        private TextBox Retraction_txtMinimalDistance;
-        private TextBox Raft_txtLineSpacing;
-        private TextBox Raft_txtMargin;
-        private TextBox Support_txtFillRate;
-        private TextBox Support_txtDistanceZ;
-        private TextBox Support_txtDistanceXY;
-        private TextBox Speed_txtRetraction;
-        private TextBox Speed_txtInfill;
-        private TextBox Speed_txtOuterWall;
-        private TextBox Speed_txtTravel;
-        private TextBox Speed_txtBottomLayer;
-        private TextBox Speed_txtInnerWall;
-        private TextBox Speed_txtPrint;
-        private TextBox Skirt_txtMinLength;
-        private TextBox Skirt_txtDistance;
-        private TextBox Skirt_txtLineCnt;
-        private TextBox Machine_txtNozzleSize;
-        private TextBox Cool_txtTurnonHeight;
-        private TextBox Raft_txtBrimLineCnt;
-        private TextBox Support_txtAngle;
-        private TextBox Cool_txtMaxSpeed;
-        private TextBox Cool_txtMinSpeed;
-        private RadioButton rdbPrintUser;
-        private ListBox m_ProfileList;
-        private TextBox Filament_txtBedTemperature;
-        private TextBox Filament_txtFlow;
-        private TextBox Filament_txtLeftTemperature;
-        private TextBox Filament_txtDiameter;
-        private TextBox Quality_txtWallthickness;
-        private TextBox Quality_txtSinkObject;
-        private TextBox Quality_txtBottomThickness;
-        private TextBox Quality_txtLayerHeight;
-        private TextBox Infill_txtOverlap;
-        private TextBox Infill_txtBtmCnt;
-        private TextBox Infill_txtTopCnt;
-        private TextBox Infill_txtRate;
-        private TextBox Cool_txtMinimalTime;
-        private TextBox Filament_txtChamberTemperature;
-
-        private Label m_ToolTipText;
-        private TextBox Raft_txtSpeed;
-        private TextBox Support_txtAngle_2;
-        private RadioButton radInfillNone_mini;
-        private RadioButton radInfillLite_mini;
-        private RadioButton radInfillMedium_mini;
-        private RadioButton radInfillSolid_mini;
-
-        private RadioButton radCool_User;
-        private RadioButton radCool_Fast;
-        private RadioButton radCool_Medium;
-        private RadioButton radCool_Low;
-        private RadioButton radInfillUser_mini;
-        private RadioButton radPrintSpeedUser_mini;
-        private TextBox Raft_Temperature;
-
-        public bool ValueChanged { get; set; }
-        public bool DirtyObjectSink { get; set; }
-
         /// <summary>
         /// Shared KeyUp handler for every numeric field in the dialog. It validates the text
         /// against the range in the control's Tag, colours the field, mirrors paired fields,

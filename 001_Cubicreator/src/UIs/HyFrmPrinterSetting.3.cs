@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using VelvoVik.Tools;
 using System.Windows.Forms;
 
 

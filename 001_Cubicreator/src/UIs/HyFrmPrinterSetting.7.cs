@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
 using System.Xml.Serialization;
-using Cubicreator.Core;
-using Cubicreator.DSP;
 using System.Drawing;
 
 using Cubicreator.UICore;

@@ -3,19 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Cubicreator.UICore;
-using Cubicreator.Core;
 using OpenTK;
-using FastColoredTextBoxNS;
 using System.Security.Cryptography;
 using System.Resources;
 using System.ComponentModel;
-using Cubicreator.UIControl;
-using Cubicreator.Manager;
-using CSScriptLibrary;
-using Cubicreator.Connections;
-using Cubicreator.Connections.USBLib;
-using Cubicreator.Connections.NetLib;
-using Cubicreator.Classes;
 
 namespace Cubicreator.UIs
 {

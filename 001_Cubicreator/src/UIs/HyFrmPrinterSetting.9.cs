@@ -1,12 +1,6 @@
 using System.IO.Ports;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using HyShare;
-using Velvovik.Tools.Arduino;
-using UICommon;
-using Velvovik.Tools.FileLibrary;
-using Velvovik.Tools.DB;
-using CSScriptLibrary;
 using Cubicreator.UICore;
 
 namespace Cubicreator.UIs

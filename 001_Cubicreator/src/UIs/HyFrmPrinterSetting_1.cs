@@ -13,7 +13,7 @@ namespace Cubicreator.UIs
 	{
 		private const string HY_FORM_EDITOR_NAME = "HyFrmPrinterSetting";
 
-		private Color HY_CYAN = Color.FromArgb(255, 39, 169, 224);
+		private static Color HY_CYAN = Color.FromArgb(255, 39, 169, 224);
 
 		private readonly System.Threading.Timer _myTimer;
 

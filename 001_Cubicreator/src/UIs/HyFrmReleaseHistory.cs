@@ -5,10 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Velvovik.WinFormsUI;
-using Velvovik.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 using Velvovik.WinFormsUI.Profile;
-using Velvovik.WinFormsUI.TextBox;
 using Cubicreator.UIs.UIComponents;
 using Cubicreator.UICore;
 #endregion

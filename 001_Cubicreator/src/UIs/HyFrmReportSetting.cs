@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using Velvovik;
 using Velvovik.WinFormsUI.Profile;
-using Velvovik.WinFormsUI.Document;
-using Velvovik.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
-using Cubicreator.UIHandlers;
 using Cubicreator.UICore;
 using Cubicreator.UIs.UIComponents;
 

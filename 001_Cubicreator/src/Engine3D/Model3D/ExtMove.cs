@@ -4,10 +4,7 @@ using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using OpenTK.Graphics;
 using Cubicreator.Engine3D.Model3D;
-using Cubicreator.Engine3D.Parameters;
 using System.Drawing.Imaging;
-using Cubicreator.Kernel.Parameters;
-using Cubicreator.Kernel.Engine3D;
 namespace Cubicreator.Engine3D.Model3D
 {
 		//自动外形移动过程类

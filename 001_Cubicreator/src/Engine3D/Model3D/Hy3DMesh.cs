@@ -1,4 +1,5 @@
 using OpenTK.Graphics.OpenGL;
+using Boolean = System.Boolean;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

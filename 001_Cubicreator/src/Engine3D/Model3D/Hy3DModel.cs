@@ -8,7 +8,6 @@ using System.IO;
 
 using System.Windows.Forms;
 using Cubicreator.Engine3D.MotionSystem;
-using Cubicreator.Engine3D.Loader;
 
 namespace Cubicreator.Engine3D.Model3D {
 	public class Hy3DModel : Hy3DNode {

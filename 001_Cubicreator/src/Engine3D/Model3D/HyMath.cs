@@ -5,9 +5,9 @@ namespace Cubicreator.Engine3D.Model3D
     using System.Drawing;
     using OpenTK;
     using OpenTK.Graphics.OpenGL;
+    using Boolean = System.Boolean;
     using Cubicreator.ThirdParty;
     using Cubicreator.ThirdParty.Util;
-    using ThirdParty.Model;
 
     class HyMath
     {

@@ -7,7 +7,6 @@ using Cubicreator.ThirdParty.Platform;
 using Cubicreator.ThirdParty.Util;
 using OpenTK;
 using Cubicreator.UICore;
-using Cubicreator.ThirdParty.View3D;
 
 namespace Cubicreator.Engine3D.Model3D
 {

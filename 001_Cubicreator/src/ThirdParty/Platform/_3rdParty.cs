@@ -304,9 +304,6 @@ namespace Cubicreator.ThirdParty.Platform
         QUERYASMINFO_FLAG_GETSIZE = 0x2
     }
 
-    public delegate void UsbPluggedEvent();
-    public delegate void UsbUnpluggedEvent();
-
     /// <summary>
     /// The values follow list order from WAIT = 0; the SD_ steps come after the general ones.
     /// </summary>

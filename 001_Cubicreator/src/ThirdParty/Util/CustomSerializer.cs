@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using OpenTK;
-using Cubicreator.UI.Render;
 
 namespace Cubicreator.ThirdParty.Util
 {

@@ -1,4 +1,3 @@
-using Cubicreator.Graphics.GraphicObjects;
 using Cubicreator.ThirdParty.Platform;
 using Cubicreator.UICore;
 

@@ -5,13 +5,12 @@ using System.Collections.Generic;
 
 using System.Drawing.Drawing2D;
 
-using Cubicreator.UIs.HyFrmPrintMonitor;
+using static Cubicreator.UIs.HyFrmPrintMonitor;
 
 using Cubicreator.Engine3D.Model3D;
 using Cubicreator.UIs;
 using Cubicreator.UICore;
 using Cubicreator.Engine3D;
-using Cubicreator.ThirdParty.IO.CompressedStreams;
 using Cubicreator.ThirdParty.Platform;
 
 namespace Cubicreator.ThirdParty.Util

@@ -8,9 +8,7 @@ using Cubicreator.UICore;
 using Cubicreator.UIs;
 using Cubicreator.Engine3D;
 using Cubicreator.Engine3D.Model3D;
-using Cubicreator.GCode;
 
-using Cubicreator.ThirdParty.SevenZ;
 using Cubicreator.ThirdParty.Platform;
 
 namespace Cubicreator.ThirdParty.Util

@@ -1,5 +1,4 @@
 using OpenTK.Graphics;
-using Velvovik.OpenTK;
 using System.Drawing;
 using Cubicreator.UIs.UIComponents;
 using System.Windows.Forms;

@@ -14,14 +14,6 @@ namespace Cubicreator.UIs.UIComponents
     using Velvovik.WinFormsUI.Profile;
     using Cubicreator.ThirdParty.Platform;
 
-    public delegate void ModelListVisibleChanged(HyTreeNode oNode);
-    /// <summary>
-    /// Receives the whole top-level collection rather than the clicked row.
-    /// </summary>
-    public delegate void ModelListSelectChanged(TreeNodeCollection oNodes);
-    public delegate void ModelListLockChanged(HyTreeNode oNode);
-    public delegate void ModelListPrintableChanged(HyTreeNode oNode);
-
     /// <summary>
     /// Owner-drawn model list built from 26-pixel columns: the expander at 0, the visibility icon
     /// at 26 (moved along per level), then the name out to the right edge. Every node must be a

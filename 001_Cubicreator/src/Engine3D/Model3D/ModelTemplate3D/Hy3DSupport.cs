@@ -5,9 +5,7 @@ using OpenTK;
 using OpenTK.Graphics;
 using System.Drawing;
 using OpenTK.Graphics.OpenGL;
-using Clipper;
 using Cubicreator.UICore;
-using Cubicreator.UICore.UI;
 using Cubicreator.Engine3D.Model3D.ModelTemplate3D;
 using HyDraw;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using KDTree;
-using Clipper;
 using OpenTK;
 using OpenTK.Graphics;
 using Cubicreator.Properties;
