@@ -1499,7 +1499,7 @@ namespace Cubicreator
                             case DBT_DEVNODES_CHANGED:
                                 {
                                     HyStatusButton connectStatus = HyToolBarManager.GetInstance().FindButton(HyButtonAction.STATE_COM_CONNECTION) as HyStatusButton;
-                                    if (connectStatus.SerialState == HyStatusButton.STATE_COM_PORT.CONNECTED)
+                                    if (connectStatus.SerialState == HyComStatusType.COM_STATUS_CONNECTED)
                                     {
                                         HyCommandManager.GetInstance().NotifyCommandAsync(this, HyCommandType.CMD_COMM_PORT_UNPLUGGED, false);
                                     }
@@ -1659,7 +1659,7 @@ namespace Cubicreator
             dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
             dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
             dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-            this.m_DockPanel.Skin = dockPanelSkin1;
+            this.m_DockPanel.Theme = new SkinTheme(dockPanelSkin1);
             this.m_DockPanel.TabIndex = 65;
             // 
             // m_DrawingPanel

@@ -8,6 +8,7 @@ using Velvovik.WinFormsUI.Profile;
 using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using Boolean = System.Boolean;
+using PixelFormat = OpenTK.Graphics.OpenGL.PixelFormat;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -1798,7 +1799,7 @@ namespace Cubicreator.Engine3D
                 return null;
             }
 
-            if (HyStatusManager.GetInstance().State != StateMode.NORMAL)
+            if (HyStatusManager.GetInstance().State != HyStatusManager.HyStatusState.STATE_IDLE)
             {
                 return new PickingInfo();
             }

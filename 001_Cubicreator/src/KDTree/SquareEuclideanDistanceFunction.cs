@@ -3,8 +3,8 @@ using System;
 namespace KDTree
 {
     /// <summary>
-    /// Distance returns the Euclidean distance with the square root taken. DistanceToRectangle
-    /// returns the squared distance.
+    /// Distance and DistanceToRectangle both return the squared Euclidean distance, so a KDTree
+    /// search can compare them.
     /// </summary>
     public class SquareEuclideanDistanceFunction : DistanceFunctions
     {
@@ -19,7 +19,7 @@ namespace KDTree
                 double d = (p1[i] - p2[i]);
                 dist += (d * d);
             }
-            return Math.Sqrt(dist);
+            return dist;
         }
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace Cubicreator.UICore
 
         // notify command with param arrays
         public void NotifyCommand(System.Object sender, HyCommandType eCommand
-            , System.Object[] arrParam)
+            , params System.Object[] arrParam)
         {
             HyHistoryManager.GetInstance().
                 AddHistory(sender, eCommand, arrParam);

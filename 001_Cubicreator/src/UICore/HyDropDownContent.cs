@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
+using Velvovik.WinFormsUI.Profile;
 
 namespace Cubicreator.UICore
 {

@@ -84,7 +84,7 @@ namespace Cubicreator.UICore
 			XSSFWorkbook oWorkbook;
 			XSSFSheet oSheet;
 			string strFile = string.Empty;
-			string strExe = Process.GetCurrentProcess().MainModule.FileName;
+			string strExe = System.Windows.Forms.Application.ExecutablePath;
 			string strFolder = Path.GetDirectoryName(strExe) + "\\Language\\";
 			if (HyLanguageType.HY_LANGUAGE_ENGLISH == m_CurrentLanguage)
 			{

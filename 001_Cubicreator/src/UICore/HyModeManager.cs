@@ -232,7 +232,7 @@ namespace Cubicreator.UICore
                     string strSliceWorkTarget = (string)arrArgs[2];
 
                     if (eResult == HySliceManager.GCodeParseResult.ALREADY_SLICED || 
-                        eResult == HySliceManager.GCodeParseResult.SUCCESS)
+                        eResult == HySliceManager.GCodeParseResult.PARSE_SUCCESS)
                     { 
                         // Only preview slices switch the view back; other targets return without
                         // updating any icon.

@@ -20,6 +20,11 @@ namespace Cubicreator.UICore
     public class HyPrintSettingManager
     {
         /// <summary>
+        /// Engine codes of the support structures ("Grid", "Line", "Connect Line").
+        /// </summary>
+        public enum SupportInfillType { GRID = 0, LINE, CONNECT_LINE }
+
+        /// <summary>
         /// These instance paths are built from the user's Personal folder when the object is
         /// constructed, and each ends with a backslash so file names can be appended directly.
         /// </summary>

@@ -514,7 +514,7 @@ namespace Cubicreator.UICore
 
                 // The merged mesh is written to the temp STL that the argument names as its
                 // source. It must be written before the engine starts.
-                ModelLoader.ExportSTL(m_TempPath, false, oMergeModel.Mesh.GetVertices());
+                ModelLoader.ExportSTL(m_TempPath, false, oMergeModel.Mesh.GetVertices(), null);
 
                 m_Argument = Slice_MakeArgument(posCenterX, posCenterY, m_TempPath, GCodePath, m_SliceWorkType, eDiviceType);
 

@@ -746,7 +746,7 @@ namespace Cubicreator.UICore
             // existing G-code file is reused.
             if (HySliceManager.GetInstance().IsDirtyGCode == true ||
                 (HySliceManager.GetInstance().SliceWorkType == HySliceManager.HySliceWorkType.SLICE_WORK_TYPE_SAVE &&
-                HyUSBSerialPrint.GetInstance().GetPrintingStatus() != _Printer_Status.IDLE && HyUSBSerialPrint.GetInstance().GetPrintingStatus() != _Printer_Status.UNKNOWN))
+                HyUSBSerialPrint.GetInstance().GetPrintingStatus() != _Printer_Status.IDLE && HyUSBSerialPrint.GetInstance().GetPrintingStatus() != _Printer_Status.NOT_CONNECTED))
             {
                 bAlreadySliced = HySliceManager.GetInstance().DoSlice_Sync(oWorker, oControl, strTarget, eDiviceType);
 

@@ -54,12 +54,11 @@ namespace Cubicreator.UICore
         /// </summary>
         public static float CalcAngleFromPickInfo(PickingInfo oPickInfo)
         {
-            // HitFace is used directly as an offset into the flat vertex array, and the nine
-            // floats after it are read as three XYZ vertices.
+            // HitFace is a face index: the face's nine floats are read as three XYZ vertices.
             float[] oVert = oPickInfo.Model.Mesh.GetVertices();
-            RHVector3 inVert0 = new RHVector3(oVert[oPickInfo.HitFace + 0], oVert[oPickInfo.HitFace + 1], oVert[oPickInfo.HitFace + 2]);
-            RHVector3 inVert1 = new RHVector3(oVert[oPickInfo.HitFace + 3], oVert[oPickInfo.HitFace + 4], oVert[oPickInfo.HitFace + 5]);
-            RHVector3 inVert2 = new RHVector3(oVert[oPickInfo.HitFace + 6], oVert[oPickInfo.HitFace + 7], oVert[oPickInfo.HitFace + 8]);
+            RHVector3 inVert0 = new RHVector3(oVert[oPickInfo.HitFace * 9 + 0], oVert[oPickInfo.HitFace * 9 + 1], oVert[oPickInfo.HitFace * 9 + 2]);
+            RHVector3 inVert1 = new RHVector3(oVert[oPickInfo.HitFace * 9 + 3], oVert[oPickInfo.HitFace * 9 + 4], oVert[oPickInfo.HitFace * 9 + 5]);
+            RHVector3 inVert2 = new RHVector3(oVert[oPickInfo.HitFace * 9 + 6], oVert[oPickInfo.HitFace * 9 + 7], oVert[oPickInfo.HitFace * 9 + 8]);
             RHVector3 oRefNormal = HyMath.CalcNormal(inVert0, inVert1, inVert2);
             // Yields null when the picked model is not a Hy3DPrintModel.
             RHVector3 baseNormal = Hy3DUtil.GenerateBaseNormal(oPickInfo.Model as Hy3DPrintModel, false);
@@ -301,7 +300,7 @@ namespace Cubicreator.UICore
                 return null;
             }
             List<Hy3DModel> list = new List<Hy3DModel>();
-            foreach (Hy3DModel child in oTarget.GetChildList())
+            foreach (Hy3DModel child in new List<Hy3DNode>(oTarget.GetChildList()))
             {
                 if (child is Hy3DSupport)
                 {

@@ -158,7 +158,7 @@ namespace Cubicreator.UICore
 
                     // For a 60 x 20 node, NORMAL orientation draws into 80 x 20 anchored at the
                     // node's left, so the extra 20 extends to the right only.
-                    if (parentNode.NodeOrientation == HyNodeOrientation.NORMAL)
+                    if (parentNode.NodeOrientation == HyNodeOrientation.Vertical)
                     {
                         //draw hight area
                         drawInfoSize = new SizeF(SizeF.Width + nIncreasedSize, SizeF.Height);

@@ -262,7 +262,7 @@ namespace Cubicreator.UICore
                 m_TooBarImplement.UpdateIcon(oPortPlugInIcon);
                 // Enabled state doubles as the connection indicator: enabled means a printer is
                 // connected, and UpdateLanguage picks the caption from it.
-                oPortPlugInIcon.Enable = HyUSBSerialPrint.GetInstance().GetPrinterStatus() == eHyPrinterStatus.DISCONNECTED?false : true;
+                oPortPlugInIcon.Enable = HyUSBSerialPrint.GetInstance().GetPrinterStatus() == _Printer_Status.NOT_CONNECTED?false : true;
                 oPortPlugInIcon.ButtonEventHandler += OnButtonEventHandled;
                 oPrintGroup.AddChild(oPortPlugInIcon);
                 m_DicButtons.Add(oPortPlugInIcon.ButtonAction, oPortPlugInIcon);
@@ -578,17 +578,17 @@ namespace Cubicreator.UICore
                     HyUSBSerialPrint.GetInstance().PrintPause();
                     break;
                 case HyButtonAction.PRINT_RESUME:
-                    HyUSBSerialPrint.GetInstance().PrintResume();
+                    HyUSBSerialPrint.GetInstance().PrintResume(false);
                     break;
                 case HyButtonAction.PRINT_STOP:
                 {
                     // Printers flagged NotSupportDirectStop are stopped at once with no
                     // confirmation; the rest ask first and stop only on Yes.
                     if (HyUSBSerialPrint.GetInstance().NotSupportDirectStop)
-                        HyUSBSerialPrint.GetInstance().PrintStop(force: true);
+                        HyUSBSerialPrint.GetInstance().PrintStop(true);
                     else
                         if (WinUtil.ShowMessageBoxParentReturnResult("Stop printing?", "Print Alert", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
-                            HyUSBSerialPrint.GetInstance().PrintStop(force: true);
+                            HyUSBSerialPrint.GetInstance().PrintStop(true);
                 }
                 break;
                 // The three camera toggles exclude each other: pressing one clears the other two

@@ -181,7 +181,7 @@ namespace Cubicreator.UICore
             
             switch (eTheme)
             {
-                case HyThemeType.BRIGHT : { strButtonStateDirectory = "theme_bright"; } break;
+                case HyThemeType.THEME_TYPE_BRIGHT : { strButtonStateDirectory = "theme_bright"; } break;
                 default                 : { strButtonStateDirectory = "theme_dark"; } break;
             }
             
@@ -303,10 +303,10 @@ namespace Cubicreator.UICore
             }
             else
             {
-                HyButtonAction eButtonAction = (HyPrintState.PrinterStatus.PRINTER_CONNECTED 
-                                                == HyUSBSerialPrint.GetInstance().GetPrinterStatus()) 
+                HyButtonAction eButtonAction = (_Printer_Status.NOT_CONNECTED 
+                                                != HyUSBSerialPrint.GetInstance().GetPrinterStatus()) 
                                              ? HyButtonAction.STATE_COM_CONNECTION
-                                             : HyButtonAction.STATE_COM_DISCONNECTION;
+                                             : HyButtonAction.STATE_DISCONNECTED;
                 
                 strActionStr = HyLanguageManager.GetInstance().GetText(eButtonAction.ToString());
             }

@@ -741,7 +741,7 @@ namespace Cubicreator.UIs
             // Replaces the designer's fixed back colour with the theme colour at load.
             this.BackColor = HyMiretoConstant.Theme.TOOL_WINDOW_BACK_COLOR;
 
-            HyStyle.SetFont(this);
+            HyStyle.SetFont(this, null);
 
             // Every load starts in the print layout.
             SetModelListState(HyModleState.MODEL_STATE_PRINT);

@@ -1080,7 +1080,7 @@ namespace Cubicreator.UIs
                 case HyCommandType.CMD_SUPPORT_BOTTOM_Y_CHANGED:
                     // The bottom offset is the new value minus the previous one. Example: 12 - 10
                     // moves the support bottom by 2.
-                    HySupportManager.GetInstance().UpdateSupport(m_Ctrl3D, (Hy3DSupport)arrArgs[0], eCommand, (float)arrArgs[1] - (float)arrArgs[2]);
+                    HySupportManager.GetInstance().UpdateSupport(m_Ctrl3D, (Hy3DSupport)arrArgs[0], eCommand, (float)arrArgs[2] - (float)arrArgs[1]);
                     break;
                 case HyCommandType.CMD_GCODE_SETDIRTY:
                     HySliceManager.GetInstance().SetDirtyGCode(m_Ctrl3D, true);

@@ -378,7 +378,7 @@ namespace Cubicreator.UIs
             this.m_OutRichTextBox.Paddings = new System.Windows.Forms.Padding(0);
             this.m_OutRichTextBox.ReadOnly = true;
             this.m_OutRichTextBox.SelectionColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(255)))));
-            this.m_OutRichTextBox.ServiceColors = ((FastColoredTextBoxNS.ServiceColors)(resources.GetObject("m_OutRichTextBox.ServiceColors")));
+            this.m_OutRichTextBox.ServiceColors = new FastColoredTextBoxNS.ServiceColors();
             this.m_OutRichTextBox.Size = new System.Drawing.Size(401, 376);
             this.m_OutRichTextBox.TabIndex = 6;
             this.m_OutRichTextBox.Zoom = 100;

@@ -285,7 +285,7 @@ namespace Cubicreator.UIs
 
             // Only the sort direction reaches the query. Whichever column header was clicked, rows
             // come back ordered the same way.
-            if (e.SortingOrder == ListViewSortOrder.DESCENDING)
+            if (e.SortingOrder == SortingOrder.Descending)
             {                
                 columnTable = HyDatabaseManager.GetInstance().LoadRecentHistory(m_nNumberOfRecordLimit, SQLSearchOrder.descending);
             }
@@ -370,7 +370,7 @@ namespace Cubicreator.UIs
         {
             bool isFoundAssembliesInGAC1 = false;
             bool isFoundAssembliesInGAC2 = false;
-            List<AssemblyName> IsntalledReportViewerDllGAC = WinUtil.GetInstalledVersions("Microsoft.ReportViewer");
+            List<AssemblyName> IsntalledReportViewerDllGAC = new List<AssemblyName>(WinUtil.GetInstalledVersions("Microsoft.ReportViewer"));
             foreach (AssemblyName asmName in IsntalledReportViewerDllGAC)
             {
                 if (asmName.Name.Equals("Microsoft.ReportViewer.Common"))

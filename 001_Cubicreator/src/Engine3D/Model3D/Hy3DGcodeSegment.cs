@@ -643,7 +643,7 @@ namespace Cubicreator.Engine3D.Model3D
 			{
 				// Per-vertex colours are cleared so the single model colour set below applies to
 				// plain lines.
-				if (RenderMode == PathRenderMode.LINE && VisualMode == GCodeVisualMode.NORMAL)
+				if (RenderMode == PathRenderMode.LINE && VisualMode == GCodeVisualMode.TYPE)
 				{
 					Model.Mesh.SetColors(null);
 				}

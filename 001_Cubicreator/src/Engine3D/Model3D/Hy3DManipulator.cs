@@ -50,7 +50,7 @@ namespace Cubicreator.Engine3D.Model3D
 
         bool mDirtyRSTransform = false;
 
-        public Hy3DManipulator(Cubicreator.Engine3D.Model3D.Hy3DControl context) : base(context, "manipulator", 0)
+        public Hy3DManipulator(Cubicreator.Engine3D.Hy3DControl context) : base(context, "manipulator", 0)
         {
             this.UseRSMatrix = true;
             InitManipulator();
@@ -748,7 +748,7 @@ namespace Cubicreator.Engine3D.Model3D
             this.mViewVector.Z = 0;
 
             OpenTK.Matrix4 rotZ = OpenTK.Matrix4.CreateRotationZ(HyMath.ToRadian(90));
-            OpenTK.Vector3 pos = OpenTK.Vector3.Transform(mViewVector.asVector3(), rotZ);
+            OpenTK.Vector3 pos = OpenTK.Vector3.TransformPosition(mViewVector.asVector3(), rotZ);
             mViewVector.Set(pos.X, pos.Y, pos.Z);
             mViewVector.NormalizeSafe();
         }

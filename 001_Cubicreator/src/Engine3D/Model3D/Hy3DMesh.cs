@@ -24,6 +24,7 @@ namespace Cubicreator.Engine3D.Model3D
         public const byte FLAG_TEXCOORD = 1 << 3;
         public const byte FLAG_INDEX = 1 << 4;
         public const byte FLAG_IDCOLOR = 1 << 5;
+        public const byte FLAG_ALL = FLAG_VERTEX | FLAG_NORMAL | FLAG_COLOR | FLAG_TEXCOORD | FLAG_INDEX | FLAG_IDCOLOR;
         protected float[] mVertices = null;
         protected float[] mNormals = null;
         protected float[] mFaceNormals = null;
@@ -61,7 +62,7 @@ namespace Cubicreator.Engine3D.Model3D
         COLOR_DOMAIN mColorDomain = COLOR_DOMAIN.MESH;
         bool mUseMaterial = true;
         // レンダリングモード
-        RenderingMode mRenderingMode = RenderingMode.Solid;
+        RenderingMode mRenderingMode = RenderingMode.Shaded;
         // 裏面を可視化するか否か
         bool mVisibleBackFace = false;
         /// <summary>

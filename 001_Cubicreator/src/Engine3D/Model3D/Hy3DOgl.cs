@@ -220,48 +220,48 @@ namespace Cubicreator.Engine3D.Model3D
 		{
 			// Turns mesh change flags into VBO dirty bits. After this the mesh flag is cleared,
 			// and the VBO bit stays set until UpdateVbo uploads that array.
-			if(IsSetFlag(Hy3DMesh.FLAG_VERTICES)) 
+			if(IsSetFlag(Hy3DMesh.FLAG_VERTEX)) 
 			{
-				ClearFlag(Hy3DMesh.FLAG_VERTICES);
+				ClearFlag(Hy3DMesh.FLAG_VERTEX);
 
 				SetVboFlag(VBO_FLAG_VERTEX);
 			}
 			
-			if(IsSetFlag(Hy3DMesh.FLAG_NORMALS)) 
+			if(IsSetFlag(Hy3DMesh.FLAG_NORMAL)) 
 			{
-				ClearFlag(Hy3DMesh.FLAG_NORMALS);
+				ClearFlag(Hy3DMesh.FLAG_NORMAL);
 
 				SetVboFlag(VBO_FLAG_NORMAL);
 			}
 			
-			if(IsSetFlag(Hy3DMesh.FLAG_COLORS)) 
+			if(IsSetFlag(Hy3DMesh.FLAG_COLOR)) 
 			{
-				ClearFlag(Hy3DMesh.FLAG_COLORS);
+				ClearFlag(Hy3DMesh.FLAG_COLOR);
 
 				SetVboFlag(VBO_FLAG_COLOR);
 			}
 
-			if(IsSetFlag(Hy3DMesh.FLAG_IDCOLORS))
+			if(IsSetFlag(Hy3DMesh.FLAG_IDCOLOR))
 			{
-				ClearFlag(Hy3DMesh.FLAG_IDCOLORS);
+				ClearFlag(Hy3DMesh.FLAG_IDCOLOR);
 
 				SetVboFlag(VBO_FLAG_IDCOLOR);
 			}
 
-			if(IsSetFlag(Hy3DMesh.FLAG_TEXTURE)) 
+			if(IsSetFlag(Hy3DMesh.FLAG_TEXCOORD)) 
 			{
-	  			ClearFlag(Hy3DMesh.FLAG_TEXTURE);
+	  			ClearFlag(Hy3DMesh.FLAG_TEXCOORD);
 
 				SetVboFlag(VBO_FLAG_TEXCOORD);
 			}
 			
-			if(IsSetFlag(Hy3DMesh.FLAG_INDICES)) 
+			if(IsSetFlag(Hy3DMesh.FLAG_INDEX)) 
 			{	
 				// With no indices the mesh flag is left set, so the index buffer is marked dirty
 				// only once indices exist.
 				if(mIndices != null && mIndices.Length > 0)
 				{	
-					ClearFlag(Hy3DMesh.FLAG_INDICES);
+					ClearFlag(Hy3DMesh.FLAG_INDEX);
 					
 					SetVboFlag(VBO_FLAG_INDEX);
 				}
@@ -313,7 +313,7 @@ namespace Cubicreator.Engine3D.Model3D
 
 			// Hard (flat) normals give every vertex of a face that face's normal, so shared
 			// vertices must be split apart.
-			if(NormalType == NORMAL_TYPE.HARD)
+			if(NormalType == NORMAL_TYPE.EDGE)
 			{
 				#region note for VBO
 /* 
@@ -810,7 +810,7 @@ VBO requires the sequence of vertices, normals..., array. (not for glBegin, glEn
 				int faceIndex = i * 3;
 				// HARD normals are stored one per face, so one normal is set for all three
 				// vertices.
-				if(NormalType == NORMAL_TYPE.HARD)
+				if(NormalType == NORMAL_TYPE.EDGE)
 				{
 					Vector3 normal = new Vector3( mNormals[faceIndex], 
 											      mNormals[faceIndex+1],

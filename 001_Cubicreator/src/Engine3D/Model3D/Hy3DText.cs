@@ -273,9 +273,9 @@ namespace Cubicreator.Engine3D.Model3D
 
             Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
             Brush brush = new SolidBrush(FontColor.AsColor());
-            Graphics g = Graphics.FromImage(bitmap);
-            g.Clear(mBgColor.AsColor());
-            g.DrawString(mDisplayedText, font, brush, new Rectangle(0, 0, width, height), StrFormat);
+            Graphics gBitmap = Graphics.FromImage(bitmap);
+            gBitmap.Clear(mBgColor.AsColor());
+            gBitmap.DrawString(mDisplayedText, font, brush, new Rectangle(0, 0, width, height), StrFormat);
             brush.Dispose();
             // Disposes a bitmap still waiting from an earlier change. A bitmap already handed to
             // the texture is not tracked here, because UpdateText cleared the reference.

@@ -154,13 +154,13 @@ namespace Cubicreator.Engine3D.Model3D
         public void _SetMagMinFilter(SCALE_FILTER mag, SCALE_FILTER min)
         {
             int magFilter = (int)TextureMagFilter.Nearest;
-            if (mag == SCALE_FILTER.LINEAR)
+            if (mag == SCALE_FILTER.Linear)
                 magFilter = (int)TextureMagFilter.Linear;
 
             // The min filter is given values from TextureMagFilter. Nearest and Linear have the
             // same numeric value in both enums.
             int minFilter = (int)TextureMagFilter.Nearest;
-            if (min == SCALE_FILTER.LINEAR)
+            if (min == SCALE_FILTER.Linear)
                 minFilter = (int)TextureMagFilter.Linear;
 
             // This sets the filters of whatever texture is bound now, so call it only after the

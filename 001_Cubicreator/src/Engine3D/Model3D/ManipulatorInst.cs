@@ -257,9 +257,6 @@ namespace Cubicreator.Engine3D.Model3D
 
             if (multiOrg)
             {
-                // Invert changes mOffset in place, so each scaling call with multiOrg flips its
-                // sign.
-                mOffset.Invert();
                 Matrix4 multiScaleMat = Matrix4.Scale(delta.X, delta.Y, delta.Z);
                 Matrix4 tMat = Matrix4.CreateTranslation(mOffset.asVector3());
                 multiScaleMat = Matrix4.Mult(tMat, multiScaleMat);
@@ -356,7 +353,7 @@ namespace Cubicreator.Engine3D.Model3D
         {
             Matrix4 rotMat = RotationMatrix;
 
-            Vector3 result = Vector3.Transform(v.asVector3(), rotMat);
+            Vector3 result = Vector3.TransformPosition(v.asVector3(), rotMat);
 
             return new RHVector3(result.X, result.Y, result.Z);
         }

@@ -447,7 +447,7 @@ string.Format("End of stream reached with {0} bytes left to read", left));
                             }
                             if ((s1.Length > 2) && (n == null))
                             {
-                                HyConvert.TryParse(s1[0], out nidx[idx]);
+                                HyConvert.TryParse(s1[2], out nidx[idx]);
 
                                 if (nidx[idx] < 0)
                                 {

@@ -227,7 +227,7 @@ namespace Cubicreator.ThirdParty.Platform
                         throw new Exception("GCode not found!");
 
                     //Once connect...
-                    if (m_Status == _Printer_Status.OFFLINE)
+                    if (m_Status == _Printer_Status.NOT_CONNECTED)
                         throw new Exception("Printer not connected!");
                     //Printer ready?
                     if (m_Status != _Printer_Status.IDLE)
@@ -1755,7 +1755,7 @@ namespace Cubicreator.ThirdParty.Platform
                     break;
                 case HyCommandType.CMD_QUBICREATOR_CLOSED:
                     if (m_Status != _Printer_Status.IDLE &&
-                        m_Status != _Printer_Status.OFFLINE)
+                        m_Status != _Printer_Status.NOT_CONNECTED)
                         PrintStop(true);
                     break;
                 case HyCommandType.CMD_FW_UPDATE_REQUEST:

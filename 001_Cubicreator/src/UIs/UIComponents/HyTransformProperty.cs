@@ -241,7 +241,7 @@ namespace Cubicreator.UIs.UIComponents
             case "udRotate_Z":
                 m_EditType = HyModelEditType.CMD_ROTATE_Z;
                 type = MANIPULATOR.ROTATION;
-                axis = AXIS.X;
+                axis = AXIS.Z;
                 break;
             case "udScale_X":
                 m_EditType = HyModelEditType.CMD_SCALE_X;
@@ -256,7 +256,7 @@ namespace Cubicreator.UIs.UIComponents
             case "udScale_Z":
                 m_EditType = HyModelEditType.CMD_SCALE_Z;
                 type = MANIPULATOR.SCALE;
-                axis = AXIS.X;
+                axis = AXIS.Z;
                 break;
             case "udWidth":
                 m_EditType = HyModelEditType.CMD_SIZE_X;
@@ -287,7 +287,7 @@ namespace Cubicreator.UIs.UIComponents
         }
 
         /// <summary>
-        /// Ends a drag. The end command carries AXIS.ALL when uniform scale is checked and
+        /// Ends a drag. The end command carries AXIS.XYZ when uniform scale is checked and
         /// AXIS.NONE otherwise. Clearing m_NumComponentUpdate means the next drag needs a new
         /// left-button value change first.
         /// </summary>
@@ -299,7 +299,7 @@ namespace Cubicreator.UIs.UIComponents
 
             HyCommandManager.GetInstance().NotifyCommand(
                 this, HyCommandType.CMD_MODEL_MANIPULATOR_END,
-                m_FrmModelList.GetSelectedModels(), (chkTransformUniformScale.Checked ? AXIS.ALL : AXIS.NONE)
+                m_FrmModelList.GetSelectedModels(), (chkTransformUniformScale.Checked ? AXIS.XYZ : AXIS.NONE)
                 );
         }
 

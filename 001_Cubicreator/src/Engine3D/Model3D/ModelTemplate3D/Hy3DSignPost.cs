@@ -160,7 +160,7 @@ namespace Cubicreator.Engine3D.Model3D.ModelTemplate3D
 
 			float hue = d * (max - absSpeed) / max;
 
-			return Cubicreator.Engine3D.Model3D.ModelTemplate3D.Hy3DUtil.HslToRgba(new Vector4(hue, 0.86f, 0.50f, 1));
+			return Cubicreator.Engine3D.Model3D.Hy3DUtil.HslToRgba(new Vector4(hue, 0.86f, 0.50f, 1));
 		}
 
 		public override Bitmap MakePlaneBitmap(int width, int height)

@@ -113,7 +113,7 @@ namespace Cubicreator.Engine3D.Model3D._3DUI
             {
                 Destroy();
             }
-            if (effect != AnimationEffect.NONE)
+            if (effect != AnimationEffect.NO_MOVE)
             {
                 // Registered after MoveToPosition, so it relies on the motion not completing
                 // synchronously inside that call.
