@@ -68,7 +68,7 @@ namespace Cubicreator.UICore
 		private HyLanguageManager()
 		{
 			string strDefault = HyLanguageType.HY_LANGUAGE_ENGLISH.ToString();
-			string strKey = Path.Combine(REGISTRY_ROOT, REGISTRY_KEY);
+			string strKey = REGISTRY_ROOT + "\\" + REGISTRY_KEY;
 			// Registry.GetValue returns null when the key is absent and the default only when the
 			// value is absent, so both cases fall back to English.
 			string strLanguage = (string)Registry.GetValue(strKey, REGISTRY_LANGUAGE_NAME, strDefault);

@@ -639,7 +639,7 @@ namespace Cubicreator.UIs
 
                 // A first token starting with 'S' is skipped, so every field is read one token
                 // later.
-                if ('S' == tempDatas[0][0])
+                if ('S' == tempDatas[0][0] || 'o' == tempDatas[0][0]) // also the "ok" of an M105 reply
                 {
                     nStartingIndex = 1;
                 }

@@ -5,9 +5,20 @@ namespace Velvovik.WinFormsUI.Properties
     {
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
 
+        private static readonly object saveLock = new object();
+
         public static Settings Default
         {
             get { return defaultInstance; }
+        }
+
+        /// <summary>The theme is saved from the splash thread and the main thread alike: one writer at a time.</summary>
+        public override void Save()
+        {
+            lock (saveLock)
+            {
+                base.Save();
+            }
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]

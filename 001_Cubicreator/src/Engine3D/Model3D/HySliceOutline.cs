@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -6,7 +5,6 @@ using System.IO;
 
 using OpenTK.Graphics.OpenGL;
 
-using Cubicreator.UICore;
 using Cubicreator.ThirdParty.Util;
 using Cubicreator.ThirdParty.Platform;
 

@@ -130,10 +130,8 @@ namespace Cubicreator.ThirdParty.Platform
                 this.DataBits = 8;
                 this.DtrEnable = false;
                 this.Parity = Parity.None;
-                this.ParityReplace = (byte)'?';
                 this.ReadBufferSize = 4096;
                 this.ReadTimeout = 50;
-                this.ReceivedBytesThreshold = 1;
                 this.RtsEnable = true;
                 this.StopBits = StopBits.One;
                 this.WriteBufferSize = 4096;

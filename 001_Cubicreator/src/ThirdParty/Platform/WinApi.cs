@@ -56,8 +56,7 @@ namespace Cubicreator.ThirdParty.Platform
 
         /// <summary>
         /// Writes key=value into the section, adding the key at the end of the section or a new
-        /// section at the end of the file (the file is created). A file that can't be written
-        /// (e.g. its folder is missing) is left as it is.
+        /// section at the end of the file (the file is created).
         /// </summary>
         public static void SetIni(string strFile, string strSection, string strKey, string strValue)
         {
@@ -78,8 +77,10 @@ namespace Cubicreator.ThirdParty.Platform
 
                     File.WriteAllLines(strFile, lines);
                 }
-                catch (IOException)
+                catch (Exception)
                 {
+                    // Like WritePrivateProfileString, a write that fails (no file name, missing
+                    // folder, no access) only leaves the file as it was.
                 }
             }
         }

@@ -99,11 +99,9 @@ namespace Cubicreator.ThirdParty.Util
 
                 m_PortControl.DtrEnable = false;
                 m_PortControl.Parity = Parity.None;
-                m_PortControl.ParityReplace = (byte)'?';
                 m_PortControl.ReadBufferSize = 4096;
 
                 m_PortControl.ReadTimeout = 50;
-                m_PortControl.ReceivedBytesThreshold = 1;
                 m_PortControl.RtsEnable = true;
                 m_PortControl.StopBits = StopBits.One;
                 m_PortControl.WriteBufferSize = 4096;
@@ -443,7 +441,7 @@ namespace Cubicreator.ThirdParty.Util
                         // becomes "com3". Port names are stored in lower case. A caption with no
                         // "(com" after its first character is not counted.
                         strComportIndex = queryObj["Caption"].ToString().ToLower();
-                        int nIndex = strComportIndex.LastIndexOf("(com");
+                        int nIndex = Math.Max(strComportIndex.LastIndexOf("(com"), strComportIndex.LastIndexOf("(/")); // or a device path on Linux
                         if (nIndex > 0)
                         {
                             strComportIndex = strComportIndex.Substring(nIndex + 1).Replace(")", "");
