@@ -234,9 +234,41 @@ namespace WeifenLuo.WinFormsUI.Docking
         {
             private static readonly DockState[] SIDES = { DockState.DockTopAutoHide, DockState.DockBottomAutoHide, DockState.DockLeftAutoHide, DockState.DockRightAutoHide };
 
+            private bool m_bHasTabs = true;
+
             public AutoHideStrip(DockPanel panel) : base(panel)
             {
                 SetStyle(ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+            }
+
+            /// <summary>
+            /// The strip spans the whole panel and relies on its Region to let the panes show through;
+            /// Mono does not clip child windows by Region, so the strip is hidden while it has no tabs.
+            /// </summary>
+            private void UpdateVisible()
+            {
+                bool bHasTabs = false;
+                foreach (DockState eSide in SIDES)
+                {
+                    bHasTabs |= GetPanes(eSide).Count > 0;
+                }
+                if (bHasTabs != m_bHasTabs)
+                {
+                    m_bHasTabs = bHasTabs;
+                    Visible = bHasTabs;
+                }
+            }
+
+            protected override void OnLayout(LayoutEventArgs levent)
+            {
+                base.OnLayout(levent);
+                UpdateVisible();
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                base.OnRefreshChanges();
+                UpdateVisible();
             }
 
             protected override int MeasureHeight()
