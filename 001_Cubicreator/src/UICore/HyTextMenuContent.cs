@@ -429,12 +429,25 @@ namespace Cubicreator.UICore
             }
         }
         /// <summary>
+        /// Mono's Items.Find(key, true) looks only below items whose own name matches, so the
+        /// menus' items are searched one level down here.
+        /// </summary>
+        private ToolStripItem[] FindItems(string strKey, bool bSearchAllChildren)
+        {
+            List<ToolStripItem> arrItems = new List<ToolStripItem>(m_MenuStrip.Items.Find(strKey, false));
+            foreach (ToolStripMenuItem tsMain in m_MenuStrip.Items)
+            {
+                if (bSearchAllChildren) arrItems.AddRange(tsMain.DropDownItems.Find(strKey, false));
+            }
+            return arrItems.ToArray();
+        }
+        /// <summary>
         /// This searches the whole menu tree and returns the first match, or null when there is
         /// none. Item names must be unique across all menus for this to find the intended one.
         /// </summary>
         internal ToolStripItem FindTextMenuItem(string _find)
         {
-            ToolStripItem[] tsMenuItem = m_MenuStrip.Items.Find(_find, true);
+            ToolStripItem[] tsMenuItem = FindItems(_find, true);
             if (tsMenuItem.Length > 0)
             {
                 return tsMenuItem[0];
@@ -642,7 +655,7 @@ namespace Cubicreator.UICore
         /// </summary>
         private void FindAndEnableTextMenu(string _find, bool _searchAllChildren, bool _setEnable)
         {
-            ToolStripItem[] tsMenuItem = m_MenuStrip.Items.Find(_find, _searchAllChildren);
+            ToolStripItem[] tsMenuItem = FindItems(_find, _searchAllChildren);
             if (tsMenuItem.Length > 0)
             {
                 tsMenuItem[0].Enabled = _setEnable;
@@ -785,7 +798,7 @@ namespace Cubicreator.UICore
                 WinApi.SetIni(PATH_RECENT, "recent", i.ToString(), m_RecentFiles[i - 1]);
             }
             WinApi.SetIni(PATH_RECENT, "recent", "cnt", m_RecentFiles.Count.ToString());
-            ToolStripItem[] tsMenuItem = m_MenuStrip.Items.Find(HyTextMenuFile.FILE_RECENT.ToString(), true);
+            ToolStripItem[] tsMenuItem = FindItems(HyTextMenuFile.FILE_RECENT.ToString(), true);
             if (tsMenuItem.Length > 0)
             {
                 ToolStripMenuItem menu = (ToolStripMenuItem)tsMenuItem[0];
@@ -845,7 +858,7 @@ namespace Cubicreator.UICore
                 }
                 WinApi.SetIni(PATH_RECENT, "recent", "cnt", m_RecentFiles.Count.ToString());
             }
-            ToolStripItem[] tsMenuItem = m_MenuStrip.Items.Find(HyTextMenuFile.FILE_RECENT.ToString(), true);
+            ToolStripItem[] tsMenuItem = FindItems(HyTextMenuFile.FILE_RECENT.ToString(), true);
             if (tsMenuItem.Length > 0)
             {
                 ToolStripMenuItem menu = (ToolStripMenuItem)tsMenuItem[0];

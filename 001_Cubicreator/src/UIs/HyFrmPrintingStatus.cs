@@ -32,22 +32,21 @@ namespace Cubicreator.UIs
 
         public HyFrmPrintingStatus()
         {
-            TableLayoutPanel oTable = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = ROW_KEYS.Length + 1, Padding = new Padding(8) };
-            oTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
-            oTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
+            // Two title/value pairs a row, so the panel fits the low bottom dock.
+            TableLayoutPanel oTable = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 4, Padding = new Padding(8), AutoScroll = true };
             for (int i = 0; i < ROW_KEYS.Length; i++)
             {
-                m_arrTitle[i] = new Label { AutoSize = true, Margin = new Padding(0, 4, 0, 4) };
-                m_arrValue[i] = new Label { AutoSize = true, Margin = new Padding(0, 4, 0, 4), Text = "-" };
-                oTable.Controls.Add(m_arrTitle[i], 0, i);
-                oTable.Controls.Add(m_arrValue[i], 1, i);
+                m_arrTitle[i] = new Label { AutoSize = true, Margin = new Padding(0, 4, 8, 4) };
+                m_arrValue[i] = new Label { AutoSize = true, Margin = new Padding(0, 4, 16, 4), Text = "-" };
+                oTable.Controls.Add(m_arrTitle[i], (i % 2) * 2, i / 2);
+                oTable.Controls.Add(m_arrValue[i], (i % 2) * 2 + 1, i / 2);
             }
             m_ProgressBar = new HyColorProgressBar { Dock = DockStyle.Fill, Height = 8, Margin = new Padding(0, 6, 0, 0) };
-            oTable.Controls.Add(m_ProgressBar, 0, ROW_KEYS.Length);
-            oTable.SetColumnSpan(m_ProgressBar, 2);
+            oTable.Controls.Add(m_ProgressBar, 0, ROW_KEYS.Length / 2);
+            oTable.SetColumnSpan(m_ProgressBar, 4);
             Controls.Add(oTable);
 
-            ClientSize = new Size(260, 240);
+            ClientSize = new Size(480, 150);
             DockAreas = DockAreas.Float | DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop | DockAreas.DockBottom;
             HideOnClose = true;
             ShowIcon = false;

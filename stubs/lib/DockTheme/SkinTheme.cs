@@ -189,17 +189,15 @@ namespace WeifenLuo.WinFormsUI.Docking
         /// </summary>
         private class PaneCaption : DockPaneCaptionBase
         {
-            private readonly Button m_BtnClose = new Button();
+            private readonly Label m_BtnClose = new Label();
 
             public PaneCaption(DockPane pane) : base(pane)
             {
                 SetStyle(ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
                 m_BtnClose.Text = "x";
-                m_BtnClose.FlatStyle = FlatStyle.Flat;
-                m_BtnClose.FlatAppearance.BorderSize = 0;
+                m_BtnClose.TextAlign = ContentAlignment.MiddleCenter;
                 m_BtnClose.Dock = DockStyle.Right;
                 m_BtnClose.Width = Font.Height + 6;
-                m_BtnClose.TabStop = false;
                 m_BtnClose.Click += delegate { DockPane.CloseActiveContent(); };
                 Controls.Add(m_BtnClose);
             }
@@ -209,12 +207,23 @@ namespace WeifenLuo.WinFormsUI.Docking
                 return Font.Height + 6;
             }
 
-            protected override void OnRefreshChanges()
+            private void UpdateCloseButton()
             {
-                base.OnRefreshChanges();
                 IDockContent oContent = DockPane.ActiveContent;
                 m_BtnClose.Visible = oContent != null && oContent.DockHandler.CloseButtonVisible;
                 m_BtnClose.Enabled = oContent != null && oContent.DockHandler.CloseButton;
+            }
+
+            protected override void OnLayout(LayoutEventArgs levent)
+            {
+                UpdateCloseButton();
+                base.OnLayout(levent);
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                base.OnRefreshChanges();
+                UpdateCloseButton();
                 Invalidate();
             }
 
@@ -222,7 +231,9 @@ namespace WeifenLuo.WinFormsUI.Docking
             {
                 DockPaneStripToolWindowGradient oGradient = DockPane.DockPanel.Theme.Skin.DockPaneStripSkin.ToolWindowGradient;
                 TabGradient oTabGradient = DockPane.IsActivated ? oGradient.ActiveCaptionGradient : oGradient.InactiveCaptionGradient;
+                UpdateCloseButton();
                 m_BtnClose.ForeColor = oTabGradient.TextColor;
+                m_BtnClose.BackColor = oTabGradient.EndColor;
                 PaintTab(e.Graphics, Font, ClientRectangle, oTabGradient, DockPane.CaptionText, false);
             }
         }

@@ -90,7 +90,7 @@ namespace Cubicreator.Engine3D.Model3D
 
         public RHBoundingBox BoundingBox
         {
-            get { return mBoundingBox; }
+            get { UpdateBoundingBox(); return mBoundingBox; }
         }
 
         public float Width { get { return (float)(mBoundingBox.xMax - mBoundingBox.xMin); } }
@@ -500,6 +500,15 @@ namespace Cubicreator.Engine3D.Model3D
         #endregion
 
         #region Drawing
+        /// <summary>
+        /// The saved modelview is at the model origin and the mesh is drawn offset (Paint), so a
+        /// face is found where it is drawn only through the offset as well.
+        /// </summary>
+        public override bool GetPickingPoint(uint face, RHVector3 point, RHVector3 cameraPos, RHVector3 crossP = null)
+        {
+            return Mesh.GetFaceHitPoint(face, Matrix4.Mult(Matrix4.CreateTranslation(-mCenterOffset.X, -mCenterOffset.Y, -mCenterOffset.Z), ModelviewMat), point, cameraPos, crossP);
+        }
+
         public override void Draw(bool pickingMode = false)
         {
             // Clipping is set in bed space, so only the top-level model sets it up.

@@ -226,7 +226,7 @@ namespace Cubicreator.UIs.UIComponents
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (Graphics oGraphic = e.Graphics)
+            Graphics oGraphic = e.Graphics;
             {
                 if (m_Bitmap != null)
                 {
