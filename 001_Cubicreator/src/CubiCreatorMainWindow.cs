@@ -127,6 +127,8 @@ namespace Cubicreator
 
             HyUSBSerialPrint.GetInstance();
             HyFrmImageConvert.GetInstance();
+            // Print history records are written while the history file (Option\PrintHistory.dat) opens.
+            HyDatabaseManager.GetInstance().UseDatabase = HyDatabaseManager.GetInstance().ConnectDatabase() && HyDatabaseManager.GetInstance().DisConnectDatabase();
 
             WinApi.PreventScreenAndSleep();
         }

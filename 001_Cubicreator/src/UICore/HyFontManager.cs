@@ -1,3 +1,4 @@
+using System;
 using System.Drawing.Text;
 using System.IO;
 using System.Windows.Forms;
@@ -70,9 +71,16 @@ namespace Cubicreator.UICore
         {
 
             if ( m_PrivateFonts.Families.Length > 0 )
-                return m_PrivateFonts.Families[0];
+                return ByName(m_PrivateFonts.Families[0]);
             else
                 return new FontFamily("Gulim");
+        }
+
+        // Mono's libgdiplus draws a private collection's glyphs as empty boxes; the family of the same
+        // name from the system's fonts draws them.
+        private static FontFamily ByName(FontFamily family)
+        {
+            return Environment.OSVersion.Platform == PlatformID.Win32NT ? family : new FontFamily(family.Name);
         }
 
         //font 이름을 받아서 return
@@ -87,10 +95,10 @@ namespace Cubicreator.UICore
                 {
                     if (fontFamily.Name == strFontName)
                     {
-                        return fontFamily;
+                        return ByName(fontFamily);
                     }
                 }
-                return m_PrivateFonts.Families[0];
+                return ByName(m_PrivateFonts.Families[0]);
             }
             else
                 return new FontFamily("Gulim");

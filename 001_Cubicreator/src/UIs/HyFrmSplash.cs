@@ -99,6 +99,13 @@ namespace Cubicreator.UIs
 			m_SplashThread.IsBackground = true;
 			// Windows Forms needs an STA thread for its message loop.
 			m_SplashThread.SetApartmentState(ApartmentState.STA);
+			// Mono's libgdiplus draws text through pango, which two UI threads must not use at
+			// once: there the splash lives on the calling thread.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				ShowThread();
+				return;
+			}
 
 			m_SplashThread.Start();
 		}
@@ -108,6 +115,11 @@ namespace Cubicreator.UIs
 			if (m_Progressbar != null)
 			{
 				m_Progressbar.Value = nValue;
+				// On the thread that builds the main window the bar is painted at once.
+				if (m_Progressbar.InvokeRequired == false)
+				{
+					m_Progressbar.Update();
+				}
 			}
 		}
 
@@ -119,6 +131,12 @@ namespace Cubicreator.UIs
 			// s, to reach full.
 			m_Instance.Opacity = 0.50;
 			m_Instance.StartTimer();
+			if (Thread.CurrentThread != m_SplashThread)
+			{
+				m_Instance.Show();
+				m_Instance.Refresh();
+				return;
+			}
 			Application.Run(m_Instance);
 		}
 		public static void CloseForm()

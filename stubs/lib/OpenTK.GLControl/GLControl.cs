@@ -15,6 +15,7 @@ namespace OpenTK
         private IWindowInfo mWindowInfo = null;
         private GraphicsContext mContext = null;
         private bool mVSync = false;
+        private bool mResized = false;
 
         /// <summary>
         /// The window and its context are made at once, so GL calls work from the owner's
@@ -46,9 +47,18 @@ namespace OpenTK
             mContext.MakeCurrent(mWindowInfo);
         }
 
+        /// <summary>
+        /// Mesa's software GLX takes a new window size only at a swap, so a frame drawn right
+        /// after a resize is drawn once more.
+        /// </summary>
         public void SwapBuffers()
         {
             mContext.SwapBuffers();
+            if (mResized)
+            {
+                mResized = false;
+                Invalidate();
+            }
         }
 
         protected override void OnHandleCreated(EventArgs e)
@@ -93,6 +103,7 @@ namespace OpenTK
             if (mContext != null)
             {
                 mContext.Update(mWindowInfo);
+                mResized = true;
             }
             base.OnResize(e);
         }

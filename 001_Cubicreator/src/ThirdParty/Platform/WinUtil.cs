@@ -47,7 +47,7 @@ namespace Cubicreator.ThirdParty.Platform
         public static bool IsFirstTimeRun()
         {
             String strValue = "";
-            string strRegistry = Path.Combine(REGISTRY_ROOT, REGISTRY_KEY);
+            string strRegistry = REGISTRY_ROOT + "\\" + REGISTRY_KEY;
             strValue = (string)Registry.GetValue(strRegistry, REGISTRY_FIRSTTIME_RUN_NAME, strValue);
             if (strValue == null || strValue == "")
                 return false;
@@ -76,7 +76,7 @@ namespace Cubicreator.ThirdParty.Platform
 
         public static void SetFirstTimeRunFlag(bool bSet)
         {
-            string strRegistry = Path.Combine(REGISTRY_ROOT, REGISTRY_KEY);
+            string strRegistry = REGISTRY_ROOT + "\\" + REGISTRY_KEY;
 
             Registry.SetValue(strRegistry, REGISTRY_FIRSTTIME_RUN_NAME, bSet.ToString());
         }

@@ -271,7 +271,7 @@ namespace Cubicreator.UIs.UIComponents
         private Color m_FontColor;
         private StringFormat m_StringFormat;
         private ContentAlignment m_TextAlign;
-        private String m_Text;
+        private String m_Text = string.Empty;
 
         public ContentAlignment TextAlign
         {
