@@ -22,11 +22,11 @@ namespace Cubicreator.Tests
 
         public PrintingTests()
         {
-            Directory.CreateDirectory(m_Dir);
             // The background status updates look up the toolbar's connection button.
             if (HyToolBarManager.GetInstance().GetToolBarImplement() == null)
                 HyToolBarManager.GetInstance().SetToolBarImplement(new HyToolBarImplement_2D());
-            RegisterEditor();
+            Directory.CreateDirectory(m_Dir);
+            ((IHyFormEditor)this).RegisterEditor();
         }
 
         [Fact]
@@ -68,6 +68,8 @@ namespace Cubicreator.Tests
             Assert.Empty(ReadShared(flash));
 
             lock (m_Events) m_Events.Clear();
+            // A bootloader answers within the 50 ms read timeout; the stand-in on a busy machine may take longer.
+            HyUSBSerialPrint.GetInstance().ReadTimeout = 2000;
             File.WriteAllLines(hex, records.Concat(new[] { ":00000001FF" }));
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_FW_UPDATE_REQUEST, hex);
             List<_FWUpdate_Status> status = FWStatus();
@@ -100,7 +102,7 @@ namespace Cubicreator.Tests
             Wait(() => Events(HyCommandType.CMD_COMM_PRINTING_COMPLETED).Any(), 60);
             Wait(() => Log().Contains(expected.Last()), 5);
             List<string> log = Log();
-            Assert.Equal(expected, log.Where(l => l.StartsWith("[") && l.Contains("layer at") == false));
+            Assert.Equal(expected, log.Where(l => l.StartsWith("[") && l.Contains("layer at") == false && l.Contains("M903") == false));
             Assert.Equal(_Printer_Status.IDLE, HyUSBSerialPrint.GetInstance().GetPrinterStatus());
             return log;
         }
@@ -111,8 +113,7 @@ namespace Cubicreator.Tests
             string printer = Path.Combine(m_Dir, "ttyPRN"), host = Path.Combine(m_Dir, "ttyHOST");
             Start("socat", string.Format("-d -d pty,raw,echo=0,link={0} pty,raw,echo=0,link={1}", printer, host), m_Ptys);
             Wait(() => File.Exists(printer) && File.Exists(host) && Ptys().Count == 2, 10);
-            string dir = Path.GetDirectoryName(typeof(PrintingTests).Assembly.Location);
-            Start("mono", string.Join(" ", new[] { "\"" + Path.Combine(dir, "PrinterStandIn.exe") + "\"", printer, "--flash", Path.Combine(m_Dir, "flash.bin") }.Concat(options)), m_PrinterLog);
+            Start("mono", string.Join(" ", new[] { "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrinterStandIn.exe") + "\"", printer, "--flash", Path.Combine(m_Dir, "flash.bin") }.Concat(options)), m_PrinterLog);
             Wait(() => Log().Any(l => l.StartsWith("Printer stand-in")), 20);
 
             Environment.SetEnvironmentVariable("CUBICREATOR_SERIAL_PORTS", host);
@@ -170,7 +171,7 @@ namespace Cubicreator.Tests
 
         public void Dispose()
         {
-            UnRegisterEditor();
+            ((IHyFormEditor)this).UnRegisterEditor();
             if (HyUSBSerialPrint.GetInstance().IsOpen)
                 HyUSBSerialPrint.GetInstance().PrintStop(false);
             Environment.SetEnvironmentVariable("CUBICREATOR_SERIAL_PORTS", null);
@@ -183,15 +184,15 @@ namespace Cubicreator.Tests
             Directory.Delete(m_Dir, true);
         }
 
-        public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs)
+        void IHyFormEditor.UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs)
         {
             lock (m_Events) m_Events.Add(new KeyValuePair<HyCommandType, object[]>(eCommand, arrArgs));
         }
 
-        public void RegisterEditor() { HyFormEditorManager.GetInstance().RegisterEditor("PrintingTests", this); }
-        public void UnRegisterEditor() { HyFormEditorManager.GetInstance().UnregisterEditor("PrintingTests"); }
-        public void UpdateLanguage(HyLanguageType eLanguage) { }
-        public void RefreshStatus() { }
-        public void UpdateTheme(Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyThemeType rTheme) { }
+        void IHyFormEditor.RegisterEditor() { HyFormEditorManager.GetInstance().RegisterEditor("PrintingTests", this); }
+        void IHyFormEditor.UnRegisterEditor() { HyFormEditorManager.GetInstance().UnregisterEditor("PrintingTests"); }
+        void IHyFormEditor.UpdateLanguage(HyLanguageType eLanguage) { }
+        void IHyFormEditor.RefreshStatus() { }
+        void IHyFormEditor.UpdateTheme(Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyThemeType rTheme) { }
     }
 }

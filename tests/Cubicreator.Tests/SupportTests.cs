@@ -1,0 +1,75 @@
+using System.Linq;
+using Cubicreator.Engine3D.Model3D;
+using Cubicreator.Engine3D.Model3D.ModelTemplate3D;
+using Cubicreator.Properties;
+using Cubicreator.UICore;
+using Xunit;
+
+namespace Cubicreator.Tests
+{
+    public class SupportTests
+    {
+        /// <summary>
+        /// A "T": a 10 x 10 column 20 high under a 40 x 10 plate, whose arms overhang the bed.
+        /// </summary>
+        static Hy3DPrintModel OpenT()
+        {
+            return Gui.Open(Gui.Boxes("tee", new float[] { 15, 0, 0, 25, 10, 20 }, new float[] { 0, 0, 20, 40, 10, 25 })).Single();
+        }
+
+        [Fact]
+        public void GuideSupportUnderOverhangReachesBedAndUndoRemovesIt()
+        {
+            Gui.Run(() =>
+            {
+                Hy3DPrintModel oModel = OpenT();
+                Settings oSet = Settings.Default;
+                float[] arrPrev = { oSet.Support_V_Top, oSet.Support_V_Middle, oSet.Support_V_Bottom };
+                try
+                {
+                    oSet.Support_V_Top = 0.4f; oSet.Support_V_Middle = 0.9f; oSet.Support_V_Bottom = 1.6f;
+                    HySupportManager.GetInstance().SupportType = HySupportType.SUPPORT_GUIDE;
+                    Gui.Cmd.NotifyCommand(null, HyCommandType.CMD_MANUAL_SUPPORT_EDITOR_UPDATE, true);
+                    Gui.Camera(HyCommandType.CMD_GL_VIEW_BOTTOM);
+                    RHBoundingBox b = oModel.BoundingBox;
+                    Gui.Click(new RHVector3(b.xMin + 4, (b.yMin + b.yMax) / 2, b.zMin + 20));
+
+                    Hy3DSupport oSupport = oModel.GetChildList().OfType<Hy3DSupport>().Single();
+                    Assert.Equal(b.zMin + 20, oSupport.TopCollision.BedPosition.Z, 1);
+                    Assert.Equal(b.xMin + 4, oSupport.TopCollision.BedPosition.X, 0);
+                    Assert.Equal(0, oSupport.BottomCollision.BedPosition.Z, 2);
+                    Assert.Equal(new[] { 0.4f, 0.9f, 1.6f }, new[] { oSupport.TopRadius, oSupport.MiddleRadius, oSupport.BottomRadius });
+
+                    HyHistoryManager.GetInstance().DoUndo();
+                    Assert.Empty(oModel.GetChildList().OfType<Hy3DSupport>());
+                }
+                finally
+                {
+                    Gui.Cmd.NotifyCommand(null, HyCommandType.CMD_MANUAL_SUPPORT_EDITOR_UPDATE, false);
+                    oSet.Support_V_Top = arrPrev[0]; oSet.Support_V_Middle = arrPrev[1]; oSet.Support_V_Bottom = arrPrev[2];
+                }
+            });
+        }
+
+        [Fact]
+        public void StageAddedUnderModelHasChosenSidesAndSize()
+        {
+            Gui.Run(() =>
+            {
+                Hy3DPrintModel oModel = OpenT();
+                double fBottom = oModel.BoundingBox.zMin;
+                HyStageManager.GetInstance().CurrentType = HyStageType.HY_STAGE_TYPE_HEXAGON;
+                HyStageManager.GetInstance().ExecuteCheckAction(true);
+
+                Hy3DPedestal oStage = oModel.GetChildList().OfType<Hy3DPedestal>().Single();
+                Assert.Equal(6, oStage.PolygonCount);
+                Assert.Equal(40 * 0.75f, oStage.StageSize, 2);
+                // The stage hangs from the model's lowest level, its height (3) deep.
+                Assert.Equal(fBottom - 3, oModel.BoundingBox.zMin, 2);
+
+                HyHistoryManager.GetInstance().DoUndo();
+                Assert.Empty(oModel.GetChildList().OfType<Hy3DPedestal>());
+            });
+        }
+    }
+}
