@@ -174,6 +174,9 @@ namespace Cubicreator.UIs
                 case "Cool_txtMaxSpeed":
                     si = m.FanSpeedMax.ToString();
                     break;
+                case "Cool_txtMinimalTime":
+                    si = m.MinimalFanLayerTime.ToString();
+                    break;
                 case "Cool_txtThreshold":
                     si = m.FanspeedThreshold.ToString();
                     break;

@@ -15,6 +15,8 @@ namespace Cubicreator.UIs
         public void LoadGuiParameter()
         {
             UICore.HyPrintSettingManager printManager = UICore.HyPrintSettingManager.GetInstance();
+            SetLimitValue();
+            DisplayLanguage();
 
             Filament_cmbLeftMaterial.Items.Clear();
             Filament_cmbLeftMaterial_3.Items.Clear();
@@ -243,11 +245,11 @@ namespace Cubicreator.UIs
             Cool_txtTurnonHeight.Text = printManager.LeftExtruderFilament.FanFullHeight.ToString();
 
 
-            // The cooling preset is chosen from FanSpeedMax alone: 50, 80 and 100 map to their
+            // The cooling preset is chosen from FanSpeedMin alone: 50, 80 and 100 map to their
             // buttons. Anything else selects the user button. The group is cleared first, as with
             // infill.
             SetRadioGroupChecked(RADIO_GROUP_TYPE.COOL, false);
-            switch (printManager.LeftExtruderFilament.FanSpeedMax)
+            switch (printManager.LeftExtruderFilament.FanSpeedMin)
             {
                 case 50:
                     radCool_Low.Checked = true;

@@ -190,7 +190,7 @@ namespace Cubicreator.UIs
         }
 
         /// <summary>
-        /// Recolors TextBoxes up to four levels below the form. TextBoxes nested deeper keep their
+        /// Recolors TextBoxes up to five levels below the form (the raft panels). Deeper ones keep their
         /// old color.
         /// </summary>
         private void SetAllControlColor(Color color)
@@ -225,6 +225,7 @@ namespace Cubicreator.UIs
                                         {
                                             control4.BackColor = color;
                                         }
+                                        foreach (Control control5 in control4.Controls) if (control5 is TextBox) control5.BackColor = color;
                                     }
                                 }
                             }
@@ -235,7 +236,7 @@ namespace Cubicreator.UIs
         }
 
         /// <summary>
-        /// Returns true as soon as any control, of any type and not only a TextBox, within four
+        /// Returns true as soon as any control, of any type and not only a TextBox, within five
         /// levels has exactly this BackColor. The comparison is Color equality, so a named color
         /// and the same ARGB value built another way may not match.
         /// </summary>
@@ -275,6 +276,7 @@ namespace Cubicreator.UIs
                                             bool result = true;
                                             return result;
                                         }
+                                        foreach (Control control5 in control4.Controls) if (control5.BackColor == color) return true;
                                     }
                                 }
                             }
@@ -282,7 +284,7 @@ namespace Cubicreator.UIs
                     }
                 }
             }
-            // False means no control within the four scanned levels has the color; deeper controls
+            // False means no control within the five scanned levels has the color; deeper controls
             // are never checked.
             return false;
         }
