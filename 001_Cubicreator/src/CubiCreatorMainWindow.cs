@@ -425,6 +425,10 @@ namespace Cubicreator
 
         private void ForceRefreshTrickForHiDPI()
         {
+            // Mono's scroll layout throws at a 1x1 size when a scrolled window (the model explorer)
+            // is docked, and the unhandled exception ends the program: the trick is for Windows.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
             Size size = this.Size;
             this.Size = new Size(1, 1);
             this.Refresh();
