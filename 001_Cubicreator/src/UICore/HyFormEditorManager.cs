@@ -75,7 +75,8 @@ namespace Cubicreator.UICore
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs)
         {
-            foreach (IHyFormEditor current in this.m_DicEditors.Values)
+            // A copy is walked: an editor may register itself from a handler (Mono raises Shown inside Show).
+            foreach (IHyFormEditor current in this.m_DicEditors.Values.ToList())
             {
                 current.UpdateStatus(sender, eCommand, arrArgs);
             }
