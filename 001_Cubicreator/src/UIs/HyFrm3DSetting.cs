@@ -73,7 +73,8 @@ namespace Cubicreator.UIs
             m_CBGridUnit = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             m_CBGridUnit.Items.AddRange(new object[] { "cm", "inch" });
             m_ChkAutoUpdate = new CheckBox { AutoSize = true };
-            m_NumViewAngle = new NumericUpDown { Minimum = 5, Maximum = 90 };
+            // Half the camera's field of view (Hy3DCam.angle): at most 30, the 60 degree field the screen-mode models are drawn with.
+            m_NumViewAngle = new NumericUpDown { Minimum = 5, Maximum = 30 };
             m_NumAmbient = new NumericUpDown { Maximum = 100 };
             m_NumDiffuse = new NumericUpDown { Maximum = 100 };
             m_NumSpecular = new NumericUpDown { Maximum = 100 };
@@ -97,7 +98,7 @@ namespace Cubicreator.UIs
             m_ChkGridShow.Checked = ReadInt("GridShow", 1, 0, 1) == 1;
             m_CBGridUnit.SelectedIndex = ReadInt("GridUnit", 0, 0, 1);
             m_ChkAutoUpdate.Checked = ReadInt("AutoUpdate", 0, 0, 1) == 1;
-            m_NumViewAngle.Value = ReadInt("ViewAngle", 15, 5, 90);
+            m_NumViewAngle.Value = ReadInt("ViewAngle", 15, 5, 30);
             m_NumAmbient.Value = ReadInt("Ambient0", 20, 0, 100);
             m_NumDiffuse.Value = ReadInt("Diffuse0", 70, 0, 100);
             m_NumSpecular.Value = ReadInt("Specular0", 50, 0, 100);
