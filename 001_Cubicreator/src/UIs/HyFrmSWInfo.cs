@@ -9,7 +9,7 @@ namespace Cubicreator.UIs
     /// <summary>
     /// Help > SW info: the program version, and the slice engine and printer firmware versions as
     /// far as the program has learnt them (engine from the last sliced G-code, firmware from the
-    /// connected printer).
+    /// connected printer). A double-click on the program version opens the engineering settings.
     /// </summary>
     public class HyFrmSWInfo : Form
     {
@@ -28,6 +28,7 @@ namespace Cubicreator.UIs
                 oTable.Controls.Add(new Label { AutoSize = true, Margin = new Padding(0, 6, 12, 6), Text = HyLanguageManager.GetInstance().GetText(arrRows[i]) }, 0, i / 2);
                 oTable.Controls.Add(new Label { AutoSize = true, Margin = new Padding(0, 6, 0, 6), Text = arrRows[i + 1] }, 1, i / 2);
             }
+            oTable.Controls[1].DoubleClick += delegate { new HyFrmEngineeringMode().ShowDialog(this); };
             Button btnOk = new Button { Text = HyLanguageManager.GetInstance().GetText("btnOk"), DialogResult = DialogResult.OK, FlatStyle = FlatStyle.Flat, Anchor = AnchorStyles.Right };
             btnOk.Click += delegate { Close(); };
             oTable.Controls.Add(btnOk, 1, arrRows.Length / 2);
