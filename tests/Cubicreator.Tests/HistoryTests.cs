@@ -1,4 +1,4 @@
-// Print history (issue 14): records in the SQLite history file through HyDatabaseManager, as the program's save and
+// Print history: records in the SQLite history file through HyDatabaseManager, as the program's save and
 // print-end paths write them and the history window reads them back.
 using System;
 using System.Data;

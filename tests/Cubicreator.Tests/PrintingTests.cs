@@ -1,4 +1,4 @@
-// USB printing (issue 13): HyUSBSerialPrint's own code against the printer stand-in (stubs/PrinterStandIn), which each test
+// USB printing: HyUSBSerialPrint's own code against the printer stand-in (stubs/PrinterStandIn), which each test
 // starts on its own socat pseudo-terminal pair; the program finds it through HySerialUtil.CheckMiretoDevice as at start.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Slicing (issue 12): a model on the bed sliced through the program's own path (View › Slice → HyStatusManager.DoSlicingAsync
+// Slicing: a model on the bed sliced through the program's own path (View › Slice → HyStatusManager.DoSlicingAsync
 // → HySliceManager.DoSlice_Sync → the engine stand-in CubiEngine.exe), and the outline call through HyCubiEngineApi.
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Program update check (issue 15): the main window's manual check (CMD_FORM_CHECK_PROGRAM_UPDATE) against the update-server
+// Program update check: the main window's manual check (CMD_FORM_CHECK_PROGRAM_UPDATE) against the update-server
 // stand-in (stubs/UpdateServer), which hm.ini [Software] UpdateServer points at; the dialogs it opens are answered here.
 using System;
 using System.Collections.Generic;
