@@ -6,7 +6,8 @@
 // cuts the triangles into layers (first layer thickness, then layer thickness), joins each layer's cut segments into
 // outlines and writes them as G1 extrusion moves between the start and end code, filling <__TIME__>, <__SIZE__>,
 // <FILAMENT> and <FILAMENT2>. It prints the Progress:inset/skin/export lines the program reads, "Unknown exception" on
-// failure. No infill, supports, raft or skirt.
+// failure. No infill, supports, raft or skirt. For the DLP device (3DP-110DS, named by M911 in the start code) it writes
+// the layer outlines as the tagged binary block HyGenerateUtil.GenerateOutline reads instead of G-code.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -116,6 +117,15 @@ static class CubiEngine
             outlines[n] = Join(segments[n], keepOpen);
             Console.WriteLine("Progress:inset:{0}:{1}", n + 1, layerCount);
         }
+        // the DLP device (3DP-110DS, named by M911 in the start code) takes the layer outlines instead of G-code
+        string startCode;
+        m_Settings.TryGetValue("startCode", out startCode);
+        if ((startCode ?? "").Split('\n').Contains("M911 3DP-110DS"))
+        {
+            WriteOutlines(output, outlines);
+            Console.Error.WriteLine("Wrote the outlines of {0} layers to {1}", layerCount, output);
+            return 0;
+        }
         // travel order: next comes the outline that starts nearest to the nozzle
         double px = 0, py = 0;
         for (int n = 0; n < layerCount; n++)
@@ -185,8 +195,6 @@ static class CubiEngine
         body.Append(endCode);
         if (body.Length == 0 || body[body.Length - 1] != '\n') body.Append('\n');
 
-        string startCode;
-        m_Settings.TryGetValue("startCode", out startCode);
         string head = ";CubiEngine V1.0 (stand-in slicer)\n" + (startCode ?? "")
             .Replace("<__TIME__>", ((int)Math.Round(seconds)).ToString(INV))
             .Replace("<FILAMENT>", ((int)Math.Round(e)).ToString(INV))
@@ -203,6 +211,55 @@ static class CubiEngine
         File.WriteAllText(output, text, enc);
         Console.Error.WriteLine("Wrote {0} layers, {1:0} mm filament, {2:0} s to {3}", layerCount, e, seconds, output);
         return 0;
+    }
+
+    /// <summary>
+    /// The outline output HyGenerateUtil.GenerateOutline reads: one ';' text line, then tagged items (Int32 tag, Int32
+    /// payload length, payload; little-endian): OUT_LINE_DATA, LAYER_SIZE (count), per layer LAYER_DATA and PART_SIZE,
+    /// per part (an outer outline with the holes inside it) PART_DATA and POLYGON_SIZE, per polygon POLYGON_DATA with
+    /// x, y floats in mm (a closed outline's first point not repeated); then END.
+    /// </summary>
+    static void WriteOutlines(string output, List<List<double[]>>[] outlines)
+    {
+        using (var w = new BinaryWriter(File.Create(output)))
+        {
+            Action<int, int> tag = (t, length) => { w.Write(t); w.Write(length); };
+            w.Write(Encoding.ASCII.GetBytes(";CubiEngine V1.0 (stand-in slicer)\n"));
+            tag(0x03000000, 0);
+            tag(0x03000001, 4); w.Write(outlines.Length);
+            foreach (var layer in outlines)
+            {
+                var polys = layer.Select(o => o[o.Count - 1] == o[0] ? o.Take(o.Count - 1).ToList() : o).ToList();
+                double[] area = polys.Select(o => o.Select((p, i) => (o[(i + 1) % o.Count][0] - p[0]) * (o[(i + 1) % o.Count][1] + p[1]) / -2).Sum()).ToArray();
+                // each hole goes to the smallest outer outline around it; outer outlines and open chains make parts
+                int[] owner = Enumerable.Range(0, polys.Count).Select(i => area[i] >= 0 ? i : Enumerable.Range(0, polys.Count)
+                    .Where(k => area[k] > 0 && Inside(polys[k], polys[i][0])).OrderBy(k => area[k]).DefaultIfEmpty(i).First()).ToArray();
+                var parts = Enumerable.Range(0, polys.Count).Where(i => owner[i] == i)
+                    .Select(i => Enumerable.Range(0, polys.Count).Where(k => owner[k] == i).OrderBy(k => k != i).Select(k => polys[k]).ToList()).ToList();
+                tag(0x03000002, 0);
+                tag(0x03000003, 4); w.Write(parts.Count);
+                foreach (var part in parts)
+                {
+                    tag(0x03000004, 0);
+                    tag(0x03000005, 4); w.Write(part.Count);
+                    foreach (var poly in part)
+                    {
+                        tag(0x03000006, poly.Count * 8);
+                        foreach (double[] p in poly) { w.Write((float)p[0]); w.Write((float)p[1]); }
+                    }
+                }
+            }
+            tag(0x0F000001, 0);
+        }
+    }
+
+    static bool Inside(List<double[]> poly, double[] q)
+    {
+        bool inside = false;
+        for (int i = 0, j = poly.Count - 1; i < poly.Count; j = i++)
+            if ((poly[i][1] > q[1]) != (poly[j][1] > q[1]) && q[0] < poly[i][0] + (poly[j][0] - poly[i][0]) * (q[1] - poly[i][1]) / (poly[j][1] - poly[i][1]))
+                inside = !inside;
+        return inside;
     }
 
     /// <summary>
