@@ -695,7 +695,7 @@ namespace Cubicreator.UICore
                 {
                     for (int i = 0; i < bitmaps.Count; i++)
                     {
-                        bitmaps[i].Save(@"c:\test\layer_" + string.Format("{0:0000}", i) + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                        bitmaps[i].Save((@"c:\test\layer_" + string.Format("{0:0000}", i) + ".bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
                     }
                 }
  
