@@ -1,9 +1,11 @@
 // Slicing: a model on the bed sliced through the program's own path (View › Slice → HyStatusManager.DoSlicingAsync
-// → HySliceManager.DoSlice_Sync → the engine stand-in CubiEngine.exe), and the outline call through HyCubiEngineApi.
+// → HySliceManager.DoSlice_Sync → the engine stand-in CubiEngine.exe), the DLP device's layer images, and the outline call through HyCubiEngineApi.
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Cubicreator.Engine3D.Model3D;
+using Cubicreator.ThirdParty.Platform;
 using Cubicreator.UICore;
 using Xunit;
 
@@ -58,6 +60,52 @@ namespace Cubicreator.Tests
                 Assert.InRange(xs.Max() - xs.Min(), 19, 20);
             }
             File.Delete(strTarget);
+        }
+
+        [Fact]
+        public void DlpSliceWritesOneLayerImagePerLayer()
+        {
+            // A print profile naming the DLP device; the images go to c:\test, under the working folder on Mono.
+            HyPrintSettingManager m = HyPrintSettingManager.GetInstance();
+            string strBefore = m.DEFAULT_PATH_PROFILE + "t3_before.ssf", strDlp = m.DEFAULT_PATH_PROFILE + "t3_dlp.ssf";
+            string strOldDir = Directory.GetCurrentDirectory(), strDir = Path.Combine(Path.GetTempPath(), "t3_dlp");
+            Directory.CreateDirectory(Path.Combine(strDir, "c:", "test"));
+            m.SaveSSFConfiguration(strBefore);
+            m.SaveSSFConfiguration(strDlp);
+            WinApi.SetIni(strDlp, "Machine", "printerModel", "3DP-110DS");
+            WinApi.SetIni(strDlp, "Filament", "leftExtruder_Material", "RESIN_110DS");
+            try
+            {
+                Directory.SetCurrentDirectory(strDir);
+                Gui.Run(() =>
+                {
+                    m.LoadSSFConfiguration(strDlp);
+                    OpenBox();
+                    Gui.Cmd.NotifyCommand(null, HyCommandType.CMD_VIEW_SLICING);
+                    Gui.Pump(() => HyStatusManager.GetInstance().State == HyStatusManager.HyStatusState.STATE_IDLE, 60000);
+                });
+
+                // One 600 px wide image per layer; the last shows the box's 20 mm square at the bed's scale.
+                string[] files = Directory.GetFiles(Path.Combine(strDir, "c:", "test"), "layer_*.bmp").OrderBy(f => f).ToArray();
+                Assert.Equal(41, files.Length);
+                using (Bitmap b = new Bitmap(files.Last()))
+                {
+                    Point[] white = Enumerable.Range(0, b.Width * b.Height).Select(i => new Point(i % b.Width, i / b.Width))
+                        .Where(q => b.GetPixel(q.X, q.Y).G > 128).ToArray();
+                    float fSide = 20 * 600 / m.PlatformDimension.X;
+                    Assert.Equal(600, b.Width);
+                    Assert.InRange(white.Max(q => q.X) - white.Min(q => q.X), fSide - 1, fSide + 1);
+                    Assert.InRange(white.Max(q => q.Y) - white.Min(q => q.Y), fSide - 1, fSide + 1);
+                }
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(strOldDir);
+                Gui.Run(() => m.LoadSSFConfiguration(strBefore));
+                File.Delete(strBefore);
+                File.Delete(strDlp);
+                Directory.Delete(strDir, true);
+            }
         }
 
         [Fact]
