@@ -147,6 +147,16 @@ namespace Cubicreator.UIs.UIComponents
                 return;
             }
 
+            // Mono fills the row white before this event and keeps only what is drawn on
+            // e.Graphics: there the row is painted through it.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                DrawTreeNodeBackGround(e.Graphics, e.Node as HyTreeNode);
+                DrawTreeNodeImage(e.Graphics, e.Node as HyTreeNode);
+                DrawTreeNodeText(e.Graphics, e.Node as HyTreeNode);
+                return;
+            }
+
             // Paints through the window's own Graphics in DrawSelectedNode, not through
             // e.Graphics.
             DrawSelectedNode(e.Node as HyTreeNode, true, true);
