@@ -133,6 +133,22 @@ namespace Cubicreator.Tests
         }
 
         [Fact]
+        public void BackSpaceTypedInExplorerFieldLeavesModel()
+        {
+            File.Delete(s_Layout);
+            Start((w, dock, oCtrl) =>
+            {
+                ClickMenu(HyTextMenuFile.FILE_MODEL_LIST);
+                Control oField = dock.Contents.OfType<HyFrmModelList>().Single().Controls.Find("udPosition_X", true).Single();
+                TextBox oText = oField.Controls.OfType<TextBox>().Single();
+                // The key comes to the field's text box as the window system hands it over.
+                object[] arrMsg = { Message.Create(oText.Handle, 0x100, (IntPtr)Keys.Back, IntPtr.Zero) };
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oText, arrMsg);
+                Assert.Single(oCtrl.Get3DView().GetPrintModels(false));
+            });
+        }
+
+        [Fact]
         public void LayerControlAndPrintingStatusShowAndHideFromMenus()
         {
             File.Delete(s_Layout);

@@ -819,6 +819,21 @@ namespace Cubicreator.UIs
              HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_FORM_MODEL_EXPLORER_ACTIVITE, false);
         }
 
+        /// <summary>
+        /// Under Mono a docked content is never activated and never left: a key typed in the
+        /// explorer activates it while the key goes up to the main window, and leaves it after.
+        /// </summary>
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                return base.ProcessKeyPreview(ref m);
+
+            OnActivated(this, EventArgs.Empty);
+            bool bResult = base.ProcessKeyPreview(ref m);
+            OnFocusLeave(this, EventArgs.Empty);
+            return bResult;
+        }
+
         private void OnResize(object sender, EventArgs e)
         {
             // Each resize scrolls the auto-scrolling form back to the top.
