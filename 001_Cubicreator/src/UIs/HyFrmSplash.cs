@@ -135,6 +135,8 @@ namespace Cubicreator.UIs
 			{
 				m_Instance.Show();
 				m_Instance.Refresh();
+				// No message loop runs here yet: the labels are painted now.
+				foreach (Control oCtrl in m_Instance.Controls) oCtrl.Update();
 				return;
 			}
 			Application.Run(m_Instance);
