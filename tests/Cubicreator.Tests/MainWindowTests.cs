@@ -149,6 +149,20 @@ namespace Cubicreator.Tests
         }
 
         [Fact]
+        public void PrintHistoryOpensFromMenuAndRegistersItselfWhenShown()
+        {
+            Start((w, dock, oCtrl) =>
+            {
+                // File > Print History: the main window's handler shows the window while the editors
+                // are walked, and the window registers itself when shown.
+                ClickMenu(HyTextMenuFile.FILE_PRINT_HISTORY);
+                HyFrmPrintHistory oHistory = (HyFrmPrintHistory)HyFormEditorManager.GetInstance().GetEditor("HyFrmPrintHistory");
+                Assert.True(oHistory.Visible);
+                oHistory.Dispose();
+            });
+        }
+
+        [Fact]
         public void LayerControlAndPrintingStatusShowAndHideFromMenus()
         {
             File.Delete(s_Layout);
