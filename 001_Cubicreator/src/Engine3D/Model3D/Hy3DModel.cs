@@ -873,7 +873,7 @@ namespace Cubicreator.Engine3D.Model3D {
 		}
 		//load bitmap from file to be a texture
 		public void LoadTexture(String file) {
-			Image bm = Image.FromFile(file);
+			Image bm = Image.FromFile(file.Replace('\\', Path.DirectorySeparatorChar));
 			SetTextureImage(bm);
 		}
 

@@ -609,7 +609,7 @@ namespace Cubicreator.ThirdParty.Util
                     }
                     // main window left bottom image
                    
-                    bmpImage.Save(strDestinationFolder + "MainWindowImage.png", System.Drawing.Imaging.ImageFormat.Png);
+                    bmpImage.Save((strDestinationFolder + "MainWindowImage.png").Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Png);
                    
                 }
                 catch (Exception e)
