@@ -158,7 +158,7 @@ namespace Cubicreator.Tests
                 ClickMenu(HyTextMenuFile.FILE_PRINT_HISTORY);
                 HyFrmPrintHistory oHistory = (HyFrmPrintHistory)HyFormEditorManager.GetInstance().GetEditor("HyFrmPrintHistory");
                 Assert.True(oHistory.Visible);
-                oHistory.Dispose();
+                oHistory.Close();
             });
         }
 
