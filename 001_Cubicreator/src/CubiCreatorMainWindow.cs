@@ -1129,6 +1129,17 @@ namespace Cubicreator
                     }
                     break;
 
+                case HyCommandType.CMD_COMM_MIRETO_PLUGIN:
+                    if (m_SerialControl != null)
+                    {
+                        m_SerialControl.ClosePort();
+                    }
+                    m_SerialControl = new ThirdParty.Util.HySerialUtil();
+                    m_SerialControl.OpenPort(arrArgs[1].ToString());
+                    m_SerialControl.RequestDeviceNameByUSB();
+                    m_SerialControl.RequestDeviceVersionByUSB();
+                    break;
+
                 case HyCommandType.CMD_COMM_MIRETO_UNPLUGIN:
                     {
                         HyPrintSettingManager printSettingManager = HyPrintSettingManager.GetInstance();

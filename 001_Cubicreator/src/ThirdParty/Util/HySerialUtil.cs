@@ -118,7 +118,15 @@ namespace Cubicreator.ThirdParty.Util
 
                 // 2017. 3. 31 clear port buffer
                 ClearBuffer();
-                
+                // Mono's SerialPort raises no DataReceived: a thread hands the handler what arrives while the port is open.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    new Thread(() =>
+                    {
+                        try { while (m_PortControl.IsOpen) { if (m_PortControl.BytesToRead > 0) OnDataRecevied(m_PortControl, null); Thread.Sleep(10); } }
+                        catch (InvalidOperationException) { } // closed meanwhile
+                    }) { IsBackground = true }.Start();
+                }
                 
             }
             catch (Exception ex)
