@@ -134,7 +134,7 @@ namespace Cubicreator.UICore
                         }
                         break;
                     case HyTextMenuItem.PRINT:
-                        for (int j = 0; j <= (int)HyTextMenuPrint.PRINT_STATUS; ++j)
+                        for (int j = 0; j <= (int)HyTextMenuPrint.PRINT_TEMPERATURE; ++j)
                         {
                             HyTextMenuPrint eTextMenu_Print = (HyTextMenuPrint)Enum.ToObject(typeof(HyTextMenuPrint), j);
                             ToolStripMenuItem tsSubMenu_Print = new ToolStripMenuItem(HyLanguageManager.GetInstance().GetText(eTextMenu_Print.ToString()));
