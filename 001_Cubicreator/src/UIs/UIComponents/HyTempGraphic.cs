@@ -156,7 +156,7 @@ namespace Cubicreator.UIs.UIComponents
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (Graphics graphics = e.Graphics)
+            Graphics graphics = e.Graphics; // not disposed here: Mono paints a transparent child's background with it after this
             {
                 if (m_Bitmap != null)
                 {
