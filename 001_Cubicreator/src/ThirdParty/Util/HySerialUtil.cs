@@ -220,7 +220,7 @@ namespace Cubicreator.ThirdParty.Util
             else if (strData.StartsWith(HyGCodeType.M912.ToString()) == true) // PrintName
             {
                 // Skips the code and the single separator after it, so "M912 X" gives "X".
-                string strPrintName = strData.Substring(HyGCodeType.M912.ToString().Length + 1);
+                string strPrintName = strData.Substring(HyGCodeType.M912.ToString().Length + 1).Trim();
                 DeviceBusy = false;
                 // Stored under the first remembered port. If no port has been detected, the name
                 // is dropped.
@@ -231,7 +231,7 @@ namespace Cubicreator.ThirdParty.Util
             else if (strData.StartsWith(HyGCodeType.M913.ToString()) == true) // Fireware version
             {
                 // Same layout as M912: the text after "M913" and one separator.
-                string strFirewareVersion = strData.Substring(HyGCodeType.M913.ToString().Length + 1);
+                string strFirewareVersion = strData.Substring(HyGCodeType.M913.ToString().Length + 1).Trim();
 
                 HyPrintSettingManager.GetInstance().FirmwareVersion = strFirewareVersion;
 
