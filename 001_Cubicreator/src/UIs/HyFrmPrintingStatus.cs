@@ -32,18 +32,17 @@ namespace Cubicreator.UIs
 
         public HyFrmPrintingStatus()
         {
-            // Two title/value pairs a row, so the panel fits the low bottom dock.
-            TableLayoutPanel oTable = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 4, Padding = new Padding(8), AutoScroll = true };
+            // Each value under its title, so the panel fits the narrow right dock it opens in.
+            TableLayoutPanel oTable = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, Padding = new Padding(8), AutoScroll = true };
             for (int i = 0; i < ROW_KEYS.Length; i++)
             {
-                m_arrTitle[i] = new Label { AutoSize = true, Margin = new Padding(0, 4, 8, 4) };
-                m_arrValue[i] = new Label { AutoSize = true, Margin = new Padding(0, 4, 16, 4), Text = "-" };
-                oTable.Controls.Add(m_arrTitle[i], (i % 2) * 2, i / 2);
-                oTable.Controls.Add(m_arrValue[i], (i % 2) * 2 + 1, i / 2);
+                m_arrTitle[i] = new Label { AutoSize = true, Margin = new Padding(0, 4, 0, 0) };
+                m_arrValue[i] = new Label { AutoSize = true, Margin = new Padding(8, 2, 0, 4), Text = "-" };
+                oTable.Controls.Add(m_arrTitle[i], 0, i * 2);
+                oTable.Controls.Add(m_arrValue[i], 0, i * 2 + 1);
             }
-            m_ProgressBar = new HyColorProgressBar { Dock = DockStyle.Fill, Height = 8, Margin = new Padding(0, 6, 0, 0) };
-            oTable.Controls.Add(m_ProgressBar, 0, ROW_KEYS.Length / 2);
-            oTable.SetColumnSpan(m_ProgressBar, 4);
+            m_ProgressBar = new HyColorProgressBar { Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, Height = 8, Margin = new Padding(0, 6, 0, 0) };
+            oTable.Controls.Add(m_ProgressBar, 0, ROW_KEYS.Length * 2);
             Controls.Add(oTable);
 
             ClientSize = new Size(480, 150);
