@@ -25,7 +25,7 @@ namespace Cubicreator.Tests
         /// A file given as the argument loads while Load still runs, and that crashed natively in the
         /// loading worker about once in ten runs here: so the file comes once the window is up.
         /// </summary>
-        static void Start(Action<CubiCreatorMainWindow, DockPanel, Hy3DControl> body)
+        internal static void Start(Action<CubiCreatorMainWindow, DockPanel, Hy3DControl> body)
         {
             string strFile = Gui.Boxes("start", new float[] { 0, 0, 0, 10, 20, 30 });
             Gui.Run(() =>
@@ -77,6 +77,9 @@ namespace Cubicreator.Tests
                     }
                     oDicField.SetValue(oEditors, dic);
                     HyToolBarManager.GetInstance().SetToolBarImplement(oToolBar);
+                    // The editors' and modes' 3D view is the fixture's again: the window's one is gone.
+                    HyFormEditorManager.GetInstance().SetContext(Gui.Ctrl);
+                    HyModeManager.GetInstance().SetContext(Gui.Ctrl);
                     typeof(HyCommandManager).GetField("m_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
                     HyUSBSerialPrint.GetInstance();
                     lock (arrListeners) arrListeners.RemoveRange(nListeners, arrListeners.Count - nListeners);

@@ -8,8 +8,10 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Cubicreator.ThirdParty.Platform;
+using Cubicreator.ThirdParty.Util;
 using Cubicreator.UICore;
 using Xunit;
+using HyPrintMonitorData = Cubicreator.UIs.HyFrmPrintMonitor.HyPrintMonitorData;
 
 namespace Cubicreator.Tests
 {
@@ -78,6 +80,29 @@ namespace Cubicreator.Tests
                 status.Where(s => s.m_Message.StartsWith("Writing")).Select(s => s.m_Message + " " + s.m_CurrentStep + "/" + s.m_TotalStep));
             Assert.Equal("Update completed!", status.Last().m_Message);
             Assert.Equal(image, ReadShared(flash));
+        }
+
+        [Fact]
+        public void PlugInAsksPrinterNameAndFirmwareVersion()
+        {
+            MainWindowTests.Start((w, dock, oCtrl) =>
+            {
+                Connect("--firmware", "2.0");
+                Wait(() => HyPrintSettingManager.GetInstance().FirmwareVersion == "2.0", 10);
+                Assert.Equal("3DP-110F", HySerialUtil.GetPrintName());
+            });
+        }
+
+        [Fact]
+        public void MonitorReadingsSavedToDataFileLoadBack()
+        {
+            string file = Path.Combine(m_Dir, "temps.data");
+            List<HyPrintMonitorData> saved = new[] { "ok T:51.4 /210.0 B:60.0 /60.0 @:127 B@:0", "ok T:81.6 /210.0 B:60.0 /60.0 @:127 B@:0" }
+                .Select(r => new HyPrintMonitorData(DateTime.Now.AddSeconds(-3), 0.3f, r)).ToList();
+            HyGenerateUtil.SaveTemperatureData_Sync(file, saved);
+            Func<HyPrintMonitorData, string> text = d => string.Join(" ", d.ZAxisValue, d.ExtrudeTemp, d.ExtrudeSetTemp, d.BedTemp, d.BedSetTemp, d.Elapsed);
+            Assert.Equal(new[] { 81.6f, 210, 60, 60 }, new[] { saved[1].ExtrudeTemp, saved[1].ExtrudeSetTemp, saved[1].BedTemp, saved[1].BedSetTemp });
+            Assert.Equal(saved.Select(text), HyGenerateUtil.LoadTemperatureData_Sync(file).Select(text));
         }
 
         /// <summary>Prints a small job as the print dialog does and returns the stand-in's log once it completed; every
