@@ -2105,10 +2105,10 @@ namespace Cubicreator.Engine3D
 				if (dummyModel == null)
 					dummyModel = pm;
 			}
+			if (dummyModel == null) return null; // no printable model: no picture
 			// The buffer length is the sum of all printable models' vertex counts. Each
 			// GetTransformedVertices call returns how many values it wrote, and that count is the
 			// next write offset.
-			if (dummyModel == null) return null;
 			float[] vertices = new float[bufDataCnt];
 
             foreach (Hy3DPrintModel pm in this.Get3DView().GetPrintableModelEnumerator())
