@@ -376,7 +376,6 @@ namespace Cubicreator.UIs.UIComponents
 
             m_PreviewImage.Name = "m_PreviewImage";
             m_PreviewImage.SizeMode = PictureBoxSizeMode.Zoom;
-            m_PreviewImage.Height = 270;
             m_LblModelInfo.Name = "m_LblModelInfo";
             m_LblModelInfo.Height = 36;
             m_LblModelInfo.TextAlign = ContentAlignment.MiddleCenter;
@@ -440,11 +439,12 @@ namespace Cubicreator.UIs.UIComponents
             m_SliceInfoPanel.Height = 19 * m_SliceInfoValues.Length;
             m_SliceInfoPanel.Visible = false;
 
-            // Docked to the top in reverse order, so they stack from the top as listed.
-            Control[] arrControls = { m_SliceInfoPanel, chkPreviewSliceInfo, m_PedestalPanel, chkPreviewPedestal, m_LblModelInfo, m_PreviewImage };
+            // Docked to the bottom, the last listed lowest; the image fills what is left above them,
+            // so the sections stay inside the panel's fixed height whatever the font scaling.
+            Control[] arrControls = { m_PreviewImage, m_LblModelInfo, chkPreviewPedestal, m_PedestalPanel, chkPreviewSliceInfo, m_SliceInfoPanel };
             foreach (Control oControl in arrControls)
             {
-                oControl.Dock = DockStyle.Top;
+                oControl.Dock = (oControl == m_PreviewImage) ? DockStyle.Fill : DockStyle.Bottom;
                 oControl.ForeColor = Color.White;
                 if (oControl is CheckBox)
                 {
