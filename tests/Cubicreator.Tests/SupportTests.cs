@@ -57,18 +57,20 @@ namespace Cubicreator.Tests
             Gui.Run(() =>
             {
                 Hy3DPrintModel oModel = OpenT();
-                double fBottom = oModel.BoundingBox.zMin;
+                float fZ = oModel.Position.Z;
                 HyStageManager.GetInstance().CurrentType = HyStageType.HY_STAGE_TYPE_HEXAGON;
                 HyStageManager.GetInstance().ExecuteCheckAction(true);
 
                 Hy3DPedestal oStage = oModel.GetChildList().OfType<Hy3DPedestal>().Single();
                 Assert.Equal(6, oStage.PolygonCount);
                 Assert.Equal(40 * 0.75f, oStage.StageSize, 2);
-                // The stage hangs from the model's lowest level, its height (3) deep.
-                Assert.Equal(fBottom - 3, oModel.BoundingBox.zMin, 2);
+                // The model stands on its stage (3 high) on the bed, and back on the bed without it.
+                Assert.Equal(0, oModel.BoundingBox.zMin, 2);
+                Assert.Equal(fZ + 3, oModel.Position.Z, 2);
 
                 HyHistoryManager.GetInstance().DoUndo();
                 Assert.Empty(oModel.GetChildList().OfType<Hy3DPedestal>());
+                Assert.Equal(fZ, oModel.Position.Z, 2);
             });
         }
     }

@@ -164,7 +164,7 @@ namespace Cubicreator.UICore
             // because both read the parent link.
             oTarget.AddChild(oCylinder);
             oCylinder.UpdatePedestalPosition();
-            oTarget.UpdateBoundary();
+            oTarget.FinishTransform();
             oTarget.UpdateBoundingBox();
 
             // Assigns the field directly, so the new pad is neither marked selected nor coloured
@@ -186,7 +186,7 @@ namespace Cubicreator.UICore
             Hy3DControl oControl = (Hy3DControl)oTarget.Context;
 
             oTarget.AddChild(oStage);
-            oTarget.UpdateBoundary();
+            oTarget.FinishTransform();
             // Goes through the property so the pad gets the selected colour and a "select" event
             // before the "add" event.
             CurrentStage = oStage;
@@ -254,7 +254,7 @@ namespace Cubicreator.UICore
                     // The event fires after removal, so listeners see the model already without
                     // its pedestal.
                     oTarget.RemoveChild((Hy3DNode)item);
-                    oTarget.UpdateBoundary();
+                    oTarget.FinishTransform();
 
                     if (PropertyChangedEvent != null)
                     {
