@@ -52,6 +52,38 @@ namespace Cubicreator.Tests
         }
 
         [Fact]
+        public void AutoSupportsHoldTheWholeOverhangingFace()
+        {
+            Gui.Run(() =>
+            {
+                Hy3DPrintModel oModel = OpenT();
+                RHBoundingBox b = oModel.BoundingBox;
+                HySupportManager oManager = HySupportManager.GetInstance();
+                oManager.SupportType = HySupportType.SUPPORT_AUTO;
+                HySupportManager.SUPPORT_ANGLE_LIMIT = 45; // the support editor's overhang angle
+                Gui.Cmd.NotifyCommand(null, HyCommandType.CMD_MANUAL_SUPPORT_EDITOR_UPDATE, true);
+                try
+                {
+                    // Generate, then Make, as the support editor's buttons do.
+                    oManager.GenerateAutoSupport();
+                    Gui.Pump(() => HyStatusManager.GetInstance().State == HyStatusManager.HyStatusState.STATE_IDLE);
+                    oManager.MakeAutoSupport();
+                    Gui.Pump(() => HyStatusManager.GetInstance().State == HyStatusManager.HyStatusState.STATE_IDLE);
+
+                    // The arms' underside is one 40 x 10 face: supports reach both outer ends of it.
+                    float[] arrX = oModel.GetChildList().OfType<Hy3DSupportEx>().Single().GetChildList().OfType<Hy3DSupport>()
+                        .Select(o => o.TopCollision.BedPosition.X).ToArray();
+                    Assert.Contains(arrX, x => x < b.xMin + 3);
+                    Assert.Contains(arrX, x => x > b.xMax - 3);
+                }
+                finally
+                {
+                    Gui.Cmd.NotifyCommand(null, HyCommandType.CMD_MANUAL_SUPPORT_EDITOR_UPDATE, false);
+                }
+            });
+        }
+
+        [Fact]
         public void StageAddedUnderModelHasChosenSidesAndSize()
         {
             Gui.Run(() =>

@@ -273,7 +273,7 @@ namespace Cubicreator.Engine3D.Model3D
 
         #region Automatic supports
         /// <summary>
-        /// The centres of the faces that overhang more than SUPPORT_ANGLE_LIMIT allows, in model
+        /// Points spread over the faces that overhang more than SUPPORT_ANGLE_LIMIT allows, in model
         /// coordinates, lowest first and at least AUTO_SUPPORT_SPACE apart. Progress runs from
         /// iPhase over iDuration percent.
         /// </summary>
@@ -297,21 +297,33 @@ namespace Cubicreator.Engine3D.Model3D
                 {
                     continue;
                 }
-                RHVector3 vCenter = p1.Add(p2).Add(p3).Div(3);
-                // Faces on the bed need nothing under them.
-                if (HyMath.TransformVector(matBed, vCenter).Z < AUTO_SUPPORT_MIN_HEIGHT)
+                // The face is cut into n x n small triangles whose longest side is AUTO_SUPPORT_SPACE or a
+                // little more; the centres of those turned as the face is are its points (a small face:
+                // its centre).
+                float fLongest = System.Math.Max(p1.Distance(p2), System.Math.Max(p2.Distance(p3), p3.Distance(p1)));
+                int n = System.Math.Max(1, (int)(fLongest / AUTO_SUPPORT_SPACE));
+                for (int k = 0; k < n * n; k++)
                 {
-                    continue;
+                    if (k / n + k % n >= n)
+                    {
+                        continue;
+                    }
+                    RHVector3 vCenter = p1.Add(p2.Sub(p1).Mul((k / n + 1 / 3f) / n)).Add(p3.Sub(p1).Mul((k % n + 1 / 3f) / n));
+                    // Faces on the bed need nothing under them.
+                    if (HyMath.TransformVector(matBed, vCenter).Z < AUTO_SUPPORT_MIN_HEIGHT)
+                    {
+                        continue;
+                    }
+                    double[] arrPos = new double[] { vCenter.X, vCenter.Y, vCenter.Z };
+                    if (oTree.NearestNeighbors(arrPos, 1, AUTO_SUPPORT_SPACE).MoveNext())
+                    {
+                        continue;
+                    }
+                    HySupportFaceData oData = new HySupportFaceData(oModel, i, HySupportFaceData.HySupportDataType.SUPPORT_DATA_POINT,
+                        vCenter.Sub(oModel.CenterOffset), fAngle, false);
+                    oTree.AddPoint(arrPos, oData);
+                    arrData.Add(oData);
                 }
-                double[] arrPos = new double[] { vCenter.X, vCenter.Y, vCenter.Z };
-                if (oTree.NearestNeighbors(arrPos, 1, AUTO_SUPPORT_SPACE).MoveNext())
-                {
-                    continue;
-                }
-                HySupportFaceData oData = new HySupportFaceData(oModel, i, HySupportFaceData.HySupportDataType.SUPPORT_DATA_POINT,
-                    vCenter.Sub(oModel.CenterOffset), fAngle, false);
-                oTree.AddPoint(arrPos, oData);
-                arrData.Add(oData);
             }
             return arrData;
         }
