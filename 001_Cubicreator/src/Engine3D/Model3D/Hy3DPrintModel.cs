@@ -555,10 +555,17 @@ namespace Cubicreator.Engine3D.Model3D
             }
         }
 
+        /// <summary>
+        /// The bounding box (the parent's axes, as the model list's size), drawn from the mesh's
+        /// frame through the inverse of the model's transform.
+        /// </summary>
         public override void DrawBoundingbox()
         {
-            RHVector3 a = new RHVector3(mLocalBox.xMin, mLocalBox.yMin, mLocalBox.zMin);
-            RHVector3 b = new RHVector3(mLocalBox.xMax, mLocalBox.yMax, mLocalBox.zMax);
+            RHVector3 a = new RHVector3(mBoundingBox.xMin, mBoundingBox.yMin, mBoundingBox.zMin);
+            RHVector3 b = new RHVector3(mBoundingBox.xMax, mBoundingBox.yMax, mBoundingBox.zMax);
+            Matrix4 toParent = Matrix4.Invert(TransformMatrixWithOffset);
+            GL.PushMatrix();
+            GL.MultMatrix(ref toParent);
             bool bLight = GL.IsEnabled(EnableCap.Lighting);
             GL.Disable(EnableCap.Lighting);
             GL.LineWidth(1);
@@ -575,6 +582,7 @@ namespace Cubicreator.Engine3D.Model3D
                 }
             }
             GL.End();
+            GL.PopMatrix();
             if (bLight)
                 GL.Enable(EnableCap.Lighting);
         }
