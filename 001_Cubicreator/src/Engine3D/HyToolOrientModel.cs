@@ -14,8 +14,12 @@ namespace Cubicreator.Engine3D
     {
         Hy3DControl m_Ctrl;
 
+        /// <summary>
+        /// A new press replaces the control's running tool, so only one turns the model per click.
+        /// </summary>
         public HyToolOrientModel(Hy3DControl oCtrl)
         {
+            if (oCtrl.ToolOrientOnSurface != null) oCtrl.ToolOrientOnSurface.StopOrientation();
             m_Ctrl = oCtrl;
         }
 
