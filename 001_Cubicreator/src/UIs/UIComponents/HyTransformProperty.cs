@@ -78,9 +78,9 @@ namespace Cubicreator.UIs.UIComponents
         /// </summary>
         public void UpdateSize(Hy3DPrintModel oPrintModel)
         {
-            double fWidth = oPrintModel.BoundingBox.xMax - oPrintModel.BoundingBox.xMin;
-            double fDepth = oPrintModel.BoundingBox.yMax - oPrintModel.BoundingBox.yMin;
-            double fHeight = oPrintModel.BoundingBox.zMax - oPrintModel.BoundingBox.zMin;
+            double fWidth = oPrintModel.Width;
+            double fDepth = oPrintModel.Depth;
+            double fHeight = oPrintModel.Height;
 
             UpdateNumbericComponent(udWidth, fWidth);
             UpdateNumbericComponent(udDepth, fDepth);
