@@ -166,6 +166,22 @@ namespace Cubicreator.Tests
         }
 
         [Fact]
+        public void PositionChangedInExplorerOpenedOnLoadedModelMovesModel()
+        {
+            File.Delete(s_Layout);
+            Start((w, dock, oCtrl) =>
+            {
+                var oModel = oCtrl.Get3DView().GetPrintModels(false).Single();
+                float fX = oModel.Position.X;
+                ClickMenu(HyTextMenuFile.FILE_MODEL_LIST);
+                NumericUpDown oField = (NumericUpDown)dock.Contents.OfType<HyFrmModelList>().Single().Controls.Find("udPosition_X", true).Single();
+                Assert.Equal(fX, (float)oField.Value, 2);
+                oField.UpButton();
+                Assert.Equal(fX + 1, oModel.Position.X, 2);
+            });
+        }
+
+        [Fact]
         public void LayerControlAndPrintingStatusShowAndHideFromMenus()
         {
             File.Delete(s_Layout);

@@ -9,7 +9,7 @@ using Velvovik.WinFormsUI.Profile;
 namespace Cubicreator.UIs.UIComponents {
     public partial class HyBaseProperty : UserControl {
         private static int MIN_HEIGHT = 26;
-        private bool m_ControlState;
+        private bool m_ControlState = true;
         private int m_MaxHeight;
         protected HyFrmModelList m_FrmModelList;
 
