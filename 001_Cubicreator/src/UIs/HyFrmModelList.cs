@@ -700,6 +700,8 @@ namespace Cubicreator.UIs
             }
 
             m_ListProperty.OnListIndexChanged += new EventListIndexChanged(EventListIndexChanged);
+
+            UpdateLanguage(HyLanguageManager.GetInstance().CurrentLanguage);
         }
         #endregion
 
