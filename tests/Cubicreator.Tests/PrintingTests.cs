@@ -202,8 +202,7 @@ namespace Cubicreator.Tests
             Environment.SetEnvironmentVariable("CUBICREATOR_SERIAL_PORTS", null);
             foreach (Process p in m_Processes)
             {
-                if (p.HasExited == false)
-                    p.Kill();
+                try { p.Kill(); } catch (Exception) { } // it may have ended meanwhile
                 p.WaitForExit();
             }
             Directory.Delete(m_Dir, true);
