@@ -125,6 +125,7 @@ namespace Cubicreator.ThirdParty.Util
                     {
                         try { while (m_PortControl.IsOpen) { if (m_PortControl.BytesToRead > 0) OnDataRecevied(m_PortControl, null); Thread.Sleep(10); } }
                         catch (InvalidOperationException) { } // closed meanwhile
+                        catch (System.IO.IOException) { } // closed between the check and the read
                     }) { IsBackground = true }.Start();
                 }
                 
