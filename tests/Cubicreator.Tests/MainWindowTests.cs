@@ -182,6 +182,28 @@ namespace Cubicreator.Tests
         }
 
         [Fact]
+        public void PastedCopyHasOwnRowInExplorerAndPositionFieldMovesOnlyIt()
+        {
+            File.Delete(s_Layout);
+            Start((w, dock, oCtrl) =>
+            {
+                ClickMenu(HyTextMenuFile.FILE_MODEL_LIST);
+                HyFrmModelList oList = dock.Contents.OfType<HyFrmModelList>().Single();
+                HyShortcutManager.GetInstance().ExecuteKeyCode(Keys.Control, Keys.C, HyShortcutManager.KeyEventType.KeyDown);
+                HyShortcutManager.GetInstance().ExecuteKeyCode(Keys.Control, Keys.V, HyShortcutManager.KeyEventType.KeyDown);
+                List<Engine3D.Model3D.Hy3DPrintModel> arrModels = oCtrl.Get3DView().GetPrintModels(false);
+                TreeView oTree = (TreeView)oList.Controls.Find("m_ModelListView", true).Single();
+                Assert.Equal(arrModels, oTree.Nodes.Cast<TreeNode>().Select(n => n.Tag));
+                Assert.Equal(new[] { "t2_start.stl", "t2_start.stl (2)" }, oTree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                // The copy, selected by the paste, takes X = 160 as typed; the original stays.
+                float fX = arrModels[0].Position.X;
+                ((NumericUpDown)oList.Controls.Find("udPosition_X", true).Single()).Value = 160;
+                Assert.Equal(fX, arrModels[0].Position.X, 2);
+                Assert.Equal(160, arrModels[1].Position.X, 2);
+            });
+        }
+
+        [Fact]
         public void LayerControlAndPrintingStatusShowAndHideFromMenus()
         {
             File.Delete(s_Layout);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 
 using OpenTK;
 using OpenTK.Graphics.OpenGL;
@@ -427,6 +428,12 @@ namespace Cubicreator.Engine3D.Model3D
 			if (oModel is Hy3DPrintModel)
 			{
 				Hy3DPrintModel pModel = oModel as Hy3DPrintModel;
+				// A model joins with a name no print model here has ("name", "name (2)", ...; a copy
+				// of "name (2)" is numbered after "name"): the model list and the pedestals find
+				// their model by name.
+				string strName = Regex.Replace(pModel.Name, @" \(\d+\)$", "");
+				for (int n = 2; m_ArrPrintModel.Exists(m => m.Name == pModel.Name); n++)
+					pModel.SetName(string.Format("{0} ({1})", strName, n));
 				// Only print models forward property changes to the view's events.
 				pModel.PropertyChangeEvent += OnPropertyChangedEvent;
 				m_ArrPrintModel.Add(oModel as Hy3DPrintModel);
