@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Cubicreator.Engine3D.Model3D;
 using Cubicreator.ThirdParty.Platform;
 using Cubicreator.UICore;
@@ -83,6 +84,12 @@ namespace Cubicreator.Tests
                     OpenBox();
                     Gui.Cmd.NotifyCommand(null, HyCommandType.CMD_VIEW_SLICING);
                     Gui.Pump(() => HyStatusManager.GetInstance().State == HyStatusManager.HyStatusState.STATE_IDLE, 60000);
+
+                    // The slice's end leaves slice mode: View › Modeling is enabled again and brings modelling back.
+                    ToolStripItem oModeling = (ToolStripItem)HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuView.MODE_MODELING.ToString());
+                    Assert.True(oModeling.Enabled);
+                    oModeling.PerformClick();
+                    Assert.Equal(Hy3DDrawMode.DRAW_MODE_MODEL, HyModeManager.GetInstance().DrawMode);
                 });
 
                 // One 600 px wide image per layer; the last shows the box's 20 mm square at the bed's scale.

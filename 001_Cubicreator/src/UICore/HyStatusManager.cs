@@ -687,18 +687,27 @@ namespace Cubicreator.UICore
             // Layer images are drawn from the current G-code path at 600 and each one is written
             // as a numbered bitmap, for example layer_0007.bmp, in a fixed folder that has to
             // exist.
-            if (bAlreadySliced == true)
+            // The end is reported even when an image can not be written, so the view leaves slice mode.
+            try
             {
-                List<System.Drawing.Bitmap> bitmaps = HyDlpSlicer.GnerateCrossSelectionImage(HySliceManager.GetInstance().GCodePath, oControl.PlatformDimension, 600);
-
-                if (bitmaps != null)
+                if (bAlreadySliced == true)
                 {
-                    for (int i = 0; i < bitmaps.Count; i++)
+                    List<System.Drawing.Bitmap> bitmaps = HyDlpSlicer.GnerateCrossSelectionImage(HySliceManager.GetInstance().GCodePath, oControl.PlatformDimension, 600);
+
+                    if (bitmaps != null)
                     {
-                        bitmaps[i].Save((@"c:\test\layer_" + string.Format("{0:0000}", i) + ".bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
+                        for (int i = 0; i < bitmaps.Count; i++)
+                        {
+                            bitmaps[i].Save((@"c:\test\layer_" + string.Format("{0:0000}", i) + ".bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
+                        }
                     }
-                }
  
+                }
+            }
+            finally
+            {
+                oWorker.ReportProgress(100, new object[] { HyStatusCommand.STATUS_CMD_MODEL_SLICING_COMPLETE_ALL, oVisual,
+                    bAlreadySliced ? HySliceManager.GCodeParseResult.PARSE_SUCCESS : HySliceManager.GCodeParseResult.OUTOFPLATFORM, strTarget });
             }
 
 
