@@ -103,6 +103,12 @@ namespace OpenTK
             if (mContext != null)
             {
                 mContext.Update(mWindowInfo);
+                // A swap now lets Mesa take the new size, so a frame drawn and read back before
+                // the next paint (the model list's capture) has the whole window.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    mContext.SwapBuffers();
+                }
                 mResized = true;
             }
             base.OnResize(e);
