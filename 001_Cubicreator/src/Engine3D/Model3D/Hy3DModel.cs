@@ -852,7 +852,7 @@ namespace Cubicreator.Engine3D.Model3D {
 		public int GetTotalVertex() { return Mesh.GetTotalVertex(); }
 		public int GetTotalFace() { return Mesh.GetTotalFace(); }
 
-		public System.Drawing.Rectangle GetDrawingArea() {
+		public virtual System.Drawing.Rectangle GetDrawingArea() {
 			if (Mesh != null) {
 				return Mesh.GetDrawArea(this.ModelviewMat);
 			}

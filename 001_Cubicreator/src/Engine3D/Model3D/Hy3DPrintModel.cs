@@ -509,6 +509,14 @@ namespace Cubicreator.Engine3D.Model3D
             return Mesh.GetFaceHitPoint(face, Matrix4.Mult(Matrix4.CreateTranslation(-mCenterOffset.X, -mCenterOffset.Y, -mCenterOffset.Z), ModelviewMat), point, cameraPos, crossP);
         }
 
+        /// <summary>
+        /// The window area the mesh covers, through the offset as it is drawn.
+        /// </summary>
+        public override Rectangle GetDrawingArea()
+        {
+            return Mesh.GetDrawArea(Matrix4.Mult(Matrix4.CreateTranslation(-mCenterOffset.X, -mCenterOffset.Y, -mCenterOffset.Z), ModelviewMat));
+        }
+
         public override void Draw(bool pickingMode = false)
         {
             // Clipping is set in bed space, so only the top-level model sets it up.
