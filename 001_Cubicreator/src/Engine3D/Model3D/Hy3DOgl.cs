@@ -290,6 +290,9 @@ namespace Cubicreator.Engine3D.Model3D
 			GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Specular, mMatSpecular);
 			GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Emission, mMatEmission);
 			GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Shininess, mMatShininess);
+			// Mesa holds these material values back until a query or draw, so they would land over
+			// the colour the enable copies in; reading the current colour applies them first.
+			GL.GetFloat(GetPName.CurrentColor, new float[4]);
 			GL.Enable(EnableCap.ColorMaterial);
 		}
 		
