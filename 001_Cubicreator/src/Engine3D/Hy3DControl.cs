@@ -1419,6 +1419,8 @@ namespace Cubicreator.Engine3D
                 pModel.VisibleBoundary = false;
                 pModel.VisibleUIName = false;
                 pModel.Mesh.ReceiveLight = true;
+                // The lights are set here too, for a model loaded before the view's first paint.
+                AddLights();
                 pModel.Draw(false);
 
                 pModel.VisibleBoundary = orgBoundState;
