@@ -2166,6 +2166,8 @@ namespace Cubicreator.Engine3D
 			pm.SetForceRefresh();
 
             SetDirtyBoundaryState();
+            pm.UpdateBoundingBox();
+            UpdateModelBoundaryState();
             if(pm.IsSetState(Hy3DModelState.STATE_OUT_AREA) && !mSizeChecking)
             {
                 mSizeChecking = true;
