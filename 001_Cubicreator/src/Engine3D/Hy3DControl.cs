@@ -2200,6 +2200,9 @@ namespace Cubicreator.Engine3D
 
             Hy3DPrintModel pModel = (Hy3DPrintModel)model;
 			Monitor.Enter(mObj);
+			// The draw and the readback go to this view's context, which another view may have
+			// left current.
+			gl.MakeCurrent();
 
 			// DrawModel scales the model to the maximum fit and centres it. SaveMotion and the
 			// RollbackMotion below restore its real transform afterwards.
@@ -2212,6 +2215,8 @@ namespace Cubicreator.Engine3D
 
 			if (area.Width == 0 || area.Height == 0)
 			{
+				pModel.RollbackMotion();
+				Monitor.Exit(mObj);
 				return;
 			}
 
