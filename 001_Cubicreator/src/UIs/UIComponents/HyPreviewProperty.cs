@@ -192,7 +192,9 @@ namespace Cubicreator.UIs.UIComponents
 
         /// <summary>
         /// A typed value is sent at once; a held spinner starts a drag that OnMouseMove
-        /// continues and OnMouseUp sends as one change.
+        /// continues and OnMouseUp sends as one change. Mono's spinner repeats until it sees its
+        /// own button come up, which the form's capture keeps from it: there a spinner step is
+        /// sent at once too, and a held one repeats.
         /// </summary>
         private void OnPedestalSizeChanged(object sender, EventArgs e)
         {
@@ -202,7 +204,7 @@ namespace Cubicreator.UIs.UIComponents
                 return;
             }
             RHVector3 oPrevSize = new RHVector3(oPedestal.StageSize, oPedestal.Height, 0);
-            if ((Control.MouseButtons & MouseButtons.Left) == MouseButtons.Left)
+            if ((Control.MouseButtons & MouseButtons.Left) == MouseButtons.Left && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 m_DragField = (NumericUpDown)sender;
                 m_DragStartSize = oPrevSize;
