@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Cubicreator.Engine3D;
+using Cubicreator.Engine3D.Model3D;
+using Cubicreator.Engine3D.Model3D.ModelTemplate3D;
 using Cubicreator.ThirdParty.Platform;
 using Cubicreator.UICore;
 using Cubicreator.UIs;
@@ -35,6 +37,10 @@ namespace Cubicreator.Tests
                 // The program starts with no model view or toolbar registered: the window's own register.
                 oEditors.UnregisterEditor("frmModelView");
                 oEditors.UnregisterEditor("HyToolStrip");
+                // The window's editors are listed after the rest in the window's order (the view handles a
+                // selection before the explorer), not in the slots the two left, as a new list does.
+                FieldInfo oDicField = typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.Instance | BindingFlags.NonPublic);
+                oDicField.SetValue(oEditors, new Dictionary<string, IHyFormEditor>((Dictionary<string, IHyFormEditor>)oDicField.GetValue(oEditors)));
                 // The Output window's trace writer, never shown, has no handle to hand lines to:
                 // tracing stays off from the start, as the window's Load sets it, and the writer goes after.
                 System.Diagnostics.TraceLevel eLevel = HyTrace.GetLevel();
@@ -69,7 +75,6 @@ namespace Cubicreator.Tests
                     // the head of it in the window's order (the view handles a selection change before the
                     // toolbar counts it) and the toolbar manager; the command pump and the printer link
                     // the close released are made anew, as a running program has them.
-                    FieldInfo oDicField = typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.Instance | BindingFlags.NonPublic);
                     Dictionary<string, IHyFormEditor> dic = new Dictionary<string, IHyFormEditor> { { "frmModelView", Gui.View }, { "HyToolStrip", Gui.Strip } };
                     foreach (KeyValuePair<string, IHyFormEditor> e in (Dictionary<string, IHyFormEditor>)oDicField.GetValue(oEditors))
                     {
@@ -200,6 +205,48 @@ namespace Cubicreator.Tests
                 ((NumericUpDown)oList.Controls.Find("udPosition_X", true).Single()).Value = 160;
                 Assert.Equal(fX, arrModels[0].Position.X, 2);
                 Assert.Equal(160, arrModels[1].Position.X, 2);
+            });
+        }
+
+        [Fact]
+        public void PedestalOfModelSelectedAgainChangesAndGoesFromExplorer()
+        {
+            File.Delete(s_Layout);
+            Start((w, dock, oCtrl) =>
+            {
+                Hy3DView oView = oCtrl.Get3DView();
+                Hy3DPrintModel oModel = oView.GetPrintModels(false).Single();
+                float fZ = oModel.Position.Z;
+                HyCommandManager.GetInstance().NotifyCommand(w, HyCommandType.CMD_GL_FILE_OPEN, new[] { Gui.Boxes("other", new float[] { 0, 0, 0, 10, 10, 10 }) });
+                Gui.Pump(() => HyStatusManager.GetInstance().State == HyStatusManager.HyStatusState.STATE_IDLE && oView.GetPrintModels(false).Count == 2);
+                // A model's row chosen in Models, as the list sends it.
+                Action<Hy3DPrintModel> Select = m => HyCommandManager.GetInstance().NotifyCommand(null, HyCommandType.CMD_MODEL_SELECT, oView, oView.GetSelectedModels(), new List<Hy3DPrintModel> { m }, false);
+                ClickMenu(HyTextMenuFile.FILE_MODEL_LIST);
+                HyFrmModelList oList = dock.Contents.OfType<HyFrmModelList>().Single();
+                CheckBox oSection = (CheckBox)oList.Controls.Find("chkPreviewPedestal", true).Single();
+                CheckBox oUse = (CheckBox)oList.Controls.Find("chkPedestalUse", true).Single();
+                oSection.Checked = true;
+                try
+                {
+                    Select(oModel);
+                    oUse.Checked = true;
+                    Select(oView.GetPrintModels(false).Single(m => m != oModel));
+                    Select(oModel);
+                    Assert.True(oUse.Checked);
+                    Hy3DPedestal oStage = oModel.GetChildList().OfType<Hy3DPedestal>().Single();
+                    oUse.Parent.Controls.OfType<ComboBox>().Single().SelectedIndex = (int)HyStageType.HY_STAGE_TYPE_OCTAGON;
+                    Assert.Equal(8, oStage.PolygonCount);
+                    oUse.Parent.Controls.OfType<NumericUpDown>().Last().Value = 6;
+                    Assert.Equal(fZ + 6, oModel.Position.Z, 2);
+                    oUse.Checked = false;
+                    Assert.Empty(oModel.GetChildList().OfType<Hy3DPedestal>());
+                    Assert.Equal(fZ, oModel.Position.Z, 2);
+                    Assert.False(oUse.Checked);
+                }
+                finally
+                {
+                    oSection.Checked = false;
+                }
             });
         }
 

@@ -22,7 +22,7 @@ namespace Cubicreator.UICore
         private static HyStageManager m_Instance;
 
         // 지지대 클래스
-        private Hy3DPedestal m_CurrentStage;
+        internal Hy3DPedestal m_CurrentStage;
         // 3D어 외 컨트롤 클래스
         private Hy3DControl m_Ctrl;
 

@@ -94,6 +94,9 @@ namespace Cubicreator.UIs.UIComponents
                         break;
                     }
                 }
+                // The setting acts on the stage manager's stage, which a model's selection cleared:
+                // it tracks the one shown, as AddStage does, neither selected nor coloured.
+                HyStageManager.GetInstance().m_CurrentStage = oPedestal;
             }
             ShowPedestal(oPedestal);
         }
