@@ -357,8 +357,9 @@ string.Format("End of stream reached with {0} bytes left to read", left));
             {
                 // The path is split at the last backslash (or system separator). With none, it gives
                 // -1, so the folder is empty and the whole string is the file name.
-                HyValue.GetInstance().LoadedFilePath = filename.Substring(0, filename.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
-                HyValue.GetInstance().LoadedSafedFile = filename.Substring(filename.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
+                int iSeparator = filename.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
+                HyValue.GetInstance().LoadedFilePath = filename.Substring(0, iSeparator + 1);
+                HyValue.GetInstance().LoadedSafedFile = filename.Substring(iSeparator + 1);
 
                 // Splitting on both separators handles files with Windows or Unix line endings.
                 string[] lines = File.ReadAllText(filename).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
@@ -587,8 +588,9 @@ string.Format("End of stream reached with {0} bytes left to read", left));
             ModelLoader.StartAction("L_LOADING");
             try
             {
-                HyValue.GetInstance().LoadedFilePath = filename.Substring(0, filename.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
-                HyValue.GetInstance().LoadedSafedFile = filename.Substring(filename.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
+                int iSeparator = filename.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
+                HyValue.GetInstance().LoadedFilePath = filename.Substring(0, iSeparator + 1);
+                HyValue.GetInstance().LoadedSafedFile = filename.Substring(iSeparator + 1);
 
                 FileStream fs = File.OpenRead(filename);
                 // The 80-byte header is read and ignored.
