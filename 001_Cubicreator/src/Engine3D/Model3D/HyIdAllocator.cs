@@ -4,7 +4,8 @@ namespace Cubicreator.Engine3D.Model3D
 {
     /// <summary>
     /// Hands out unique ids starting at 100, always taking the lowest free one, so an id freed by
-    /// Remove is reused. Ids are stored as string keys, and access is not synchronised.
+    /// Remove is reused. Ids are stored as string keys; every access locks the dictionary, as ids are
+    /// drawn on the UI thread and the load worker and freed on the finalizer thread (~Hy3DModel).
     /// </summary>
     public static class HyIdAllocator
     {
@@ -23,29 +24,34 @@ namespace Cubicreator.Engine3D.Model3D
         }
 
         public static bool IsAllocated(uint id) {
-            return IsAllocated(MakeKey(id));
+            lock (dic)
+                return IsAllocated(MakeKey(id));
         }
 
         public static uint GenId()
         {
-            uint id = 100;
+            lock (dic) {
+                uint id = 100;
 
-            string key = MakeKey(id);
-            // This is a linear scan from 100 upward, so each call costs as much as the number of
-            // ids already in use.
-            while (IsAllocated(key))
-                key = MakeKey(++id);
+                string key = MakeKey(id);
+                // This is a linear scan from 100 upward, so each call costs as much as the number of
+                // ids already in use.
+                while (IsAllocated(key))
+                    key = MakeKey(++id);
 
-            dic.Add(key, id);
-            return id;
+                dic.Add(key, id);
+                return id;
+            }
         }
 
         public static void Remove(uint id)
         {
             string key = MakeKey(id);
             // Removing an id that was never allocated does nothing.
-            if(IsAllocated(key))
-                dic.Remove(key);
+            lock (dic) {
+                if(IsAllocated(key))
+                    dic.Remove(key);
+            }
         }
     }
 }
