@@ -501,12 +501,20 @@ namespace Cubicreator.Engine3D.Model3D
 
         #region Drawing
         /// <summary>
+        /// The saved modelview through the offset the mesh is drawn with (Paint).
+        /// </summary>
+        private Matrix4 OffsetModelviewMat
+        {
+            get { return Matrix4.Mult(Matrix4.CreateTranslation(-mCenterOffset.X, -mCenterOffset.Y, -mCenterOffset.Z), ModelviewMat); }
+        }
+
+        /// <summary>
         /// The saved modelview is at the model origin and the mesh is drawn offset (Paint), so a
         /// face is found where it is drawn only through the offset as well.
         /// </summary>
         public override bool GetPickingPoint(uint face, RHVector3 point, RHVector3 cameraPos, RHVector3 crossP = null)
         {
-            return Mesh.GetFaceHitPoint(face, Matrix4.Mult(Matrix4.CreateTranslation(-mCenterOffset.X, -mCenterOffset.Y, -mCenterOffset.Z), ModelviewMat), point, cameraPos, crossP);
+            return Mesh.GetFaceHitPoint(face, OffsetModelviewMat, point, cameraPos, crossP);
         }
 
         /// <summary>
@@ -514,7 +522,7 @@ namespace Cubicreator.Engine3D.Model3D
         /// </summary>
         public override Rectangle GetDrawingArea()
         {
-            return Mesh.GetDrawArea(Matrix4.Mult(Matrix4.CreateTranslation(-mCenterOffset.X, -mCenterOffset.Y, -mCenterOffset.Z), ModelviewMat));
+            return Mesh.GetDrawArea(OffsetModelviewMat);
         }
 
         public override void Draw(bool pickingMode = false)
