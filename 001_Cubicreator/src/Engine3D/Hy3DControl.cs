@@ -2213,16 +2213,15 @@ namespace Cubicreator.Engine3D
 
             Rectangle area = pModel.GetDrawingArea(); 
 
-			if (area.Width == 0 || area.Height == 0)
-			{
-				pModel.RollbackMotion();
-				Monitor.Exit(mObj);
-				return;
-			}
-
 			pModel.RollbackMotion();
 			pModel.MakeBoundarybox();
             pModel.UpdateBoundingBox();
+
+			if (area.Width == 0 || area.Height == 0)
+			{
+				Monitor.Exit(mObj);
+				return;
+			}
 
 			Rectangle st = area;
 
