@@ -637,9 +637,9 @@ namespace Cubicreator.Engine3D
                     }
                 }
             }
-            // Sent as "cost,diameter,density", for example "35,1.75,1.24". A culture that writes
-            // ',' as the decimal separator would break this split.
-            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_METERIAL_LENGTH, string.Format("{0},{1},{2}",
+            // Sent as "cost,diameter,density", for example "35,1.75,1.24". The values are written
+            // with the invariant culture so that ',' only separates the fields.
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_METERIAL_LENGTH, string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}",
                 filamenetCost, filamentDiameter, filamentDensity));
             if (spiralizeMode)
             {
