@@ -55,11 +55,11 @@ namespace Cubicreator.Engine3D.Model3D
                 _code = _code.Substring(0, pos).Trim();
             }
 
-            string[] segs = _code.Split(' ');
+            string[] segs = _code.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
             float x = 0, y = 0, z = 0, e = 0;
-            // Starts at 1 to skip the command word itself. An empty word from a double space would
-            // make Substring(0, 1) throw.
+            // Starts at 1 to skip the command word itself. Empty words from repeated spaces are
+            // removed by the split.
             for (int i = 1; i <= segs.Length - 1; i++)
             {
                 if (segs[i].Substring(0, 1) == "X")
@@ -142,8 +142,8 @@ namespace Cubicreator.Engine3D.Model3D
                     layerCount += 4;
                 }
 
-                // Sized once from the first count seen. Later LAYER markers beyond that size make
-                // the index run past the array.
+                // Sized once from the first count seen. Later LAYER markers beyond that size grow
+                // the array.
                 if (layerCount > 0 && Layers == null)
                 {
                     Layers = new GCodeLayer[layerCount];
@@ -152,6 +152,10 @@ namespace Cubicreator.Engine3D.Model3D
                 if (layerCount > 0 && txtLines[i].IndexOf(";LAYER:") != -1)
                 {
                     Index_CurLayer += 1;
+                    if (Index_CurLayer >= Layers.Length)
+                    {
+                        Array.Resize(ref Layers, Index_CurLayer + 1);
+                    }
                     Layers[Index_CurLayer] = new GCodeLayer();
                 }
 
