@@ -54,7 +54,7 @@ namespace Cubicreator.Engine3D.Model3D
             icon = GetIcon(UIState.NORMAL);
             if (icon != null)
             {
-                icon.Visible = (State == UIState.NORMAL);
+                icon.Visible = (GetIconId(State) == ID_NORMAL_ICON);
             }
 
             icon = GetIcon(UIState.HIGHLIGHT);
