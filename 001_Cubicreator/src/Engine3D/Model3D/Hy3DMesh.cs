@@ -344,7 +344,7 @@ namespace Cubicreator.Engine3D.Model3D
             p1 = new RHVector3(0f, 0f, 0f);
             p2 = new RHVector3(0f, 0f, 0f);
             // Out-of-range faces return false, with the three out vectors left at the origin.
-            if (mVertices == null || face > mVertices.Length / 9) return false;
+            if (mVertices == null || face >= GetTotalFace()) return false;
             bool isStrip = (mIndices != null && mIndices.Length > 0);
             uint v0, v1, v2;
             if (isStrip)
@@ -369,9 +369,9 @@ namespace Cubicreator.Engine3D.Model3D
         }
         void SetFaceColor(FaceType faceType, uint face, Hy3DColor color)
         {
-            // The bound is compared in vertex units (9 floats per face). face == Length/9 is not
-            // rejected by this test.
-            if (face > mVertices.Length / 9) return;
+            // The bound is the face count, taken from the indices when present, otherwise 9
+            // floats per face.
+            if (face >= GetTotalFace()) return;
 
             bool isStrip = (mIndices != null && mIndices.Length > 0);
             uint v0, v1, v2;
@@ -404,7 +404,7 @@ namespace Cubicreator.Engine3D.Model3D
         Hy3DColor GetFaceColor(FaceType faceType, uint face)
         {
             // Out-of-range faces give null, so callers must check the result before use.
-            if (face > mVertices.Length / 9) return null;
+            if (face >= GetTotalFace()) return null;
 
             bool isStrip = (mIndices != null && mIndices.Length > 0);
             uint v0;
@@ -622,7 +622,7 @@ namespace Cubicreator.Engine3D.Model3D
                         RHVector3 p0 = new RHVector3(mVertices[temp - 6], mVertices[temp - 5], mVertices[temp - 4]);
                         RHVector3 p1 = new RHVector3(mVertices[temp - 3], mVertices[temp - 2], mVertices[temp - 1]);
                         RHVector3 p2 = new RHVector3(mVertices[temp + 0], mVertices[temp + 1], mVertices[temp + 2]);
-                        RHVector3 fn = HyMath.CalcNormal(p0, p1, p2);
+                        RHVector3 fn = (i % 2 == 0) ? HyMath.CalcNormal(p0, p1, p2) : HyMath.CalcNormal(p1, p0, p2);
                         // Face normals are packed at 3 floats per face, with no gap between faces.
                         temp = i * 3;
                         mFaceNormals[temp + 0] = fn.X;
@@ -638,13 +638,14 @@ namespace Cubicreator.Engine3D.Model3D
         {
             // Sized for one entry per vertex (3 floats each).
             List<FaceGroup> faceGroupList = new List<FaceGroup>(mVertices.Length/3);
+            for (int i = 0; i < mVertices.Length / 3; ++i) faceGroupList.Add(new FaceGroup());
             if (mFaceNormals == null || mFaceNormals.Length == 0)
             {
                 // Face normals are built on demand when they are missing or empty.
                 MakeFaceNormals();
             }
 
-            if (mIndices.Length >0)
+            if (mIndices != null && mIndices.Length >0)
             {
                 for (uint i = 0, totalFace = (uint)mIndices.Length / 3; i < totalFace; ++i)
                 {
@@ -660,9 +661,9 @@ namespace Cubicreator.Engine3D.Model3D
             }
             else
             {
-                for (ushort i = 0, totalFace = (ushort)(mVertices.Length / 9); i < totalFace; ++i)
+                for (uint i = 0, totalVertex = (uint)(mVertices.Length / 3); i < totalVertex; ++i)
                 {
-                    faceGroupList[i].AddFace((ushort)(i / 3));
+                    faceGroupList[(int)i].AddFace(i / 3);
                 }
             }
 
@@ -962,12 +963,10 @@ namespace Cubicreator.Engine3D.Model3D
             OpenTK.Matrix4 viewPrjMat = OpenTK.Matrix4.Mult(modelView, projection);
             if (mIndices != null && mIndices.Length > 0)
             {
-                for (int i = 0; i < mIndices.Length / 3; ++i)
+                for (int i = 0; i < mIndices.Length; ++i)
                 {
-                    uint o0 = mIndices[i * 3];
-                    uint o1 = mIndices[i * 3 + 1];
-                    uint o2 = mIndices[i * 3 + 2];
-                    vertex.Set(mVertices[o0], mVertices[o1], mVertices[o2]);
+                    uint o0 = mIndices[i] * 3;
+                    vertex.Set(mVertices[o0], mVertices[o0 + 1], mVertices[o0 + 2]);
                     Point ps = Hy3DOglAux.ConvertWindowsCoordinate(vertex, viewPrjMat, scrWidth, scrHeight);
                     bbox.Add(new RHVector3(ps.X, ps.Y, 0));
                 }
@@ -1140,9 +1139,9 @@ namespace Cubicreator.Engine3D.Model3D
             {
                 for (int i = 0; i < mIndices.Length / 3; ++i)
                 {
-                    ushort p0 = (ushort)(mIndices[i * 3 + 0] * 3);
-                    ushort p1 = (ushort)(mIndices[i * 3 + 1] * 3);
-                    ushort p2 = (ushort)(mIndices[i * 3 + 2] * 3);
+                    uint p0 = mIndices[i * 3 + 0] * 3;
+                    uint p1 = mIndices[i * 3 + 1] * 3;
+                    uint p2 = mIndices[i * 3 + 2] * 3;
                     vertices[0].Set(mVertices[p0], mVertices[p0 + 1], mVertices[p0 + 2]);
                     vertices[1].Set(mVertices[p1], mVertices[p1 + 1], mVertices[p1 + 2]);
                     vertices[2].Set(mVertices[p2], mVertices[p2 + 1], mVertices[p2 + 2]);
