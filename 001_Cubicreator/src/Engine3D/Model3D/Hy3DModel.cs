@@ -111,10 +111,10 @@ namespace Cubicreator.Engine3D.Model3D {
 			mDirty = bRun;
 
 			if (!UseRSMatrix) {
-				// The reported values are added to the current rotation, not assigned.
-				Rotation.X += fX;
-				Rotation.Y += fY;
-				Rotation.Z += fZ;
+				// The reported values are absolute and are assigned to the current rotation.
+				Rotation.X = fX;
+				Rotation.Y = fY;
+				Rotation.Z = fZ;
 			}
 
 			ctx.Invalidate(false);
@@ -125,16 +125,16 @@ namespace Cubicreator.Engine3D.Model3D {
 			mDirty = bRun;
 
 			// Scale motion reports absolute values, so the change is measured from the motion's
-			// start position and added to the current scale. Example: start 1, reported 1.2 gives
+			// start position and added to the start scale. Example: start 1, reported 1.2 gives
 			// +0.2 on that axis.
 			if (!UseRSMatrix) {
 				float changeX = fX - m_ScaleMotion.GetStartPos().X;
 				float changeY = fY - m_ScaleMotion.GetStartPos().Y;
 				float changeZ = fZ - m_ScaleMotion.GetStartPos().Z;
 
-				Scale.X += changeX;
-				Scale.Y += changeY;
-				Scale.Z += changeZ;
+				Scale.X = m_ScaleMotion.GetStartPos().X + changeX;
+				Scale.Y = m_ScaleMotion.GetStartPos().Y + changeY;
+				Scale.Z = m_ScaleMotion.GetStartPos().Z + changeZ;
 			}
 
 			ctx.Invalidate(false);
@@ -427,12 +427,12 @@ namespace Cubicreator.Engine3D.Model3D {
 		}
 
 		/// <summary>
-		/// This resets the scale to zero, not one.
+		/// This resets the scale to one.
 		/// </summary>
 		public void ResetRS() {
 			mRSMatrix = Matrix4.Identity;
 			mRotation.Set(0, 0, 0);
-			mScale.Set(0, 0, 0);
+			mScale.Set(1, 1, 1);
 		}
 
 		/**
