@@ -743,7 +743,7 @@ VBO requires the sequence of vertices, normals..., array. (not for glBegin, glEn
 					GL.EnableClientState(ArrayCap.ColorArray);
 				}
 			}
-			else if(ColorDomain == COLOR_DOMAIN.FACE && mColors != null && mColors.Length > 0) 
+			else if(!pickingMode && ColorDomain == COLOR_DOMAIN.FACE && mColors != null && mColors.Length > 0) 
 			{
 				GL.ColorPointer(4, ColorPointerType.Float, 0, mColors);
 				GL.EnableClientState(ArrayCap.ColorArray);
@@ -868,7 +868,7 @@ VBO requires the sequence of vertices, normals..., array. (not for glBegin, glEn
 									  mIdColors[index2], mIdColors[index3]);
 						}
 					}
-					else if(ColorDomain == COLOR_DOMAIN.FACE && 
+					else if(!pickingMode && ColorDomain == COLOR_DOMAIN.FACE && 
 					   mColors != null && mColors.Length > 0) 
 					{
 						index  = colorIndex * 4;
