@@ -168,7 +168,7 @@ namespace Cubicreator.Engine3D.Model3D
         public int LimitSize 
         { 
             get { return mLimitSize; } 
-            set { mLimitSize = value; TextDirty = true; } 
+            set { mLimitSize = value; TextDirty = true; MakeBitmap(); } 
         }
 
         /// <summary>
@@ -189,13 +189,13 @@ namespace Cubicreator.Engine3D.Model3D
         public Hy3DColor BgColor
         {
             get { return new Hy3DColor(mBgColor); }
-            set { mBgColor.Set(value); TextDirty = true; }
+            set { mBgColor.Set(value); TextDirty = true; MakeBitmap(); }
         }
 
         public bool Bold
         {
             get { return mBold; }
-            set { mBold = value; TextDirty = true; }
+            set { mBold = value; TextDirty = true; MakeBitmap(); }
         }
 
         public bool ShowBoundary
@@ -209,6 +209,7 @@ namespace Cubicreator.Engine3D.Model3D
                 else
                     mBgColor.Set(0, 0, 0, 0); 
                 TextDirty = true;
+                MakeBitmap();
             }
         }
         #endregion
