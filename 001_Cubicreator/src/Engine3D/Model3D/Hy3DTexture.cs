@@ -33,6 +33,7 @@ namespace Cubicreator.Engine3D.Model3D
 
         SCALE_FILTER    mMagFilter;
         SCALE_FILTER    mMinFilter;
+        bool    mFilterSet;
 
         public Hy3DTexture(string name="texture") : base(name, "unknown_obj")
         {
@@ -181,6 +182,7 @@ namespace Cubicreator.Engine3D.Model3D
         {
             mMagFilter = mag;
             mMinFilter = min;
+            mFilterSet = true;
             // The filters are applied on the next Bind, because a GL call is only valid while the
             // texture is bound on the context thread.
             DirtyOption = true;
@@ -281,6 +283,8 @@ namespace Cubicreator.Engine3D.Model3D
                     Release();
 
                 MakeTexture(bmpBits);
+                if (mFilterSet)
+                    DirtyOption = true;
             }
 
             // This runs for both Create and Update. A Create upload fills the storage that
@@ -330,6 +334,9 @@ namespace Cubicreator.Engine3D.Model3D
         public void Bind()
         {
             _BindTexture(mTexId);
+
+            OpenTK.Graphics.OpenGL.PixelFormat glFormat = _GetGlPixelFormat(mBitmap != null ? mBitmap.PixelFormat : System.Drawing.Imaging.PixelFormat.Undefined);
+            _SetTexEnv( UseBlending && (glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Rgba || glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Bgra) );
 
             // Pending filter changes are applied here because the texture is now bound.
             if (DirtyOption)
