@@ -364,7 +364,8 @@ namespace Cubicreator.Engine3D.Model3D
                 if (Use2DScreen) GL.WindowPos2(Position.X, Position.Y);
                 else GL.RasterPos3(Position.X, Position.Y, Position.Z);
 
-                GL.PixelStore(PixelStoreParameter.PackLsbFirst, 1); GL.DrawPixels(bm.Width, bm.Height, PixelFormat.Bgra, PixelType.UnsignedByte, data.Scan0); GL.PixelStore(PixelStoreParameter.PackAlignment, 0);
+                PixelFormat srcFormat = data.PixelFormat == System.Drawing.Imaging.PixelFormat.Format24bppRgb ? PixelFormat.Bgr : PixelFormat.Bgra;
+                GL.PixelStore(PixelStoreParameter.PackLsbFirst, 1); GL.DrawPixels(bm.Width, bm.Height, srcFormat, PixelType.UnsignedByte, data.Scan0); GL.PixelStore(PixelStoreParameter.PackAlignment, 0);
                 // The bits locked by _GetBitmapData must be unlocked after the draw, or later GDI
                 // use of the bitmap fails.
                 bm.UnlockBits(data);
