@@ -79,21 +79,21 @@ namespace Cubicreator.Engine3D.Model3D
                 if (withNormals)
                 {
                     bw.Write("//");
-                    bw.Write(i);
+                    bw.Write(i + start);
                 }
                 bw.Write(" ");
                 bw.Write(v1);
                 if (withNormals)
                 {
                     bw.Write("//");
-                    bw.Write(i);
+                    bw.Write(i + start);
                 }
                 bw.Write(" ");
                 bw.Write(v2);
                 if (withNormals)
                 {
                     bw.Write("//");
-                    bw.Write(i);
+                    bw.Write(i + start);
                 }
                 bw.WriteLine();
             }
