@@ -352,7 +352,7 @@ namespace Cubicreator.Engine3D.Model3D.ModelTemplate3D
 
             // Starts at 45 degrees and stops after 45 + 360. With a step that divides 360 this
             // gives sides + 1 triangles, and the last one repeats the first.
-            for (int nPolyCnt = 0, nCyclinderPoint = nOffset, nPolyCircleCnt = 45; nPolyCircleCnt <= 45 + 360; nPolyCircleCnt += 360 / nSides)
+            for (int nPolyCnt = 0, nCyclinderPoint = nOffset, nPolyCircleCnt = 45; nPolyCnt <= nSides && nPolyCircleCnt <= 45 + 360; nPolyCircleCnt += 360 / nSides)
             {
                 // 면개수(Polygon)의 각 모서리 각도를 계산
                 float fAngle = ((float)nPolyCircleCnt * (float)Math.PI / 180f);
