@@ -495,8 +495,10 @@ namespace Cubicreator.Engine3D.Model3D.ModelTemplate3D
 
             // collision position.
             fForward = !fForward;
-            // Stored before the top ring's MakeCircle call reads it, because TOP_TOP lowers its Z
-            // by m_HeightOffset.
+            // Stored before the bottom ring's MakeCircle call reads it, because BOTTOM_BOTTOM
+            // raises its Z by m_HeightOffset. The gap that the top ring used is put back after
+            // the bottom ring, so the next rebuild lowers the top by the gap again.
+            float fGap = this.m_HeightOffset;
             this.m_HeightOffset = fOffset;
             pCenter.Z -= fOffset;
             float[] arrMiddleTop = MakeCircle(fMiddleRadius, nSides, CircleType.MIDDLE, pCenter, fForward);
@@ -537,6 +539,7 @@ namespace Cubicreator.Engine3D.Model3D.ModelTemplate3D
             }
             fForward = !fForward;
             float[] arrBottom = MakeCircle(fBottomRadius, nSides, CircleType.BOTTOM_BOTTOM, pCenter, fForward);
+            this.m_HeightOffset = fGap;
 
             if (BottomCollision.SupportDataType != HySupportFaceData.HySupportDataType.SUPPORT_DATA_DUMMY)
             {
