@@ -124,6 +124,7 @@ namespace Cubicreator.Engine3D.Model3D._3DUI
 
         private void StartMsgTimer()
         {
+            DisposeTimer();
             mTimer = new System.Windows.Forms.Timer();
             mTimer.Interval = mDisappearTime;
             mTimer.Tick += new EventHandler(DisposeMsg);
