@@ -213,11 +213,13 @@ namespace Cubicreator.Engine3D.MotionSystem
 
         protected void setCtrlPoints4(RHVector3 p0, RHVector3 p1, RHVector3 p2, RHVector3 p3)
         {
-            RHVector3[] buf = new RHVector3[4];
+            RHVector3[] buf = new RHVector3[6];
             buf[0] = p0;
             buf[1] = p1;
-            buf[2] = p2;
-            buf[3] = p3;
+            buf[2] = p0;
+            buf[3] = p2;
+            buf[4] = p3;
+            buf[5] = p3;
             this.setCtrlPoints(buf);
         }
 
