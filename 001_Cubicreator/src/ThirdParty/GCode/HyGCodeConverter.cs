@@ -28,7 +28,7 @@ namespace Cubicreator.ThirdParty.GCode
         public GCodeCompressed(string str)
         {
             int index = str.IndexOf(';');
-            string rcommand = (index >= 0) ? str.Substring(0, index - 1) : str;
+            string rcommand = (index >= 0) ? str.Substring(0, index) : str;
             data = enc.GetBytes(rcommand);
         }
 
@@ -77,7 +77,7 @@ namespace Cubicreator.ThirdParty.GCode
         {
             m_GCode = gcode;
 
-            if (Enum.IsDefined(typeof(HyGCodeType), gcode))
+            if (false == Enum.IsDefined(typeof(HyGCodeType), gcode))
             {
                 IsComment = true;
             }
