@@ -220,7 +220,7 @@ namespace Cubicreator.ThirdParty.Platform
                     m_SDTargetFile = _modelName + ".hvs";
 
                     // An empty result also covers a read failure, because ReadGCode catches its
-                    // own errors and returns what it has.
+                    // own errors and returns an empty list.
                     if (m_GCodeLines.Count <= 0)
                         throw new Exception("GCode not found!");
 
@@ -257,15 +257,16 @@ namespace Cubicreator.ThirdParty.Platform
                         Open();
 
                     //Thread start
-                    m_RequestStop = false;
-
                     // Any earlier interface thread is joined before a new one starts, so only one
-                    // loop ever drives the port.
+                    // loop ever drives the port. The stop flag is cleared only after the join, so
+                    // the earlier loop still sees it and ends.
                     if (m_IFThread != null)
                     {
                         m_IFThread.Join();
                         m_IFThread = null;
                     }
+
+                    m_RequestStop = false;
 
                     m_IFThread = new Thread(new ThreadStart(Interface));
                     m_IFThread.Start();
@@ -420,7 +421,7 @@ namespace Cubicreator.ThirdParty.Platform
         public void PrintStop(bool _UserStop, bool StopFromUI = false)
         {
             bool hasResponse = false;
-            if (true == StopFromUI)
+            if (true == StopFromUI || m_Step == _Comm_Step.WAIT || m_Step == _Comm_Step.ERROR)
                 hasResponse = true;
 
             // A stop during heating or tilting needs confirmation only when it comes from the UI.
@@ -447,8 +448,8 @@ namespace Cubicreator.ThirdParty.Platform
                         SendDataManual("M84", hasResponse);
                         break;
                     case _Printer_Mode.SEND_GCODEFILE:
-                        // This sends M24 in SD mode as it stands.
-                        SendDataManual("M24", true);
+                        // SD mode halts the card print with M25.
+                        SendDataManual("M25", true);
                         break;
                 }
             }
@@ -568,8 +569,8 @@ namespace Cubicreator.ThirdParty.Platform
                             //Save GCode
                             if ((GCodeLine.Length > 0 && GCodeLine.Substring(0, 1) == "G") |
                                 (GCodeLine.Length > 0 && GCodeLine.Substring(0, 1) == "M") |
-                                (GCodeLine.Length > 0 && GCodeLine.Substring(0, 2) == "T0") |
-                                (GCodeLine.Length > 0 && GCodeLine.Substring(0, 2) == "T1"))
+                                (GCodeLine.Length > 1 && GCodeLine.Substring(0, 2) == "T0") |
+                                (GCodeLine.Length > 1 && GCodeLine.Substring(0, 2) == "T1"))
                             {
                                 SequentialLine += GCodeLine + "\n";
                                 SequentialCount++;
@@ -602,10 +603,9 @@ namespace Cubicreator.ThirdParty.Platform
                                 if (GCodeLine.Substring(0, 1) == "G" | GCodeLine.Substring(0, 1) == "M")
                                     arrInternalGCodeLines.Add(ComposeCRC_GCode(GCodeLine, arrInternalGCodeLines.Count));
 
-                                // Substring(0, 2) throws on a one-character line. The outer catch
-                                // then ends reading and returns whatever lines were gathered so
-                                // far.
-                                if (GCodeLine.Substring(0, 2) == "T0" | GCodeLine.Substring(0, 2) == "T1")
+                                // Tool-change lines are only matched when the line has at least
+                                // two characters.
+                                if (GCodeLine.Length > 1 && (GCodeLine.Substring(0, 2) == "T0" | GCodeLine.Substring(0, 2) == "T1"))
                                     arrInternalGCodeLines.Add(ComposeCRC_GCode(GCodeLine, arrInternalGCodeLines.Count));
 
                                 //Insert temperature request
@@ -635,6 +635,7 @@ namespace Cubicreator.ThirdParty.Platform
             {
                 HyTrace.WriteLineError(e);
                 WinUtil.ShowMessageBoxParent(e.Message);
+                arrInternalGCodeLines.Clear();
             }
 
             return arrInternalGCodeLines;
@@ -839,7 +840,7 @@ namespace Cubicreator.ThirdParty.Platform
                                                 // Z is taken from the word starting with "Z", with
                                                 // any "*checksum" suffix cut off. Example: "Z0.3*45"
                                                 // gives 0.3.
-                                                if (arrSplitedCode[i].Substring(0, 1) == "Z")
+                                                if (arrSplitedCode[i].Length > 0 && arrSplitedCode[i].Substring(0, 1) == "Z")
                                                 {
                                                     int idxCRC = arrSplitedCode[i].IndexOf('*');
                                                     if (-1 == idxCRC)
@@ -1204,6 +1205,21 @@ namespace Cubicreator.ThirdParty.Platform
                             }
                         }
                         break;
+                    case _Comm_Step.SD_PRINT_REPORT_REQ:
+                        {
+                            try
+                            {
+                                //SD print status request
+                                WriteData("M27\n");
+                                m_Step = _Comm_Step.SD_PRINT_REPORT_ACK;
+                            }
+                            catch (IOException e)
+                            {
+                                HyTrace.WriteLineError(e);
+                                m_Step = _Comm_Step.ERROR;
+                            }
+                        }
+                        break;
                     case _Comm_Step.SD_PRINT_REPORT_ACK:
                         {
                             //Communication
@@ -1330,6 +1346,7 @@ namespace Cubicreator.ThirdParty.Platform
                             // Errors go through an async stop so the stop sequence, which waits
                             // and closes the port, does not run on this thread.
                             PrintStopAsync(true);
+                            m_Step = _Comm_Step.WAIT;
                         }
                         break;
                 }
