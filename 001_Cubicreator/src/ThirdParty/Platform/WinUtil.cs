@@ -124,13 +124,15 @@ namespace Cubicreator.ThirdParty.Platform
 
         public static string GetProperTrimmedCharacter(Graphics g, string strText, Font font, int nBoundWidth)
         {
+            bool bTrimmed = false;
             while (MeasureStringSizeAcceptable(g, strText, font, nBoundWidth) == false)
             {
                 if (strText.Length == 0)
                     break;
                 strText = strText.Substring(0, strText.Length - 1);
+                bTrimmed = true;
             }
-            if (strText.Length > 3)
+            if (bTrimmed && strText.Length > 3)
             {
                 strText = strText.Substring(0, strText.Length - 3);
                 strText += "...";
@@ -303,9 +305,11 @@ namespace Cubicreator.ThirdParty.Platform
         MessageBoxButtons btn)
         {
             CubiCreatorMainWindow mainWindow = (CubiCreatorMainWindow)HyFormEditorManager.GetInstance().GetEditor("frmCubiCreatorMainWindow");
+            if (mainWindow == null)
+                return MessageBox.Show(strMessage, strCaption, btn);
 
             if (mainWindow.InvokeRequired)
-                mainWindow.BeginInvoke(new Func<DialogResult>(delegate { return MessageBox.Show(mainWindow, strMessage, strCaption, btn); }));
+                return (DialogResult)mainWindow.Invoke(new Func<DialogResult>(delegate { return MessageBox.Show(mainWindow, strMessage, strCaption, btn); }));
             else
                 return MessageBox.Show(mainWindow, strMessage, strCaption, btn);
 
@@ -316,8 +320,11 @@ namespace Cubicreator.ThirdParty.Platform
         MessageBoxButtons btn, MessageBoxIcon icon)
         {
             CubiCreatorMainWindow mainWindow = (CubiCreatorMainWindow)HyFormEditorManager.GetInstance().GetEditor("frmCubiCreatorMainWindow");
+            if (mainWindow == null)
+                return MessageBox.Show(strMessage, strCaption, btn, icon);
+
             if (mainWindow.InvokeRequired)
-                mainWindow.BeginInvoke(new Func<DialogResult>(
+                return (DialogResult)mainWindow.Invoke(new Func<DialogResult>(
                     delegate { return MessageBox.Show(mainWindow, strMessage, strCaption, btn, icon); }));
             else
                 return MessageBox.Show(mainWindow, strMessage, strCaption, btn, icon);
@@ -347,7 +354,7 @@ namespace Cubicreator.ThirdParty.Platform
         MessageBoxButtons btn)
         {
             if (owner.InvokeRequired)
-                owner.BeginInvoke(new Func<DialogResult>(delegate { return MessageBox.Show(owner, strMessage, strCaption, btn); }));
+                return (DialogResult)owner.Invoke(new Func<DialogResult>(delegate { return MessageBox.Show(owner, strMessage, strCaption, btn); }));
             else
                 return MessageBox.Show(owner, strMessage, strCaption, btn);
 
@@ -358,7 +365,7 @@ namespace Cubicreator.ThirdParty.Platform
         MessageBoxButtons btn, MessageBoxIcon icon)
         {
             if (owner.InvokeRequired)
-                owner.BeginInvoke(new Func<DialogResult>(
+                return (DialogResult)owner.Invoke(new Func<DialogResult>(
                     delegate { return MessageBox.Show(owner, strMessage, strCaption, btn, icon); }));
             else
                 return MessageBox.Show(owner, strMessage, strCaption, btn, icon);
@@ -399,11 +406,11 @@ namespace Cubicreator.ThirdParty.Platform
         public static string AccessLockedFile(string strOriginalFilePath)
         {
             System.IO.FileInfo fi = new System.IO.FileInfo(strOriginalFilePath);
-            string path = Path.GetTempPath() + @"\Mireto";
+            string path = Path.Combine(Path.GetTempPath(), "Mireto");
             if (!System.IO.Directory.Exists(path))
                 System.IO.Directory.CreateDirectory(path);
-            System.IO.File.Copy(strOriginalFilePath, path + fi.Name);
-            return path + fi.Name;
+            System.IO.File.Copy(strOriginalFilePath, Path.Combine(path, fi.Name), true);
+            return Path.Combine(path, fi.Name);
 
         }
 
