@@ -11,9 +11,9 @@ namespace Cubicreator.ThirdParty.Util
     public static class ArchiveTool
     {
         /// <summary>
-        /// Only the parameterless SetSevenZipDllPath sets this flag. After the overload that takes
-        /// a path, the next Compress, Decompress or CompresssDirectory call still replaces that
-        /// path with the default one.
+        /// Both SetSevenZipDllPath overloads set this flag. After the overload that takes
+        /// a path, the next Compress, Decompress or CompresssDirectory call keeps that
+        /// path.
         /// </summary>
         private static bool m_LoadLibrary = false;
         public static void SetSevenZipDllPath()
@@ -22,8 +22,8 @@ namespace Cubicreator.ThirdParty.Util
             string strCurrentPath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
             string strLibraryPath = string.Empty;
 
-            // The DLL is chosen by operating-system bitness, not by process bitness.
-            if (Environment.Is64BitOperatingSystem)
+            // The DLL is chosen by process bitness.
+            if (Environment.Is64BitProcess)
             {
                 strLibraryPath = Path.GetDirectoryName(strCurrentPath) + @"\7z64.dll";
             }
@@ -38,6 +38,7 @@ namespace Cubicreator.ThirdParty.Util
         public static void SetSevenZipDllPath(string strSevenZipDllPath)
         {
             SevenZip.SevenZipBase.SetLibraryPath(strSevenZipDllPath);
+            m_LoadLibrary = true;
         }
 
         #region Compress or Decompress
@@ -152,7 +153,7 @@ namespace Cubicreator.ThirdParty.Util
                         if (IsArchiveFile(strExtractFile))
                         {
                             extractor.ExtractFiles(strDestination, extractor.ArchiveFileData[i].Index);
-                            FileInfo fileInfo = new FileInfo(strDestination + strExtractFile);
+                            FileInfo fileInfo = new FileInfo(Path.Combine(strDestination, strExtractFile));
                             // The nested call's result is not checked, so this call still returns
                             // true when an inner archive fails.
                             ExtractRecursive(fileInfo.FullName, fileInfo.FullName.Replace(fileInfo.Extension, @"\"));
