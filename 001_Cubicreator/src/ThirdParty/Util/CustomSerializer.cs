@@ -33,6 +33,21 @@ namespace Cubicreator.ThirdParty.Util
         /// </summary>
         public byte[] m_arbtMapElement;
 
+        [NonSerialized]
+        private object m_Source;
+
+        private bool IsOwnedByAncestor(object value)
+        {
+            for (SerializeItem node = this; null != node; node = node.m_Parent)
+            {
+                if (ReferenceEquals(node.m_Source, value))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         public SerializeItem()
         {
            
@@ -80,19 +95,21 @@ namespace Cubicreator.ThirdParty.Util
                 }
                 else
                 {
-                    // Classes and arrays of non-"System" element types are broken into their
-                    // fields. Arrays whose element type name contains "System" go to the raw-array
-                    // branch below.
-                    if ((obj.GetType().IsClass == true) && false == IsSystemTypeArray(m_Type))
+                    // Classes other than string, and arrays of non-"System" element types, are broken
+                    // into their fields. Arrays whose element type name contains "System" go to the
+                    // raw-array branch below.
+                    if ((obj.GetType().IsClass == true) && false == IsSystemTypeArray(m_Type) && (obj.GetType() != typeof(string)))
                     {
 
                         m_Childs = new List<SerializeItem>();
+                        m_Source = obj;
                         SerializeItem item;
                         foreach (FieldInfo info in obj.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public))
                         {
                             // Null fields are skipped, so no record is written for them. On load
-                            // they keep whatever value the target object already has.
-                            if (info.GetValue(obj) == null)
+                            // they keep whatever value the target object already has. Fields that
+                            // point back to an enclosing object are skipped the same way.
+                            if ((info.GetValue(obj) == null) || IsOwnedByAncestor(info.GetValue(obj)))
                             {
                                 continue;
                             }
@@ -116,7 +133,7 @@ namespace Cubicreator.ThirdParty.Util
                     }
                     else
                     {
-                        if ((obj.GetType().IsEnum == true) && (obj.GetType().IsValueType == false))
+                        if ((obj.GetType().IsEnum == true) || (obj.GetType() == typeof(string)))
                         {
                             m_Value = obj;
                             m_nSize = (uint)Encoding.ASCII.GetBytes(m_Value.ToString()).Length;
@@ -225,11 +242,11 @@ namespace Cubicreator.ThirdParty.Util
             arbtData = GetObjectData();
 
             // A type not handled by GetObjectData gives null data. In that case only the header is
-            // written, while the size field still holds m_nSize. The reader then skips that many
-            // bytes that were never written.
+            // written, and the size field is set to 0 so that it matches the missing data.
             if (null == arbtData && m_nSize!=0)
             {                
                 Console.WriteLine("CreateDataElement->value type item is null  :" + m_Type.FullName);
+                arbtSize = BitConverter.GetBytes((uint)0);
             }
 
             if ((null != arbtData) && (arbtData.Length != m_nSize))
@@ -556,6 +573,12 @@ namespace Cubicreator.ThirdParty.Util
                 byte[] data = new byte[nLength];
                 Array.Copy(dataOrigin, nIndex, data, 0, nLength);
 
+                if (true == type.IsEnum)
+                {
+                    obj = Enum.Parse(type, Encoding.ASCII.GetString(data));
+                    return;
+                }
+
                 if ((type == typeof(bool)) || (type == typeof(Boolean)))
                 {
                     obj = (data[0] == 0) ? (false) : (true);
@@ -791,6 +814,11 @@ namespace Cubicreator.ThirdParty.Util
         {
             byte[] arbtData = null;
 
+            if ((true == m_Type.IsEnum) && (null != m_Value))
+            {
+                return Encoding.ASCII.GetBytes(m_Value.ToString());
+            }
+
             if ((m_Type == typeof(bool)) || (m_Type == typeof(Boolean)))
             {
                 if (null == m_Value)
@@ -832,9 +860,8 @@ namespace Cubicreator.ThirdParty.Util
                         }
 
                         arbtData = new byte[1];
-                        // Convert.ToByte throws for characters above 255, and nothing here catches
-                        // it, so SaveObjectToFile throws.
-                        arbtData[0] = Convert.ToByte((char)(m_Value));
+                        // Characters above 255 do not fit in one byte and are written as '?'.
+                        arbtData[0] = ((char)(m_Value) <= 255) ? Convert.ToByte((char)(m_Value)) : (byte)'?';
 
                     }
                     else
