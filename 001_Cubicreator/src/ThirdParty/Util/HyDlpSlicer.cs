@@ -205,6 +205,7 @@ namespace Cubicreator.ThirdParty.Util
                     }
                 }
 
+                graph.Dispose();
                 arrBitmap.Add(bitmap);
             }
 
