@@ -92,6 +92,10 @@ namespace Cubicreator.ThirdParty.Util
                            }
                        }
                     }
+                    else
+                    {
+                        binaryReader.BaseStream.Seek(0, SeekOrigin.Begin);
+                    }
 
                     bool isRunning = true;
                     while (isRunning)
@@ -112,6 +116,12 @@ namespace Cubicreator.ThirdParty.Util
                                 isRunning = false;
                                 break;
                             case HyTagType.HY_TAG_START:
+                                break;
+                            default:
+                                if (nLengthBytes > 0)
+                                {
+                                    binaryReader.BaseStream.Seek(nLengthBytes, SeekOrigin.Current);
+                                }
                                 break;
                         }
                     }
