@@ -175,7 +175,21 @@ namespace Cubicreator.ThirdParty.Util
                 return false;
             }
 
-            return OpenPort(strPortName);
+            if (OpenPort(strPortName) == false)
+            {
+                return false;
+            }
+
+            try
+            {
+                m_PortControl.BaudRate = nBaudRate;
+            }
+            catch (Exception ex)
+            {
+                HyTrace.WriteLineError(ex);
+                return false;
+            }
+            return true;
         }
 
         /// <summary>
@@ -209,6 +223,9 @@ namespace Cubicreator.ThirdParty.Util
             }
 
             HyTrace.WriteLineInfo("HySerialUtil::HandleData_String::%s", strData);
+
+            // Any reply line shows the printer answers at the current baud rate.
+            m_SerialAckWaitHandle.Set();
 
             // Matched case-insensitively, anywhere in the line.
             if (strData.ToLower().Contains("resend"))
@@ -344,6 +361,8 @@ namespace Cubicreator.ThirdParty.Util
                 if (m_PortControl.IsOpen == false)
                 {
                     m_PortControl.Open();
+                    m_PortControl.DataReceived -= OnDataRecevied;
+                    m_PortControl.DataReceived += OnDataRecevied;
                 }
 
                 byte[] code = null;
