@@ -2468,7 +2468,7 @@ namespace Cubicreator.UICore
 
                 strValue = WinApi.GetIni(strFilePath, strIdentifier, "filamentFlow").Trim();
                 if (HyConvert.TryParse(strValue, out fVal))
-                    FilamentFlow = fVal;
+                    m_fFilamentFlow = fVal;
 
                 strValue = WinApi.GetIni(strFilePath, "Filament", "filamentDensity").Trim();
                 if (HyConvert.TryParse(strValue, out fVal))
@@ -2494,8 +2494,8 @@ namespace Cubicreator.UICore
                     MachineList.Add(strValue);
                 }
 
-                // m_type is set only here, after Name, FilamentFlow and FilamentDensity have been
-                // assigned through their setters. Those first setters therefore test the type left
+                // m_type is set only here, after Name and FilamentDensity have been assigned
+                // through their setters. Those first setters therefore test the type left
                 // over from earlier, so whether they write back to the file depends on what this
                 // object held before the load.
                 m_type = type;
@@ -2939,6 +2939,8 @@ namespace Cubicreator.UICore
                 WinApi.SetIni(strFilePath, strIdentifier, "raftLineSpacing", RaftLineSpacing.ToString());
                 WinApi.SetIni(strFilePath, strIdentifier, "raftBaseSpeed", RaftBaseSpeed.ToString());
                 WinApi.SetIni(strFilePath, strIdentifier, "raftBaseThickness", RaftBaseThickness.ToString());
+                WinApi.SetIni(strFilePath, strIdentifier, "RaftPlaneThickness1", RaftPlaneThickness1.ToString());
+                WinApi.SetIni(strFilePath, strIdentifier, "RaftPlaneThickness2", RaftPlaneThickness2.ToString());
                 WinApi.SetIni(strFilePath, strIdentifier, "raftBaseLinewidth", RaftBaseLineWidth.ToString());
                 WinApi.SetIni(strFilePath, strIdentifier, "raftInterfaceThickness", RaftInterfaceThickness.ToString());
                 WinApi.SetIni(strFilePath, strIdentifier, "raftInterfaceLinewidth", RaftInterfaceLinewidth.ToString());
