@@ -690,8 +690,8 @@ namespace Cubicreator.UICore
                         {
                             do
                             {
-                                DeleteOldestItem();
-                            } while (GetItemCount() >= m_nRemainItemCount);
+                                if (!DeleteOldestItem()) return false;
+                            } while (GetItemCount() >= m_nRemainItemCount && GetItemCount() > 0);
                             return true; // all Process well done
                         }
                         // When Continue not reach the m_nRemainItemcount
@@ -764,7 +764,8 @@ namespace Cubicreator.UICore
             string strSQL = "INSERT INTO History_Common (PrintDate, FileName,ModelName, Company, "
                             + "Department , Person, SliceEngineVersion,CubicreatorVersion, FirmwareVersion) "
                             + "VALUES (@param0,@param1,@param2,@param3,@param4,@param5,@param6,@param7,@param8)";
-            QuaerySQLMessage(strSQL, objParams);
+            if (!QuaerySQLMessage(strSQL, objParams))
+                return false;
             // The new idx is read back from sqlite_sequence. History_Common is the only
             // AUTOINCREMENT table, so its row is the first one. The child rows must be inserted
             // after the common row so that they get this idx.
