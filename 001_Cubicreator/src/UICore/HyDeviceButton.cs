@@ -30,11 +30,15 @@ namespace Cubicreator.UICore
                 string strDeviceID = HyPrintSettingManager.GetInstance().CurrentPrintSetting.SelectedDevice.Replace("-", "");
 
                 string strPathDeviceImage = Path.Combine(HyPrintSettingManager.GetInstance().DEFAULT_PATH_DEVICE_PROFILE, strDeviceID + ".png");
-                // When no file exists the previous DeviceImage is kept, and RenderNode draws the
-                // ordinary button only while DeviceImage is still null.
+                // When no file exists DeviceImage is cleared, and RenderNode draws the
+                // ordinary button while DeviceImage is null.
                 if (File.Exists(strPathDeviceImage))
                 {
                     DeviceImage = Image.FromFile(strPathDeviceImage);
+                }
+                else
+                {
+                    DeviceImage = null;
                 }
             }
 
