@@ -82,7 +82,7 @@ namespace Cubicreator.UICore
             HyNodeGroup hyNodeGroup = new HyNodeGroup(this.m_Context);
             hyNodeGroup.Name = "ViewPositionGroup";
             hyNodeGroup.SetPosition(0, 0);
-            hyNodeGroup.SetSize(base.GetWidth(), base.GetHeight());
+            hyNodeGroup.SetSize(this.m_ItemSize + HyNodeGroup.MARGINE_LEFT + HyNodeGroup.MARGINE_RIGHT + HyNodeGroup.MARGINE_GAP_H + 30, (this.m_ItemSize + HyNodeGroup.MARGINE_TOP + HyNodeGroup.MARGINE_DROPDOWN) * this.m_ItemCount);
             hyNodeGroup.OutLineMode = HyGroupOutLineMode.OUT_LINE_MODE_NONE;
             hyNodeGroup.NodeOrientation = HyNodeOrientation.Vertical;
             hyNodeGroup.BackColor = HyMiretoConstant.Theme.TOOL_BAR_BACK_COLOR;
@@ -109,7 +109,7 @@ namespace Cubicreator.UICore
         {
             HyNodeGroup hyNodeGroup = new HyNodeGroup(this.m_Context);
             hyNodeGroup.Name = "ViewTypeGroup";
-            hyNodeGroup.SetSize(base.GetWidth(), base.GetHeight());
+            hyNodeGroup.SetSize(this.m_ItemSize + HyNodeGroup.MARGINE_LEFT + HyNodeGroup.MARGINE_RIGHT + HyNodeGroup.MARGINE_GAP_H + 30, (this.m_ItemSize + HyNodeGroup.MARGINE_TOP + HyNodeGroup.MARGINE_DROPDOWN) * this.m_ItemCount);
             hyNodeGroup.SetPosition(0, 0);
             hyNodeGroup.OutLineMode = HyGroupOutLineMode.OUT_LINE_MODE_NONE;
             hyNodeGroup.NodeOrientation = HyNodeOrientation.Vertical;
