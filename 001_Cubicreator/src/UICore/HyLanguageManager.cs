@@ -119,13 +119,17 @@ namespace Cubicreator.UICore
 				m_TextLanuage.Clear();
 				if (null != oSheet)
 				{
-					// Rows are keyed by the trimmed first cell; a duplicate key makes Add throw,
-					// and a row with a single cell fails on Cells[1].
-					for (int i = 0; i <= oSheet.PhysicalNumberOfRows; i++)
+					// Rows are keyed by the trimmed first cell; a duplicate key keeps the later text,
+					// and a row without a text cell is skipped.
+					for (int i = 0; i <= oSheet.LastRowNum; i++)
 					{
 						IRow oRow = oSheet.GetRow(i);
 						if (null != oRow && oRow.PhysicalNumberOfCells > 0)
-							m_TextLanuage.Add(oRow.Cells[0].ToString().Trim(), oRow.Cells[1].ToString());
+						{
+							ICell oText = oRow.GetCell(1);
+							if (null != oText)
+								m_TextLanuage[oRow.Cells[0].ToString().Trim()] = oText.ToString();
+						}
 					}
 				}
 			}
