@@ -2790,6 +2790,7 @@ namespace Cubicreator.UICore
             catch (Exception e)
             {
                 HyTrace.WriteLineError(e);
+                WinUtil.ShowMessageBoxParent(e.Message);
             }
         }
 
