@@ -122,13 +122,14 @@ namespace Cubicreator.UICore
 
                 #region XML로 구성된 데이터
 
-                // Collects each distinct closing tag, such as </HyReleaseHistoryItem>, to use as
-                // split separators.
-                String pattern = "\\<\\/\\w+>";
+                // Collects the item closing tag </HyReleaseHistoryItem> to use as the split
+                // separator.
+                String pattern = "\\<\\/HyReleaseHistoryItem>";
                 Regex regex = new Regex(pattern);
 
                 MatchCollection matches = regex.Matches(strText);
                 List<String> listSepearateWord = new List<String>();
+                Int32 iBaseIndex = m_VersionInfoList.Count;
 
                 for (Int32 i = 0; i < matches.Count; i++)
                 {
@@ -138,7 +139,7 @@ namespace Cubicreator.UICore
                     }
 
                     // One empty item is added per closing tag, so index i of the split text lines
-                    // up with index i of the list only when the list started empty.
+                    // up with index iBaseIndex + i of the list.
                     m_VersionInfoList.Add(new HyReleaseHistoryItem());
                 }
 
@@ -156,8 +157,8 @@ namespace Cubicreator.UICore
                     // values.
                     if (strResult.Contains("HyReleaseHistoryItem") == true)
                     {
-                        HyReleaseHistoryItem item = (HyReleaseHistoryItem)m_VersionInfoList[i].Editor.LoadClassFromXmlString(strResult + "</HyReleaseHistoryItem>", XmlBasePropertyType.HyVersionInfo);
-                        WinUtil.CopyAllProperty<HyReleaseHistoryItem>(item, m_VersionInfoList[i]);
+                        HyReleaseHistoryItem item = (HyReleaseHistoryItem)m_VersionInfoList[iBaseIndex + i].Editor.LoadClassFromXmlString(strResult + "</HyReleaseHistoryItem>", XmlBasePropertyType.HyVersionInfo);
+                        WinUtil.CopyAllProperty<HyReleaseHistoryItem>(item, m_VersionInfoList[iBaseIndex + i]);
                     }
                 }
 
