@@ -545,11 +545,10 @@ namespace Cubicreator.UICore
                     m_ProcSlice.Exited += OnSliceProcessExited;
                     m_ProcSlice.OutputDataReceived += OnSliceProcessOutputDataReceived;
                     m_ProcSlice.ErrorDataReceived += OnSliceProcessOutputDataReceived;
+                    IsSlicing = true;
                     m_ProcSlice.Start();
                     m_ProcSlice.BeginOutputReadLine();
                     m_ProcSlice.BeginErrorReadLine();
-
-                    IsSlicing = true;
                 }
             }
             catch (System.Exception e)
@@ -569,8 +568,9 @@ namespace Cubicreator.UICore
                 Application.DoEvents();
                 Thread.Sleep(1);
             }
-            // The CRC is marked even if the engine failed to write the file, because the exit code
-            // is not checked.
+            // The CRC is marked only when the engine wrote the file. The exit code is not
+            // checked.
+            if (File.Exists(GCodePath) == false) return false;
             HyCrcUtil.GetInstance().MarkCrcData(GCodePath);
 
             return true;
