@@ -71,18 +71,18 @@ namespace Cubicreator.UICore
         public Hy3DPedestal CurrentStage
         {
             get { return m_CurrentStage; }
-            // Setting null only deselects the old pedestal; setting another pedestal colours the
-            // new one but leaves the previous one selected and coloured.
+            // Setting null deselects the old pedestal; setting another pedestal deselects the
+            // previous one and colours the new one.
             set
             {
                 // 기존 것을 deselect
-                if (m_CurrentStage != null && value == null)
+                if (m_CurrentStage != null && m_CurrentStage != value)
                 {
                     m_CurrentStage.Selected = false;
                     m_CurrentStage.SetColor(new Hy3DColor(HyMiretoConstant.Theme.STAGE_NORMAL_COLOR));
                 }
                 // 올 것을 select
-                else if (value != null)
+                if (value != null)
                 {
                     value.Selected = true;
                     value.SetColor(new Hy3DColor(HyMiretoConstant.Theme.STAGE_SELECTED_COLOR));
