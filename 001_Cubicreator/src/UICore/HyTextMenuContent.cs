@@ -720,8 +720,8 @@ namespace Cubicreator.UICore
                     FindAndEnableTextMenu(HyTextMenuView.AUTO_POSITION.ToString(), true, false);
                     FindAndEnableTextMenu(HyTextMenuPrint.PRINT_START.ToString(), true, false);
                     break;
-                // Pause is disabled while paused, but the handler treats pause and resume as one
-                // item.
+                // Pause stays enabled while paused, because the handler treats pause and resume as
+                // one item.
                 case HyMenuMode.PRINT_PAUSED:
                     FindAndEnableTextMenu(HyTextMenuFile.FILE_OPEN.ToString(), true, false);
                     FindAndEnableTextMenu(HyTextMenuFile.FILE_SAVE_MODEL.ToString(), true, false);
@@ -730,7 +730,7 @@ namespace Cubicreator.UICore
                     FindAndEnableTextMenu(HyTextMenuFile.FILE_END.ToString(), true, false);
                     FindAndEnableTextMenu(HyTextMenuSet.SET_UPDATE_FW.ToString(), true, false);
                     FindAndEnableTextMenu(HyTextMenuView.AUTO_POSITION.ToString(), true, false);
-                    FindAndEnableTextMenu(HyTextMenuPrint.PRINT_PAUSE.ToString(), true, false);
+                    FindAndEnableTextMenu(HyTextMenuPrint.PRINT_PAUSE.ToString(), true, true);
                     break;
             }
         }
