@@ -17,10 +17,10 @@ namespace Cubicreator.UIs
         }
         private void buttonCopy_Click(object sender, EventArgs e)
         {
-            // The copy count is 1 to 99, the designer's range. The axis flags are sent as they
-            // stand even when the mirror box is unchecked, because disabling a box does not clear
+            // The copy count is 1 to 99, the designer's range. The axis flags count only while
+            // the mirror box is checked, because disabling a box does not clear
             // it.
-            HyCommandManager.GetInstance().NotifyCommand(sender, HyCommandType.CMD_MODEL_COPY_REQ, m_NumberOfCopy.Value, m_CheckMirrorCopy_X.Checked, m_CheckMirrorCopy_Y.Checked, m_CheckMirrorCopy_Z.Checked);
+            HyCommandManager.GetInstance().NotifyCommand(sender, HyCommandType.CMD_MODEL_COPY_REQ, m_NumberOfCopy.Value, m_CheckMirrorCopy.Checked && m_CheckMirrorCopy_X.Checked, m_CheckMirrorCopy.Checked && m_CheckMirrorCopy_Y.Checked, m_CheckMirrorCopy.Checked && m_CheckMirrorCopy_Z.Checked);
             this.Close();
         }
 
