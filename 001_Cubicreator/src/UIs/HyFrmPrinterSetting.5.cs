@@ -218,6 +218,10 @@ namespace Cubicreator.UIs
 			int num2 = 0;
 			ComboBox comboBox = (ComboBox)sender;
 			string text = comboBox.Text.ToString().Trim();
+			if (HyPrintSettingManager.GetInstance().FilamentList.ContainsKey(text))
+			{
+				return;
+			}
 			// The typed name becomes both the profile name and the file name under the default
 			// filament folder.
 			string text2 = HyPrintSettingManager.GetInstance().DEFAULT_PATH_FILAMENT_PROFILE + text + ".ini";
