@@ -581,7 +581,7 @@ namespace Cubicreator.UIs
 
             // The extension is removed from the loaded file name. For example, "part.stl" becomes
             // "part", and the suggested name is then "<material>_part".
-            string filename = HyValue.GetInstance().LoadedSafedFile.Replace(Path.GetExtension(HyValue.GetInstance().LoadedSafedFile), "");
+            string filename = Path.GetFileNameWithoutExtension(HyValue.GetInstance().LoadedSafedFile);
 
             SaveFileDialog dlgSI = new SaveFileDialog();
             HyPrintSettingManager manager = HyPrintSettingManager.GetInstance();
