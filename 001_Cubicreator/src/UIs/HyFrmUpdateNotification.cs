@@ -20,6 +20,7 @@ namespace Cubicreator.UIs
         private HyColorProgressBar m_progressbar;
         private UpdateLayout m_CurrentLayout = UpdateLayout.Layout_Normal;
         private bool m_bExpanded;
+        private WebClient m_webClient;
 
         public HyFrmUpdateNotification()
         {
@@ -85,12 +86,16 @@ namespace Cubicreator.UIs
 
         private void DownloadStart()
         {
+            if (m_webClient != null && m_webClient.IsBusy)
+                return;
+
             m_progressbar.Visible = true;
             
             string strDownloadURL = m_strServerDownloadURL;
             strDestinationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.GetFileName(strDownloadURL));
 
             WebClient webClient = new WebClient();
+            m_webClient = webClient;
             webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(webClient_DownloadFileCompleted);
             webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(webClient_DownloadProgressChanged);
             webClient.DownloadFileAsync(new Uri(strDownloadURL), strDestinationPath);
@@ -117,6 +122,8 @@ namespace Cubicreator.UIs
 
         private void m_btnCancel_Click(object sender, EventArgs e)
         {
+            if (m_webClient != null)
+                m_webClient.CancelAsync();
             this.DialogResult = DialogResult.Cancel;
         }
 
