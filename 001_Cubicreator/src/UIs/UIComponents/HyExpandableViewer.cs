@@ -327,10 +327,7 @@ namespace Cubicreator.UIs.UIComponents
                         sf.Alignment = StringAlignment.Far;
                         break;
                 }
-                RectangleF rtTxtR = new RectangleF(this.Padding.Left + TextPadding.Left, this.Padding.Top + 1 + TextPadding.Top,
-                    this.ClientRectangle.Width - this.Padding.Left - this.Padding.Right - TextPadding.Left - TextPadding.Right,
-                    this.ClientRectangle.Height - this.Padding.Top - this.Padding.Bottom - ButtonSize.Height -
-                    TextPadding.Top - TextPadding.Bottom);
+                RectangleF rtTxtR = new RectangleF(0, 0, m_TextPanel.Width, m_TextPanel.Height);
                 // When the text is taller than the box, the rectangle grows to the full wrapped
                 // height, so nothing is clipped and it matches the scroll height. For example, a
                 // 50 pixel box holding 120 pixels of text gets a 120 pixel rectangle.
