@@ -955,10 +955,11 @@ namespace Cubicreator.UIs.UIComponents
         private int CalcCurrentValue(Point pos)
         {
 
-            // This maps a y position to a layer, top = MaxValue. With y 180, max 100 and track
-            // height 360 it gives 100 - 50 = 50. The result can fall outside 1..MaxValue, so
-            // callers clamp it or reject it.
-            int nCalVal = m_MaxValue - (int)((float)pos.Y *  m_MaxValue / m_TrackHeight);
+            // This maps a y position to a layer on the same scale as the thumb, track bottom = 0
+            // and track top = MaxValue. With y 190, track bottom 360, track height 340 and max 100
+            // it gives 170 * 100 / 340 = 50. The result can fall outside 1..MaxValue, so callers
+            // clamp it or reject it.
+            int nCalVal = (int)((float)(m_TrackBase.Bottom - pos.Y) * m_MaxValue / m_TrackBase.Height);
 
             return nCalVal;
         }
@@ -1143,13 +1144,16 @@ namespace Cubicreator.UIs.UIComponents
 
             float fVal = 0;
 
-            // A parse failure is swallowed, so unreadable input is stored as 0.
+            // On a parse failure the error is logged and nothing is stored.
             try
             {
                 fVal = HyConvert.FloatParse(m_ValueInput.Text);
             }
-            catch
-            { }
+            catch (Exception oEx)
+            {
+                HyTrace.WriteLineError(oEx);
+                return;
+            }
 
             HyLayerControlManager.GetInstance().SetData(CurrentValue - 1, eType, fVal);
 
