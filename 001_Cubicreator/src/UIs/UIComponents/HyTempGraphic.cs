@@ -429,13 +429,13 @@ namespace Cubicreator.UIs.UIComponents
             {
                 CalcVisibleTime();
 
-                int nScrollMax = this.MaxTime - (this.VisibleMaxTime + this.BaseTime);
+                int nScrollMax = this.MaxTime - (this.VisibleMaxTime - this.BaseTime);
                 if (nScrollMax < 0)
                 {
                     // Writes the field rather than MaxTime, so the setter does not call CalcScroll
                     // again. It grows only once, and a MaxTime of 0 stays 0.
                     m_MaxTime = (int)(this.MaxTime * 1.5f);
-                    nScrollMax = this.MaxTime - (this.VisibleMaxTime + this.BaseTime);
+                    nScrollMax = this.MaxTime - (this.VisibleMaxTime - this.BaseTime);
                 }
 
                 // Converts seconds to scroll steps of one TimeStep, plus one. Worked: MaxTime
