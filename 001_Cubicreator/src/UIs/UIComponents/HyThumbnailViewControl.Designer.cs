@@ -191,7 +191,7 @@ namespace Cubicreator.UIs.UIComponents
                 }
             }
 
-            AutoScrollMinSize = new Size(this.ClientRectangle.Width, nYPos * nItemHeight);
+            AutoScrollMinSize = new Size(this.ClientRectangle.Width, (nXPos > 0 ? nYPos + 1 : nYPos) * nItemHeight + this.Padding.Top);
         }
 
         public void RefreshControl()
@@ -539,10 +539,12 @@ namespace Cubicreator.UIs.UIComponents
 
                     if (strImagNameTemp != string.Empty)
                     {
-                        System.Drawing.Image image = System.Drawing.Image.FromFile(strImagNameTemp);
-                        System.Drawing.Image.GetThumbnailImageAbort myCallback = new System.Drawing.Image.GetThumbnailImageAbort(thumbnailAbort);
-                        IntPtr ptrs = new IntPtr();
-                        m_ThumbnailImage = image.GetThumbnailImage(nImageSize, nImageSize, myCallback, ptrs) as Bitmap;
+                        using (System.Drawing.Image image = System.Drawing.Image.FromFile(strImagNameTemp))
+                        {
+                            System.Drawing.Image.GetThumbnailImageAbort myCallback = new System.Drawing.Image.GetThumbnailImageAbort(thumbnailAbort);
+                            IntPtr ptrs = new IntPtr();
+                            m_ThumbnailImage = image.GetThumbnailImage(nImageSize, nImageSize, myCallback, ptrs) as Bitmap;
+                        }
                     }
                     else
                     {
