@@ -40,6 +40,12 @@ namespace Cubicreator.Tests
                     Assert.Equal(0, oSupport.BottomCollision.BedPosition.Z, 2);
                     Assert.Equal(new[] { 0.4f, 0.9f, 1.6f }, new[] { oSupport.TopRadius, oSupport.MiddleRadius, oSupport.BottomRadius });
 
+                    // A rebuild, here for a new top radius, keeps the tip at the contact.
+                    oSupport.TopRadius = 0.5f;
+                    float fContactZ = HyMath.TransformVector(OpenTK.Matrix4.Invert(oModel.ModelviewMat), oSupport.TopCollision.WorldPosition).Add(oModel.CenterOffset).Z;
+                    float[] arrVertices = oSupport.Mesh.GetVertices();
+                    Assert.Equal(fContactZ, Enumerable.Range(0, arrVertices.Length / 3).Max(i => arrVertices[i * 3 + 2]), 2);
+
                     HyHistoryManager.GetInstance().DoUndo();
                     Assert.Empty(oModel.GetChildList().OfType<Hy3DSupport>());
                 }
