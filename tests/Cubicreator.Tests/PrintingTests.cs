@@ -47,6 +47,23 @@ namespace Cubicreator.Tests
         }
 
         [Fact]
+        public void StopWhilePausedEndsThePrint()
+        {
+            Connect();
+            string gcode = Path.Combine(m_Dir, "long.gcode");
+            File.WriteAllText(gcode, "G28\nM117 Printing\nG1 Z0.3 F1200\n" + string.Concat(Enumerable.Range(0, 3000).Select(i => "G1 X" + (i % 100) + " Y10 E" + i + "\n")));
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_COMM_PRINTING_START, gcode, "long");
+            Wait(() => HyUSBSerialPrint.GetInstance().GetPrinterStatus() == _Printer_Status.PRINTING, 20);
+            HyUSBSerialPrint.GetInstance().PrintPause();
+
+            // As on closing the program: a stop that does not come from the print menu.
+            Thread stop = new Thread(() => HyUSBSerialPrint.GetInstance().PrintStop(true)) { IsBackground = true };
+            stop.Start();
+            Assert.True(stop.Join(10000), "the stop did not end");
+            Assert.Equal(_Printer_Status.IDLE, HyUSBSerialPrint.GetInstance().GetPrinterStatus());
+        }
+
+        [Fact]
         public void FirmwareHexIsFlashedPageByPage()
         {
             Connect();
