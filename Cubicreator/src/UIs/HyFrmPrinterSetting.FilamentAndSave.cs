@@ -129,19 +129,19 @@ namespace Cubicreator.UIs
 		{
 			ComboBox comboBox = (ComboBox)sender;
 			HyPrintSettingManager instance = HyPrintSettingManager.GetInstance();
-			string text = this.RestoreFooter(comboBox.SelectedItem.ToString());
+			string strFilament = this.RestoreFooter(comboBox.SelectedItem.ToString());
 			// A name not in the list leaves the material, the profile and the GUI as they were,
 			// and nothing is marked dirty.
-			if (!instance.FilamentList.ContainsKey(text))
+			if (!instance.FilamentList.ContainsKey(strFilament))
 			{
 				return;
 			}
-			instance.SelectedDevice.LeftExtruderMaterial = text;
+			instance.SelectedDevice.LeftExtruderMaterial = strFilament;
 			// In user mode only the temperatures are reloaded from the filament file, so the
 			// user's other values stay. In any other mode the whole profile set is reloaded.
 			if (instance.QuickSetting.Equals("User", StringComparison.CurrentCultureIgnoreCase))
 			{
-				string strFilePath = instance.FilamentList[text];
+				string strFilePath = instance.FilamentList[strFilament];
 				instance.LeftExtruderFilament.LoadTemperatureSettingOnly(strFilePath, QuickSettingType.USER);
 			}
 			else
@@ -161,12 +161,12 @@ namespace Cubicreator.UIs
 			// Label shows a level counted down from the slider's top end in steps of 50. For
 			// example, with Maximum 300 and Value 200 it reads 1 + 100 / 50 = 3, and at Value ==
 			// Maximum it reads 1.
-			int num = 1 + (this.Raft_AirGap.Maximum - this.Raft_AirGap.Value) / 50;
+			int nLevel = 1 + (this.Raft_AirGap.Maximum - this.Raft_AirGap.Value) / 50;
 			this.lblExpert_AirGap.Text = string.Concat(new object[]
 			{
 				HyLanguageManager.GetInstance().GetText("lblExpert_AirGap"),
 				"(",
-				num,
+				nLevel,
 				")"
 			});
 		}
@@ -214,25 +214,25 @@ namespace Cubicreator.UIs
 			{
 				return;
 			}
-			float num = 0f;
-			int num2 = 0;
+			float fValue = 0f;
+			int nValue = 0;
 			ComboBox comboBox = (ComboBox)sender;
-			string text = comboBox.Text.ToString().Trim();
-			if (HyPrintSettingManager.GetInstance().FilamentList.ContainsKey(text))
+			string strName = comboBox.Text.ToString().Trim();
+			if (HyPrintSettingManager.GetInstance().FilamentList.ContainsKey(strName))
 			{
 				return;
 			}
 			// The typed name becomes both the profile name and the file name under the default
 			// filament folder.
-			string text2 = HyPrintSettingManager.GetInstance().DEFAULT_PATH_FILAMENT_PROFILE + text + ".ini";
+			string strFilePath = HyPrintSettingManager.GetInstance().DEFAULT_PATH_FILAMENT_PROFILE + strName + ".ini";
 			FilamentProfile filamentProfile = new FilamentProfile();
-			filamentProfile.FilePath = text2;
-			filamentProfile.Name = text;
+			filamentProfile.FilePath = strFilePath;
+			filamentProfile.Name = strName;
 			// Each field is copied only when its text parses. A field that fails to parse keeps
 			// the value that the new FilamentProfile starts with.
-			if (HyConvert.TryParse(this.Filament_txtFlow.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Filament_txtFlow.Text.Trim(), out fValue))
 			{
-				filamentProfile.FilamentFlow = num;
+				filamentProfile.FilamentFlow = fValue;
 			}
 			filamentProfile.SupportedMachineCount = 1u;
 			filamentProfile.MachineList = new List<string>();
@@ -240,33 +240,33 @@ namespace Cubicreator.UIs
 			// Enum.Parse throws if the current quick setting is not a QuickSettingType name. Case
 			// is ignored, so "user" and "User" both parse.
 			filamentProfile.SettingType = (QuickSettingType)Enum.Parse(typeof(QuickSettingType), HyPrintSettingManager.GetInstance().QuickSetting, true);
-			if (HyConvert.TryParse(this.Filament_txtLeftTemperature.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Filament_txtLeftTemperature.Text.Trim(), out fValue))
 			{
-				filamentProfile.ExtTemp = num;
+				filamentProfile.ExtTemp = fValue;
 			}
-			if (HyConvert.TryParse(this.Filament_txtBedTemperature.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Filament_txtBedTemperature.Text.Trim(), out fValue))
 			{
-				filamentProfile.BedTemp = num;
+				filamentProfile.BedTemp = fValue;
 			}
-			if (HyConvert.TryParse(this.Filament_txtChamberTemperature.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Filament_txtChamberTemperature.Text.Trim(), out fValue))
 			{
-				filamentProfile.ChamberTemp = num;
+				filamentProfile.ChamberTemp = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtLayerHeight.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtLayerHeight.Text.Trim(), out fValue))
 			{
-				filamentProfile.LayerThickness = num;
+				filamentProfile.LayerThickness = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtWallthickness.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtWallthickness.Text.Trim(), out fValue))
 			{
-				filamentProfile.WallThickness = num;
+				filamentProfile.WallThickness = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtBottomThickness.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtBottomThickness.Text.Trim(), out fValue))
 			{
-				filamentProfile.InitialLayerThickness = num;
+				filamentProfile.InitialLayerThickness = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtSinkObject.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtSinkObject.Text.Trim(), out fValue))
 			{
-				filamentProfile.ObjectSink = num;
+				filamentProfile.ObjectSink = fValue;
 			}
 			filamentProfile.SpiralizeMode = this.Quality_chkSpilralize.Checked;
 			filamentProfile.SupportLayerUse = this.Support_chkUseLayer.Checked;
@@ -274,34 +274,34 @@ namespace Cubicreator.UIs
 			// Stores the combo's display text as it stands, while SaveGuiValue maps the index to
 			// "brim", "raft" or "skirt".
 			filamentProfile.PlatfromAdhesion = this.Raft_cmbType.SelectedItem.ToString().Trim();
-			if (HyConvert.TryParse(this.Raft_txtMargin.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Raft_txtMargin.Text.Trim(), out fValue))
 			{
-				filamentProfile.RaftMargin = num;
+				filamentProfile.RaftMargin = fValue;
 			}
-			if (HyConvert.TryParse(this.Raft_txtLineSpacing.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Raft_txtLineSpacing.Text.Trim(), out fValue))
 			{
-				filamentProfile.RaftLineSpacing = num;
+				filamentProfile.RaftLineSpacing = fValue;
 			}
-			if (HyConvert.TryParse(this.Raft_txtSpeed.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Raft_txtSpeed.Text.Trim(), out fValue))
 			{
-				filamentProfile.RaftBaseSpeed = num;
+				filamentProfile.RaftBaseSpeed = fValue;
 			}
 			filamentProfile.AirGap = (float)this.Raft_AirGap.Value / 1000f;
-			if (HyConvert.TryParse(this.Skirt_txtLineCnt.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Skirt_txtLineCnt.Text.Trim(), out nValue))
 			{
-				filamentProfile.SkirtLineCount = num2;
+				filamentProfile.SkirtLineCount = nValue;
 			}
-			if (HyConvert.TryParse(this.Skirt_txtDistance.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Skirt_txtDistance.Text.Trim(), out fValue))
 			{
-				filamentProfile.SkirtDistance = num;
+				filamentProfile.SkirtDistance = fValue;
 			}
-			if (HyConvert.TryParse(this.Skirt_txtMinLength.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Skirt_txtMinLength.Text.Trim(), out fValue))
 			{
-				filamentProfile.SkirtMinLength = num;
+				filamentProfile.SkirtMinLength = fValue;
 			}
-			if (HyConvert.TryParse(this.Raft_txtBrimLineCnt.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Raft_txtBrimLineCnt.Text.Trim(), out nValue))
 			{
-				filamentProfile.BrimLineCount = num2;
+				filamentProfile.BrimLineCount = nValue;
 			}
 			// Raft layer sizes are fixed here and are not read from the GUI.
 			filamentProfile.RaftBaseThickness = 0.5f;
@@ -334,81 +334,81 @@ namespace Cubicreator.UIs
 				filamentProfile.SupportType = "Grid";
 				break;
 			}
-			if (HyConvert.TryParse(this.Support_txtFillRate.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Support_txtFillRate.Text.Trim(), out nValue))
 			{
-				filamentProfile.SupportFillRate = num2;
+				filamentProfile.SupportFillRate = nValue;
 			}
-			if (HyConvert.TryParse(this.Support_txtDistanceXY.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Support_txtDistanceXY.Text.Trim(), out fValue))
 			{
-				filamentProfile.SupportXYDistance = num;
+				filamentProfile.SupportXYDistance = fValue;
 			}
-			if (HyConvert.TryParse(this.Support_txtDistanceZ.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Support_txtDistanceZ.Text.Trim(), out fValue))
 			{
-				filamentProfile.SupportZDistance = num;
+				filamentProfile.SupportZDistance = fValue;
 			}
-			if (HyConvert.TryParse(this.Support_txtAngle.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Support_txtAngle.Text.Trim(), out fValue))
 			{
-				filamentProfile.SupportAngle = num;
+				filamentProfile.SupportAngle = fValue;
 			}
 			filamentProfile.SupportExtruder = "Left Extruder";
-			if (HyConvert.TryParse(this.Infill_txtRate.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtRate.Text.Trim(), out nValue))
 			{
-				filamentProfile.InfillRate = num2;
+				filamentProfile.InfillRate = nValue;
 			}
-			if (HyConvert.TryParse(this.Infill_txtTopCnt.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtTopCnt.Text.Trim(), out nValue))
 			{
-				filamentProfile.UpSkinCount = num2;
+				filamentProfile.UpSkinCount = nValue;
 			}
-			if (HyConvert.TryParse(this.Infill_txtBtmCnt.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtBtmCnt.Text.Trim(), out nValue))
 			{
-				filamentProfile.DownSkinCount = num2;
+				filamentProfile.DownSkinCount = nValue;
 			}
-			if (HyConvert.TryParse(this.Infill_txtOverlap.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtOverlap.Text.Trim(), out nValue))
 			{
-				filamentProfile.InfillOverlap = num2;
+				filamentProfile.InfillOverlap = nValue;
 			}
 			filamentProfile.RetractionEnable = this.Retraction_chkUse.Checked;
 			filamentProfile.EnableCombing = this.Retraction_chkCombing.Checked;
 			filamentProfile.RetractionWallEnable = this.Retraction_chkWallRetraction.Checked;
-			if (HyConvert.TryParse(this.Retraction_txtDistance.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Retraction_txtDistance.Text.Trim(), out fValue))
 			{
-				filamentProfile.RetractionAmount = num;
+				filamentProfile.RetractionAmount = fValue;
 			}
-			if (HyConvert.TryParse(this.Retraction_txtMinimalDistance.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Retraction_txtMinimalDistance.Text.Trim(), out fValue))
 			{
-				filamentProfile.RetractionMinimumDistance = num;
+				filamentProfile.RetractionMinimumDistance = fValue;
 			}
-			if (HyConvert.TryParse(this.Retraction_txtMinimalExtrusion.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Retraction_txtMinimalExtrusion.Text.Trim(), out fValue))
 			{
-				filamentProfile.MinimumExtrusionBeforeRetraction = num;
+				filamentProfile.MinimumExtrusionBeforeRetraction = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtPrint.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtPrint.Text.Trim(), out fValue))
 			{
-				filamentProfile.PrintSpeed = num;
+				filamentProfile.PrintSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtTravel.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtTravel.Text.Trim(), out fValue))
 			{
-				filamentProfile.MoveSpeed = num;
+				filamentProfile.MoveSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtInnerWall.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtInnerWall.Text.Trim(), out fValue))
 			{
-				filamentProfile.InsetXSpeed = num;
+				filamentProfile.InsetXSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtOuterWall.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtOuterWall.Text.Trim(), out fValue))
 			{
-				filamentProfile.Inset0Speed = num;
+				filamentProfile.Inset0Speed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtBottomLayer.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtBottomLayer.Text.Trim(), out fValue))
 			{
-				filamentProfile.InitialLayerSpeed = num;
+				filamentProfile.InitialLayerSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtInfill.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtInfill.Text.Trim(), out fValue))
 			{
-				filamentProfile.InfillSpeed = num;
+				filamentProfile.InfillSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtRetraction.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtRetraction.Text.Trim(), out fValue))
 			{
-				filamentProfile.RetractionSpeed = num;
+				filamentProfile.RetractionSpeed = fValue;
 			}
 			filamentProfile.FillSmallHole = this.Quality_chkFix1.Checked;
 			filamentProfile.CombineThinWall = this.Quality_chkFix2.Checked;
@@ -417,29 +417,29 @@ namespace Cubicreator.UIs
 			filamentProfile.KeepOpenPolygon = this.Quality_chkFix16.Checked;
 			filamentProfile.EnableCooling = true;
 			filamentProfile.CoolHeadLift = this.Cool_chkHeadLift.Checked;
-			if (HyConvert.TryParse(this.Cool_txtTurnonHeight.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Cool_txtTurnonHeight.Text.Trim(), out fValue))
 			{
-				filamentProfile.FanFullHeight = num;
+				filamentProfile.FanFullHeight = fValue;
 			}
-			if (HyConvert.TryParse(this.Cool_txtMinSpeed.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Cool_txtMinSpeed.Text.Trim(), out nValue))
 			{
-				filamentProfile.FanSpeedMin = num2;
+				filamentProfile.FanSpeedMin = nValue;
 			}
-			if (HyConvert.TryParse(this.Cool_txtMaxSpeed.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Cool_txtMaxSpeed.Text.Trim(), out nValue))
 			{
-				filamentProfile.FanSpeedMax = num2;
+				filamentProfile.FanSpeedMax = nValue;
 			}
-			if (HyConvert.TryParse(this.Cool_txtMinimalTime.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Cool_txtMinimalTime.Text.Trim(), out fValue))
 			{
-				filamentProfile.MinimumFanLayerTime = num;
+				filamentProfile.MinimumFanLayerTime = fValue;
 			}
 			filamentProfile.FanSpeedThreshold = 80;
 			filamentProfile.MinimumFanFeedRate = 10f;
 			// The file is written before the name is added to the list, so a failure when adding
 			// still leaves the file on disk.
-			filamentProfile.SaveFilamentProfile(text2, filamentProfile.SettingType);
-			HyPrintSettingManager.GetInstance().FilamentList.Add(text, text2);
-			HyPrintSettingManager.GetInstance().LeftExtruder_Material = text;
+			filamentProfile.SaveFilamentProfile(strFilePath, filamentProfile.SettingType);
+			HyPrintSettingManager.GetInstance().FilamentList.Add(strName, strFilePath);
+			HyPrintSettingManager.GetInstance().LeftExtruder_Material = strName;
 			// The new profile becomes the active left-extruder profile, and the GUI is reloaded
 			// from it.
 			HyPrintSettingManager.GetInstance().LeftExtruderFilament = filamentProfile;
@@ -454,39 +454,39 @@ namespace Cubicreator.UIs
 		private void SaveGuiValue()
 		{
 			FilamentProfile leftExtruderFilament = HyPrintSettingManager.GetInstance().LeftExtruderFilament;
-			float num = 0f;
-			int num2 = 0;
-			if (HyConvert.TryParse(this.Filament_txtFlow.Text.Trim(), out num))
+			float fValue = 0f;
+			int nValue = 0;
+			if (HyConvert.TryParse(this.Filament_txtFlow.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.FilamentFlow = num;
+				leftExtruderFilament.FilamentFlow = fValue;
 			}
-			if (HyConvert.TryParse(this.Filament_txtLeftTemperature.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Filament_txtLeftTemperature.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.ExtTemp = num;
+				leftExtruderFilament.ExtTemp = fValue;
 			}
-			if (HyConvert.TryParse(this.Filament_txtBedTemperature.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Filament_txtBedTemperature.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.BedTemp = num;
+				leftExtruderFilament.BedTemp = fValue;
 			}
-			if (HyConvert.TryParse(this.Filament_txtChamberTemperature.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Filament_txtChamberTemperature.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.ChamberTemp = num;
+				leftExtruderFilament.ChamberTemp = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtLayerHeight.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtLayerHeight.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.LayerThickness = num;
+				leftExtruderFilament.LayerThickness = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtWallthickness.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtWallthickness.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.WallThickness = num;
+				leftExtruderFilament.WallThickness = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtBottomThickness.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtBottomThickness.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.InitialLayerThickness = num;
+				leftExtruderFilament.InitialLayerThickness = fValue;
 			}
-			if (HyConvert.TryParse(this.Quality_txtSinkObject.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Quality_txtSinkObject.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.ObjectSink = num;
+				leftExtruderFilament.ObjectSink = fValue;
 			}
 			leftExtruderFilament.SpiralizeMode = this.Quality_chkSpilralize.Checked;
 			leftExtruderFilament.SupportLayerUse = this.Support_chkUseLayer.Checked;
@@ -513,38 +513,38 @@ namespace Cubicreator.UIs
 				{
 					leftExtruderFilament.PlatfromAdhesion = "brim";
 				}
-				if (HyConvert.TryParse(this.Raft_txtMargin.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Raft_txtMargin.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.RaftMargin = num;
+					leftExtruderFilament.RaftMargin = fValue;
 				}
-				if (HyConvert.TryParse(this.Raft_txtLineSpacing.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Raft_txtLineSpacing.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.RaftLineSpacing = num;
+					leftExtruderFilament.RaftLineSpacing = fValue;
 				}
-				if (HyConvert.TryParse(this.Raft_txtSpeed.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Raft_txtSpeed.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.RaftBaseSpeed = num;
+					leftExtruderFilament.RaftBaseSpeed = fValue;
 				}
-				if (HyConvert.TryParse(this.Raft_Temperature.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Raft_Temperature.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.RaftTemp = num;
+					leftExtruderFilament.RaftTemp = fValue;
 				}
 				leftExtruderFilament.AirGap = (float)this.Raft_AirGap.Value / 1000f;
-				if (HyConvert.TryParse(this.Skirt_txtLineCnt.Text.Trim(), out num2))
+				if (HyConvert.TryParse(this.Skirt_txtLineCnt.Text.Trim(), out nValue))
 				{
-					leftExtruderFilament.SkirtLineCount = num2;
+					leftExtruderFilament.SkirtLineCount = nValue;
 				}
-				if (HyConvert.TryParse(this.Skirt_txtDistance.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Skirt_txtDistance.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.SkirtDistance = num;
+					leftExtruderFilament.SkirtDistance = fValue;
 				}
-				if (HyConvert.TryParse(this.Skirt_txtMinLength.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Skirt_txtMinLength.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.SkirtMinLength = num;
+					leftExtruderFilament.SkirtMinLength = fValue;
 				}
-				if (HyConvert.TryParse(this.Raft_txtBrimLineCnt.Text.Trim(), out num2))
+				if (HyConvert.TryParse(this.Raft_txtBrimLineCnt.Text.Trim(), out nValue))
 				{
-					leftExtruderFilament.BrimLineCount = num2;
+					leftExtruderFilament.BrimLineCount = nValue;
 				}
 				leftExtruderFilament.RaftBaseThickness = 0.5f;
 				leftExtruderFilament.RaftBaseLineWidth = 0.7f;
@@ -580,82 +580,82 @@ namespace Cubicreator.UIs
 					leftExtruderFilament.SupportType = "Grid";
 					break;
 				}
-				if (HyConvert.TryParse(this.Support_txtFillRate.Text.Trim(), out num2))
+				if (HyConvert.TryParse(this.Support_txtFillRate.Text.Trim(), out nValue))
 				{
-					leftExtruderFilament.SupportFillRate = num2;
+					leftExtruderFilament.SupportFillRate = nValue;
 				}
-				if (HyConvert.TryParse(this.Support_txtDistanceXY.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Support_txtDistanceXY.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.SupportXYDistance = num;
+					leftExtruderFilament.SupportXYDistance = fValue;
 				}
-				if (HyConvert.TryParse(this.Support_txtDistanceZ.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Support_txtDistanceZ.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.SupportZDistance = num;
+					leftExtruderFilament.SupportZDistance = fValue;
 				}
-				if (HyConvert.TryParse(this.Support_txtAngle.Text.Trim(), out num))
+				if (HyConvert.TryParse(this.Support_txtAngle.Text.Trim(), out fValue))
 				{
-					leftExtruderFilament.SupportAngle = num;
+					leftExtruderFilament.SupportAngle = fValue;
 				}
 				leftExtruderFilament.SupportExtruder = "Left Extruder";
 			}
-			if (HyConvert.TryParse(this.Infill_txtRate.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtRate.Text.Trim(), out nValue))
 			{
-				leftExtruderFilament.InfillRate = num2;
+				leftExtruderFilament.InfillRate = nValue;
 			}
-			if (HyConvert.TryParse(this.Infill_txtTopCnt.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtTopCnt.Text.Trim(), out nValue))
 			{
-				leftExtruderFilament.UpSkinCount = num2;
+				leftExtruderFilament.UpSkinCount = nValue;
 			}
-			if (HyConvert.TryParse(this.Infill_txtBtmCnt.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtBtmCnt.Text.Trim(), out nValue))
 			{
-				leftExtruderFilament.DownSkinCount = num2;
+				leftExtruderFilament.DownSkinCount = nValue;
 			}
-			if (HyConvert.TryParse(this.Infill_txtOverlap.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Infill_txtOverlap.Text.Trim(), out nValue))
 			{
-				leftExtruderFilament.InfillOverlap = num2;
+				leftExtruderFilament.InfillOverlap = nValue;
 			}
 			leftExtruderFilament.RetractionEnable = this.Retraction_chkUse.Checked;
 			leftExtruderFilament.EnableCombing = this.Retraction_chkCombing.Checked;
 			leftExtruderFilament.RetractionWallEnable = this.Retraction_chkWallRetraction.Checked;
-			if (HyConvert.TryParse(this.Retraction_txtDistance.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Retraction_txtDistance.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.RetractionAmount = num;
+				leftExtruderFilament.RetractionAmount = fValue;
 			}
-			if (HyConvert.TryParse(this.Retraction_txtMinimalDistance.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Retraction_txtMinimalDistance.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.RetractionMinimumDistance = num;
+				leftExtruderFilament.RetractionMinimumDistance = fValue;
 			}
-			if (HyConvert.TryParse(this.Retraction_txtMinimalExtrusion.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Retraction_txtMinimalExtrusion.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.MinimumExtrusionBeforeRetraction = num;
+				leftExtruderFilament.MinimumExtrusionBeforeRetraction = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtPrint.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtPrint.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.PrintSpeed = num;
+				leftExtruderFilament.PrintSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtTravel.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtTravel.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.MoveSpeed = num;
+				leftExtruderFilament.MoveSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtInnerWall.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtInnerWall.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.InsetXSpeed = num;
+				leftExtruderFilament.InsetXSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtOuterWall.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtOuterWall.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.Inset0Speed = num;
+				leftExtruderFilament.Inset0Speed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtBottomLayer.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtBottomLayer.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.InitialLayerSpeed = num;
+				leftExtruderFilament.InitialLayerSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtInfill.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtInfill.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.InfillSpeed = num;
+				leftExtruderFilament.InfillSpeed = fValue;
 			}
-			if (HyConvert.TryParse(this.Speed_txtRetraction.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Speed_txtRetraction.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.RetractionSpeed = num;
+				leftExtruderFilament.RetractionSpeed = fValue;
 			}
 			leftExtruderFilament.FillSmallHole = this.Quality_chkFix1.Checked;
 			leftExtruderFilament.CombineThinWall = this.Quality_chkFix2.Checked;
@@ -664,23 +664,23 @@ namespace Cubicreator.UIs
 			leftExtruderFilament.KeepOpenPolygon = this.Quality_chkFix16.Checked;
 			leftExtruderFilament.EnableCooling = true;
 			leftExtruderFilament.CoolHeadLift = this.Cool_chkHeadLift.Checked;
-			if (HyConvert.TryParse(this.Cool_txtTurnonHeight.Text.Trim(), out num))
+			if (HyConvert.TryParse(this.Cool_txtTurnonHeight.Text.Trim(), out fValue))
 			{
-				leftExtruderFilament.FanFullHeight = num;
+				leftExtruderFilament.FanFullHeight = fValue;
 			}
-			if (HyConvert.TryParse(this.Cool_txtMinSpeed.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Cool_txtMinSpeed.Text.Trim(), out nValue))
 			{
-				leftExtruderFilament.FanSpeedMin = num2;
+				leftExtruderFilament.FanSpeedMin = nValue;
 			}
-			if (HyConvert.TryParse(this.Cool_txtMaxSpeed.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Cool_txtMaxSpeed.Text.Trim(), out nValue))
 			{
-				leftExtruderFilament.FanSpeedMax = num2;
+				leftExtruderFilament.FanSpeedMax = nValue;
 			}
 			// Parsed into the int variable here, while the new-profile path parses the same box as
 			// a float.
-			if (HyConvert.TryParse(this.Cool_txtMinimalTime.Text.Trim(), out num2))
+			if (HyConvert.TryParse(this.Cool_txtMinimalTime.Text.Trim(), out nValue))
 			{
-				leftExtruderFilament.MinimumFanLayerTime = num2;
+				leftExtruderFilament.MinimumFanLayerTime = nValue;
 			}
 			// The fan threshold and minimum feed rate are fixed and never read from the GUI.
 			leftExtruderFilament.FanSpeedThreshold = 80;
