@@ -1653,9 +1653,9 @@ namespace Cubicreator.Engine3D
                 {
                     GL.BindFramebuffer(FramebufferTarget.Framebuffer, 0);
                 }
-                for (int num = 0; num < nNumBytes / 6; num++)
+                for (int nSample = 0; nSample < nNumBytes / 6; nSample++)
                 {
-                    int offset = num * 6;
+                    int offset = nSample * 6;
                     val = Hy3DUtil.GetIdFromColor(pBits[offset + 0], pBits[offset + 1], pBits[offset + 2]);
                    
                     if (val == printModelList[i].Id)

@@ -68,13 +68,13 @@ namespace Cubicreator.UICore
 
         public bool IsDropDownArea(int x, int y)
         {
-            bool flag = false;
+            bool bPicked = false;
             // Picking is turned on just for this hit test and off again afterwards, so the panel
             // stays unpickable the rest of the time.
             base.Pickable = true;
-            flag = (null != this.m_Picker.Pick(this, x, y, false));
+            bPicked = (null != this.m_Picker.Pick(this, x, y, false));
             base.Pickable = false;
-            return flag;
+            return bPicked;
         }
 
         private void InitializeViewSelect(HyButtonAction eCurrentAction)

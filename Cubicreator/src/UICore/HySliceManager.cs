@@ -428,8 +428,8 @@ namespace Cubicreator.UICore
             {
                 if (HyValue.bDualExtrusion == false)
                 {
-                    int num3 = oControl.Get3DView().GetPrintableModelEnumerator().Count<Hy3DModel>();
-                    if (num3 == 0)
+                    int nModelCount = oControl.Get3DView().GetPrintableModelEnumerator().Count<Hy3DModel>();
+                    if (nModelCount == 0)
                     {
                         HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MESSAGE_INFORMATION, new object[] { "There is no model to slice.", DisplayLocation.LEFT_TOP, 2 * 1000 });
                         return false;
@@ -469,10 +469,10 @@ namespace Cubicreator.UICore
                 int zMin = (int)(Math.Round(oOrigin.Z, 3) * 1000);
                 int zMax = (int)(Math.Round((oOrigin.Z + oDimension.Z), 3) * 1000);
 
-                int num4 = (int)(Math.Round(oBoundingBox.xMin, 3) * 1000);
-                int num5 = (int)(Math.Round(oBoundingBox.xMax, 3) * 1000);
-                int num6 = (int)(Math.Round(oBoundingBox.yMin, 3) * 1000);
-                int num7 = (int)(Math.Round(oBoundingBox.yMax, 3) * 1000);
+                int modelLeft = (int)(Math.Round(oBoundingBox.xMin, 3) * 1000);
+                int modelRight = (int)(Math.Round(oBoundingBox.xMax, 3) * 1000);
+                int modelBottom = (int)(Math.Round(oBoundingBox.yMin, 3) * 1000);
+                int modelTop = (int)(Math.Round(oBoundingBox.yMax, 3) * 1000);
                 int zMin2 = (int)(Math.Round(oBoundingBox.zMin, 3) * 1000);
                 int zMax2 = (int)(Math.Round(oBoundingBox.zMax, 3) * 1000);
                 
@@ -480,7 +480,7 @@ namespace Cubicreator.UICore
                 // mm cannot push a model out of bounds. The platform Z origin must be at or below
                 // 0, and the model's height, not its absolute Z, must fit within zMax. Any failure
                 // throws so the catch below can abort the slice.
-                if (num4 < left || num5 > right || num6 < bottom || num7 > top || zMin > 0 || (zMax2 - zMin2) > zMax)
+                if (modelLeft < left || modelRight > right || modelBottom < bottom || modelTop > top || zMin > 0 || (zMax2 - zMin2) > zMax)
                 {
                     throw new Exception(HyLanguageManager.GetInstance().GetText("MSG_WRN_OUTSIDE"));
                 }

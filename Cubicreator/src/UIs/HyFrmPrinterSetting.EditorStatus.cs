@@ -323,8 +323,8 @@ namespace Cubicreator.UIs
                 // The firmware payload is expected as [bool success, string version]. A different
                 // shape or type throws an InvalidCastException or IndexOutOfRangeException here on
                 // the UI thread.
-                bool flag = (bool)arrArgs[0];
-                if (flag)
+                bool bSuccess = (bool)arrArgs[0];
+                if (bSuccess)
                 {
                     string firmwareVersion = (string)arrArgs[1];
                     HyPrintSettingManager.GetInstance().FirmwareVersion = firmwareVersion;
@@ -356,25 +356,25 @@ namespace Cubicreator.UIs
                     List<Hy3DPrintModel> printModels = hy3DView.GetPrintModels(false);
                     if (printModels.Count > 0)
                     {
-                        float num = 0f;
+                        float fTallest = 0f;
                         // Only the single tallest model sets the limit, so a model can sink no
                         // deeper than the tallest model's height.
                         foreach (Hy3DPrintModel current in printModels)
                         {
-                            if (num < current.Height)
+                            if (fTallest < current.Height)
                             {
-                                num = current.Height;
+                                fTallest = current.Height;
                             }
                         }
                         // If every model reports zero height, this falls through to the print-area
                         // fallback below instead of setting the range to "0_0".
-                        if (num != 0f)
+                        if (fTallest != 0f)
                         {
                             // Tag holds the allowed sink range as "min_max". The maximum is the
                             // tallest model's height rounded up. For example, a tallest height of
                             // 12.3 gives Ceiling 13 and "0_13"; the value is already whole, so
                             // "0.#" prints no decimal.
-                            this.Quality_txtSinkObject.Tag = string.Format("0_{0:0.#}", System.Math.Ceiling((System.Double)num));
+                            this.Quality_txtSinkObject.Tag = string.Format("0_{0:0.#}", System.Math.Ceiling((System.Double)fTallest));
                             return;
                         }
                     }
