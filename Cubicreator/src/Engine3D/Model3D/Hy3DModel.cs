@@ -124,17 +124,12 @@ namespace Cubicreator.Engine3D.Model3D {
 			Hy3DControl ctx = this.Context as Hy3DControl;
 			mDirty = bRun;
 
-			// Scale motion reports absolute values, so the change is measured from the motion's
-			// start position and added to the start scale. Example: start 1, reported 1.2 gives
-			// +0.2 on that axis.
+			// Scale motion reports absolute values, which are assigned to the current scale.
+			// Example: start 1, reported 1.2 gives a scale of 1.2 on that axis.
 			if (!UseRSMatrix) {
-				float changeX = fX - m_ScaleMotion.GetStartPos().X;
-				float changeY = fY - m_ScaleMotion.GetStartPos().Y;
-				float changeZ = fZ - m_ScaleMotion.GetStartPos().Z;
-
-				Scale.X = m_ScaleMotion.GetStartPos().X + changeX;
-				Scale.Y = m_ScaleMotion.GetStartPos().Y + changeY;
-				Scale.Z = m_ScaleMotion.GetStartPos().Z + changeZ;
+				Scale.X = fX;
+				Scale.Y = fY;
+				Scale.Z = fZ;
 			}
 
 			ctx.Invalidate(false);
