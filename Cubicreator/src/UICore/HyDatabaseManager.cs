@@ -691,7 +691,7 @@ namespace Cubicreator.UICore
                             do
                             {
                                 if (!DeleteOldestItem()) return false;
-                            } while (GetItemCount() >= m_nRemainItemCount && GetItemCount() > 0);
+                            } while (GetItemCount() >= Math.Max(m_nRemainItemCount, 1));
                             return true; // all Process well done
                         }
                         // When Continue not reach the m_nRemainItemcount
