@@ -48,12 +48,22 @@ namespace Cubicreator.UICore
                     break;
                 }
             }
-            // Height is one row per item: with item size 40, top margin m and drop-down margin d,
-            // seven items give (40 + m + d) * 7. Width is one item plus side margins, gap and 30.
-            base.SetSize(this.m_ItemSize + HyNodeGroup.MARGINE_LEFT + HyNodeGroup.MARGINE_RIGHT + HyNodeGroup.MARGINE_GAP_H + 30, (this.m_ItemSize + HyNodeGroup.MARGINE_TOP + HyNodeGroup.MARGINE_DROPDOWN) * this.m_ItemCount);
+            base.SetSize(this.ContentWidth, this.ContentHeight);
             // The bitmap is sized once here; any later size change needs a new bitmap.
             this.m_DropDownBitmap = new Bitmap(base.GetWidth(), base.GetHeight());
             base.BGColor = HyMiretoConstant.Theme.TOOL_BAR_BACK_COLOR;
+        }
+
+        // Height is one row per item: with item size 40, top margin m and drop-down margin d,
+        // seven items give (40 + m + d) * 7. Width is one item plus side margins, gap and 30.
+        private int ContentWidth
+        {
+            get { return this.m_ItemSize + HyNodeGroup.MARGINE_LEFT + HyNodeGroup.MARGINE_RIGHT + HyNodeGroup.MARGINE_GAP_H + 30; }
+        }
+
+        private int ContentHeight
+        {
+            get { return (this.m_ItemSize + HyNodeGroup.MARGINE_TOP + HyNodeGroup.MARGINE_DROPDOWN) * this.m_ItemCount; }
         }
 
         private void InitializeContent()
@@ -82,7 +92,7 @@ namespace Cubicreator.UICore
             HyNodeGroup hyNodeGroup = new HyNodeGroup(this.m_Context);
             hyNodeGroup.Name = "ViewPositionGroup";
             hyNodeGroup.SetPosition(0, 0);
-            hyNodeGroup.SetSize(this.m_ItemSize + HyNodeGroup.MARGINE_LEFT + HyNodeGroup.MARGINE_RIGHT + HyNodeGroup.MARGINE_GAP_H + 30, (this.m_ItemSize + HyNodeGroup.MARGINE_TOP + HyNodeGroup.MARGINE_DROPDOWN) * this.m_ItemCount);
+            hyNodeGroup.SetSize(this.ContentWidth, this.ContentHeight);
             hyNodeGroup.OutLineMode = HyGroupOutLineMode.OUT_LINE_MODE_NONE;
             hyNodeGroup.NodeOrientation = HyNodeOrientation.Vertical;
             hyNodeGroup.BackColor = HyMiretoConstant.Theme.TOOL_BAR_BACK_COLOR;
@@ -109,7 +119,7 @@ namespace Cubicreator.UICore
         {
             HyNodeGroup hyNodeGroup = new HyNodeGroup(this.m_Context);
             hyNodeGroup.Name = "ViewTypeGroup";
-            hyNodeGroup.SetSize(this.m_ItemSize + HyNodeGroup.MARGINE_LEFT + HyNodeGroup.MARGINE_RIGHT + HyNodeGroup.MARGINE_GAP_H + 30, (this.m_ItemSize + HyNodeGroup.MARGINE_TOP + HyNodeGroup.MARGINE_DROPDOWN) * this.m_ItemCount);
+            hyNodeGroup.SetSize(this.ContentWidth, this.ContentHeight);
             hyNodeGroup.SetPosition(0, 0);
             hyNodeGroup.OutLineMode = HyGroupOutLineMode.OUT_LINE_MODE_NONE;
             hyNodeGroup.NodeOrientation = HyNodeOrientation.Vertical;
