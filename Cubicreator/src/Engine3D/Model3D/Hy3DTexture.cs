@@ -145,10 +145,11 @@ namespace Cubicreator.Engine3D.Model3D
         // block - start
         //===============================
 
-        void _SetTexEnv(bool useBlending)
+        void _SetTexEnv(OpenTK.Graphics.OpenGL.PixelFormat glFormat)
         {
             // Modulate multiplies the texel by the current colour, so alpha reaches blending.
             // Replace uses the texel as it is.
+            bool useBlending = UseBlending && (glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Rgba || glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Bgra);
             GL.TexEnv(TextureEnvTarget.TextureEnv, TextureEnvParameter.TextureEnvMode, useBlending ? (int)TextureEnvMode.Modulate : (int)TextureEnvMode.Replace);
         }
 
@@ -245,7 +246,7 @@ namespace Cubicreator.Engine3D.Model3D
 
             // Modulate mode is used only when blending is requested and the format carries alpha.
             // For example, a 24bpp Bgr bitmap is always drawn with Replace.
-            _SetTexEnv( UseBlending && (glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Rgba || glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Bgra) );
+            _SetTexEnv(glFormat);
 
             return texId;
         }
@@ -335,8 +336,7 @@ namespace Cubicreator.Engine3D.Model3D
         {
             _BindTexture(mTexId);
 
-            OpenTK.Graphics.OpenGL.PixelFormat glFormat = _GetGlPixelFormat(mBitmap != null ? mBitmap.PixelFormat : System.Drawing.Imaging.PixelFormat.Undefined);
-            _SetTexEnv( UseBlending && (glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Rgba || glFormat == OpenTK.Graphics.OpenGL.PixelFormat.Bgra) );
+            _SetTexEnv(_GetGlPixelFormat(mBitmap != null ? mBitmap.PixelFormat : System.Drawing.Imaging.PixelFormat.Undefined));
 
             // Pending filter changes are applied here because the texture is now bound.
             if (DirtyOption)
