@@ -109,7 +109,8 @@ namespace Cubicreator.ThirdParty.Util
                             // Null fields are skipped, so no record is written for them. On load
                             // they keep whatever value the target object already has. Fields that
                             // point back to an enclosing object are skipped the same way.
-                            if ((info.GetValue(obj) == null) || IsOwnedByAncestor(info.GetValue(obj)))
+                            object fieldValue = info.GetValue(obj);
+                            if ((fieldValue == null) || IsOwnedByAncestor(fieldValue))
                             {
                                 continue;
                             }
@@ -127,7 +128,7 @@ namespace Cubicreator.ThirdParty.Util
                                 item.m_strName = info.Name;
                             }
 
-                            item.SetObject(info.GetValue(obj));
+                            item.SetObject(fieldValue);
                         }
 
                     }
