@@ -188,9 +188,8 @@ namespace Cubicreator.Engine3D.Model3D
         }
 
         /// <summary>
-        /// Turns an absolute angle into a change from the current one and passes it on; the field
-        /// is set first, then AddRotation adds the change again, so it ends at twice the requested
-        /// change.
+        /// Turns an absolute angle into a change from the current one and passes it on; AddRotation
+        /// adds the change, so the field ends at the requested angle.
         /// </summary>
         public void SetRotation(AXIS axis, float angle, bool multiOrg, bool localAxis)
         {
@@ -199,20 +198,20 @@ namespace Cubicreator.Engine3D.Model3D
             if (axis == AXIS.X)
             {
                 delta.X = angle - mRotation.X;
-                mRotation.X = angle;
                 AddRotation(axis, delta.X, multiOrg, localAxis);
+                mRotation.X = angle;
             }
             if (axis == AXIS.Y)
             {
                 delta.Y = angle - mRotation.Y;
-                mRotation.Y = angle;
                 AddRotation(axis, delta.Y, multiOrg, localAxis);
+                mRotation.Y = angle;
             }
             if (axis == AXIS.Z)
             {
                 delta.Z = angle - mRotation.Z;
-                mRotation.Z = angle;
                 AddRotation(axis, delta.Z, multiOrg, localAxis);
+                mRotation.Z = angle;
             }
         }
 
@@ -326,13 +325,14 @@ namespace Cubicreator.Engine3D.Model3D
         }
 
         /// <summary>
-        /// Restores position, rotation and the combined matrix only; RotMatrix and Scale are left
-        /// as they are.
+        /// Restores position, rotation, the rotation matrix and the combined matrix; Scale is left
+        /// as it is.
         /// </summary>
         public void CancelRotation()
         {
             mModel.Position = mInitialPosition;
             mModel.Rotation = mInitialRotation;
+            mModel.RotMatrix = mInitialRotationMat;
             mModel.RSMatrix = Hy3DUtil.CloneMatrix(mInitialRSMatrix);
 
             mModel.FinishTransform();
