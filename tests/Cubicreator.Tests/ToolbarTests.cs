@@ -47,6 +47,32 @@ namespace Cubicreator.Tests
             });
         }
 
+        [Fact]
+        public void ToggledButtonCaptionTakesTheToggleColour()
+        {
+            Gui.Run(() =>
+            {
+                HyButtonToggle b = (HyButtonToggle)HyToolBarManager.GetInstance().FindButton(HyButtonAction.EDIT_LAYERCONTROL);
+                HyText oCaption = (HyText)typeof(HyButtonEx).GetField("m_TextNode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(b);
+                bool bEnable = b.Enable, bToggle = b.Toggle;
+                System.Drawing.Bitmap oImage = b.ImageToggle;
+                try
+                {
+                    b.Enable = true;
+                    b.ImageToggle = null;
+                    b.Toggle = true;
+                    using (Bitmap oBitmap = new Bitmap(100, 100)) b.RenderNode(oBitmap);
+                    Assert.Equal(Velvovik.WinFormsUI.Profile.HyMiretoConstant.Theme.TOOL_BAR_FONT_TOGGLE_COLOR, oCaption.FontColor);
+                }
+                finally
+                {
+                    b.Enable = bEnable;
+                    b.Toggle = bToggle;
+                    b.ImageToggle = oImage;
+                }
+            });
+        }
+
         static void EditState(bool bEnabled)
         {
             HyToolBarManager m = HyToolBarManager.GetInstance();

@@ -204,7 +204,7 @@ namespace Cubicreator.UICore
                         break;
                     case HyTouchState.UP:
                     default:
-                        this.m_TextNode.FontColor = HyMiretoConstant.Theme.TOOL_BAR_FONT_NORMAL_COLOR;
+                        this.m_TextNode.FontColor = (this is HyButtonToggle && ((HyButtonToggle)this).Toggle) ? HyMiretoConstant.Theme.TOOL_BAR_FONT_TOGGLE_COLOR : HyMiretoConstant.Theme.TOOL_BAR_FONT_NORMAL_COLOR;
                         break;
                     case HyTouchState.MOVE:
                         this.m_TextNode.FontColor = HyMiretoConstant.Theme.TOOL_BAR_FONT_FOCUSED_COLOR;
