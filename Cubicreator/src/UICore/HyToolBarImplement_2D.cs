@@ -1111,12 +1111,12 @@ namespace Cubicreator.UICore
             {
                 if (!m_UpdateState)
                 {
-                    // Only the first cross-thread call queues a render; later calls only set the
-                    // pending flag, which _UpdateContent clears once it has run on the UI thread.
-                    // Repeated requests before that run are therefore folded into a single render.
+                    // Only the first cross-thread call queues a render; the pending flag is set
+                    // before the render is queued, and _UpdateContent clears it once it has run on
+                    // the UI thread. Repeated requests before that run are folded into one render.
+                    m_UpdateState = true;
                     m_ToolStripPanel.BeginInvoke(new Action(_UpdateContent), null);
                 }
-                m_UpdateState = true;
                 return;
             }
             _UpdateContent();
@@ -1130,9 +1130,9 @@ namespace Cubicreator.UICore
                     // The same coalescing is used for repaints. Only one _RefreshContent is queued
                     // while m_RefreshState is set, and _RefreshContent resets the flag when it
                     // finishes.
+                    m_RefreshState = true;
                     m_ToolStripPanel.BeginInvoke(new Action(_RefreshContent), null);
                 }
-                m_RefreshState = true;
                 return;
             }
             _RefreshContent();
