@@ -273,5 +273,29 @@ namespace Cubicreator.Tests
                 Assert.True(oStatus.IsHidden);
             });
         }
+
+        [Fact]
+        public void LayerEntryKeepsItsHeightWhenTheThicknessIsRegenerated()
+        {
+            Gui.Run(() =>
+            {
+                HyLayerControlManager m = HyLayerControlManager.GetInstance();
+                float fThickness = HyPrintSettingManager.GetInstance().LayerThickness;
+                m.SetData(7, HyLayerControlType.HY_LAYER_CONTROL_TYPE_PAUSE, 1);
+                try
+                {
+                    HyLayerControlGroupData g = m.Single(x => x.LayerIndex == 7);
+                    g.GenerateThickness(fThickness);
+                    Assert.Equal(7, g.LayerIndex);
+                    // Half the thickness: twice as many layers above the first one.
+                    g.GenerateThickness(fThickness / 2);
+                    Assert.Equal(13, g.LayerIndex);
+                }
+                finally
+                {
+                    m.Clear();
+                }
+            });
+        }
     }
 }

@@ -26,16 +26,17 @@ namespace Cubicreator.UICore
         }
 
         /// <summary>
-        /// Recomputes the layer index from the stored height for a new thickness. For example,
-        /// height 1.0 with thickness 0.3 gives 3, because the cast truncates. Empty groups are
-        /// skipped.
+        /// Recomputes the layer index from the stored height for a new thickness, as the inverse
+        /// of LayerToHeight rounded to the nearest layer. For example, height 1.0 with a 0.3 first
+        /// layer and thickness 0.3 gives 0.7 / 0.3 = 2.33, rounded to 2, plus the first layer: 3.
+        /// Empty groups are skipped.
         /// </summary>
         public void GenerateThickness(float fBaseThickness)
         {
             if (Count <= 0)
                 return;
 
-            int nLayerIndex = (int)((float)Height / (float)fBaseThickness);
+            int nLayerIndex = (int)Math.Round(((float)Height - HyPrintSettingManager.GetInstance().InitialLayerThickness) / (float)fBaseThickness) + 1;
             SetLayerIndex(nLayerIndex);
         }
 

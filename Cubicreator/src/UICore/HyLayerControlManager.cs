@@ -145,9 +145,9 @@ namespace Cubicreator.UICore
         public static int HeightToLayer(float fHeight)
         {
             int nLayerIndex = 0;
-            // This is not the inverse of LayerToHeight, because it ignores the initial layer and
-            // truncates. With the values above, 0.5 gives layer 5, not 3.
-            nLayerIndex = (int) (fHeight / HyPrintSettingManager.GetInstance().LayerThickness);
+            // The inverse of LayerToHeight, rounded to the nearest layer. With the values above,
+            // 0.5 gives (0.5 - 0.3) / 0.1 + 1 = layer 3.
+            nLayerIndex = (int) Math.Round((fHeight - HyPrintSettingManager.GetInstance().InitialLayerThickness) / HyPrintSettingManager.GetInstance().LayerThickness) + 1;
             return nLayerIndex;
         }
 
