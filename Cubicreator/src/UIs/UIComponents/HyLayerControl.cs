@@ -1320,7 +1320,7 @@ namespace Cubicreator.UIs.UIComponents
             this.m_CBProperty.Name = "m_CBProperty";
             this.m_CBProperty.Size = new System.Drawing.Size(124, 22);
             this.m_CBProperty.TabIndex = 7;
-            this.m_CBProperty.Click += new System.EventHandler(this.m_CBProperty_SelectedIndexChanged);
+            this.m_CBProperty.SelectedIndexChanged += new System.EventHandler(this.m_CBProperty_SelectedIndexChanged);
             // 
             // m_BtnAdd
             // 
