@@ -114,12 +114,15 @@ namespace Cubicreator.UIs
 		{
 			if (m_Progressbar != null)
 			{
+				// A bar owned by the splash thread is set on that thread.
+				if (m_Progressbar.InvokeRequired)
+				{
+					m_Progressbar.BeginInvoke(new MethodInvoker(delegate { SetLoadPercent(nValue); }));
+					return;
+				}
 				m_Progressbar.Value = nValue;
 				// On the thread that builds the main window the bar is painted at once.
-				if (m_Progressbar.InvokeRequired == false)
-				{
-					m_Progressbar.Update();
-				}
+				m_Progressbar.Update();
 			}
 		}
 
@@ -176,7 +179,10 @@ namespace Cubicreator.UIs
 			{
 				return;
 			}
-			m_Instance.Close();
+			// Cleared as the fade-out does, so the splash can be shown again; the form is closed
+			// on its own thread.
+			m_SplashThread = null;
+			m_Instance.Invoke(new MethodInvoker(m_Instance.Close));
 		}
 
 		public static void SetStatus(string str)
