@@ -691,17 +691,18 @@ namespace Cubicreator.UIs
                             bRatioFixed = (bool)arrArgs[4];
                         }
                         oManipulator.SetModels(arrModels);
+                        float fInput = fValue;
                         foreach (Hy3DPrintModel oPrintModel in arrModels)
                         {
+                            fValue = fInput;
                             switch (oType)
                             {
                                 case MANIPULATOR.POSITION:
                                     {
                                         RHVector3 pvPos = new RHVector3(oManipulator.Position);
                                         // Position input is halved, rotation below is divided by 3
-                                        // and scale or size by 20. The division is done in place
-                                        // on fValue, so each later model in the loop gets the
-                                        // already divided value divided again.
+                                        // and scale or size by 20. fValue is set back to the input
+                                        // for each model, so every model gets the same step.
                                         fValue /= 2.0f;
                                         if (eAxis == AXIS.X)
                                         {
