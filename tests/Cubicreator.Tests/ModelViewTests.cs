@@ -367,5 +367,31 @@ namespace Cubicreator.Tests
                 Assert.Equal(30, m.Height, 2);
             });
         }
+
+        [Fact]
+        public void SaveIntoMissingFolderShowsTheErrorAndFreesTheWorker()
+        {
+            Gui.Run(() =>
+            {
+                Gui.Open(Gui.Boxes("e", new float[] { 0, 0, 0, 10, 10, 10 }));
+                HyStatusManager.GetInstance().DoSaveModelAsync(Gui.Ctrl, Path.Combine(Path.GetTempPath(), "t2_missing", "saved.stl"));
+                Gui.Pump(() => Gui.Messages.Count > 0 && HyStatusManager.GetInstance().State == HyStatusManager.HyStatusState.STATE_IDLE, 10000, "for the error message");
+            });
+        }
+
+        [Fact]
+        public void ReleaseOverEmptyBedAfterClickOnModelGoesToNoModel()
+        {
+            Gui.Run(() =>
+            {
+                Hy3DPrintModel m = Gui.Open(Gui.Boxes("up", new float[] { 0, 0, 0, 20, 20, 10 })).Single();
+                int nUps = 0;
+                m.EventBtnUp += (s, e) => { nUps++; return false; };
+                Gui.Click(new RHVector3((float)m.BoundingBox.xMin + 3, (float)m.BoundingBox.yMin + 3, (float)m.BoundingBox.zMax));
+                Assert.Equal(1, nUps);
+                Gui.Click(new RHVector3((float)m.BoundingBox.xMax + 40, (float)m.BoundingBox.yMax + 40, 0));
+                Assert.Equal(1, nUps);
+            });
+        }
     }
 }

@@ -1450,7 +1450,7 @@ namespace Cubicreator.UICore
         /// <summary>
         /// Runs on the UI thread once any job ends, including after cancellation or an exception in
         /// DoWork; it is the only place that frees the single worker slot, so every Do* call after
-        /// this one can start again.
+        /// this one can start again. An exception from DoWork is logged and shown to the user.
         /// </summary>
         private void DoWork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -1468,6 +1468,11 @@ namespace Cubicreator.UICore
 
                 // This is really needed for sure
                 GC.Collect();
+            }
+            if (e.Error != null)
+            {
+                HyTrace.WriteLineError(e.Error);
+                WinUtil.ShowMessageBoxParent(e.Error.Message);
             }
         }
         #endregion
