@@ -952,7 +952,8 @@ namespace Cubicreator.Engine3D
                 arg.point3d = pi.PickPoint;
                 pi.Model.DeliverEvent(arg, false);
 
-                mPrevPickingInfo = new PickingInfo(pi);
+                // Released once, so a later release goes to no model until the next press.
+                mPrevPickingInfo = null;
             }
 
             if (BedModel != null)
@@ -1249,6 +1250,9 @@ namespace Cubicreator.Engine3D
             FramebufferErrorCode framebufferStatus = GL.CheckFramebufferStatus(FramebufferTarget.Framebuffer);
             if (framebufferStatus != FramebufferErrorCode.FramebufferComplete)
             {
+                // Unbound so normal drawing goes to the window and not the incomplete target.
+                GL.BindTexture(TextureTarget.Texture2D, 0);
+                GL.BindFramebuffer(FramebufferTarget.Framebuffer, 0);
                 return false;
             }
 
@@ -2127,8 +2131,9 @@ namespace Cubicreator.Engine3D
 			model.CenterOffset.Set(dummyModel.CenterOffset); // CenterOffset for model centering
 			// Capture
 			CaptureModel(model);
-			// Get Captured image
-			_img = Image.FromStream((Stream)model.bitStream);
+			// Get Captured image: read from the start of the saved bitmap, or none if the capture
+			// was skipped.
+			_img = (model.bitStream == null) ? null : Image.FromStream(new MemoryStream(model.bitStream.ToArray()));
 			// Remove this(cloned Hy3DPrintModel) from Get3DView
 			m_Hy3DView.RemovePrintModel(model);
 			// Return Image
