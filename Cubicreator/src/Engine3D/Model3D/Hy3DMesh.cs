@@ -787,7 +787,7 @@ namespace Cubicreator.Engine3D.Model3D
             }
             return resultList;
         }
-        public bool IsHit(OpenTK.Matrix4 modelview,RHVector3 point ,RHVector3 pickingOrgInWorld, RHVector3 crossPoint, int hitIndex)
+        public bool IsHit(OpenTK.Matrix4 modelview,RHVector3 point ,RHVector3 pickingOrgInWorld, RHVector3 crossPoint, ref int hitIndex)
         {
             // Uses the default sort, so resultList[0] is the nearest hit.
             List < CollisionInfo> resultList = GetHitPointList(modelview,point,pickingOrgInWorld);
