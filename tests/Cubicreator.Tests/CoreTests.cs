@@ -34,6 +34,29 @@ namespace Cubicreator.Tests
             }
         }
 
+        public class SerializedSample
+        {
+            public int m_nCount;
+            public float m_fSize;
+        }
+
+        [Fact]
+        public void SerializedObjectLoadsBackIntoItsTarget()
+        {
+            string strPath = Path.GetTempFileName();
+            try
+            {
+                Assert.True(new CustomSerializer().SaveObjectToFile(new SerializedSample { m_nCount = 7, m_fSize = 2.5f }, strPath));
+                SerializedSample oRead = new SerializedSample();
+                Assert.True(new CustomSerializer().LoadObjectFromFile(oRead, strPath));
+                Assert.Equal(new object[] { 7, 2.5f }, new object[] { oRead.m_nCount, oRead.m_fSize });
+            }
+            finally
+            {
+                File.Delete(strPath);
+            }
+        }
+
         [Fact]
         public void ReportSettingReadsBackWhatItWroteInItsOwnSection()
         {

@@ -1250,8 +1250,8 @@ namespace Cubicreator.ThirdParty.Util
 
         /// <summary>
         /// Returns false only when the signature check fails. Errors that occur while reading are
-        /// printed and still return true. The restored tree is then added to
-        /// HyRuntimeCollectUtil.m_Models.
+        /// printed and still return true. The restored values are assigned to data, and the tree
+        /// is then added to HyRuntimeCollectUtil.m_Models.
         /// </summary>
         public bool LoadObjectFromFile<T>(T data, string strFilePath)
         {
@@ -1262,6 +1262,7 @@ namespace Cubicreator.ThirdParty.Util
             }
 
             LoadSerializeData(strFilePath, ref data);
+            AssignValues(ref data, ref m_Item);
             HyRuntimeCollectUtil.m_Models.Add(m_Item);
 
             return true;
