@@ -122,6 +122,21 @@ namespace Cubicreator.Tests
             Assert.Equal(saved.Select(text), HyGenerateUtil.LoadTemperatureData_Sync(file).Select(text));
         }
 
+        [Fact]
+        public void MonitorGraphClearedStartsAgainAtTimeZero()
+        {
+            Gui.Run(() =>
+            {
+                using (Cubicreator.UIs.UIComponents.HyTempGraphic g = new Cubicreator.UIs.UIComponents.HyTempGraphic { Width = 600, Height = 300 })
+                {
+                    g.RefreshGraph(0, 30, new HyPrintMonitorData(DateTime.Now.AddHours(-1), 0.3f, "ok T:81.6 /210.0 B:60.0 /60.0 @:127 B@:0"));
+                    Assert.Equal(30, g.BaseTime);
+                    g.ClearData();
+                    Assert.Equal(0, g.BaseTime);
+                }
+            });
+        }
+
         /// <summary>Prints a small job as the print dialog does and returns the stand-in's log once it completed; every
         /// command the printer ran must be the next line ReadGCode made, once and in order.</summary>
         List<string> PrintJob(int noise)

@@ -704,9 +704,11 @@ namespace Cubicreator.UIs.UIComponents
         /// </summary>
         public void RefreshGraph(int nBaseTime, int nSampleRate, HyFrmPrintMonitor.HyPrintMonitorData oNewData = null)
         {
-            // Every call resets TimeStep to the sample rate, so the seconds per column follow the
-            // caller.
+            // Every call resets TimeStep to the sample rate and the view start to the base time,
+            // with the scroll bar on that column, so both follow the caller.
             this.TimeStep = nSampleRate;
+            this.BaseTime = nBaseTime;
+            m_TimeScroll.SetScrollValue(nBaseTime / nSampleRate, false);
 
             if (oNewData != null)
             {
