@@ -745,7 +745,10 @@ namespace Cubicreator.ThirdParty.GCode
                     dTempTotalTime += dTempTime;
                 }
 
-                // The next comparison is made against this line, even when it lacks X or Y.
+                // The next comparison is made against this line; an axis it lacks keeps the last
+                // position, as G-code moves are modal.
+                if (float.IsNaN(newGCode.X)) newGCode.X = oldGCode.X;
+                if (float.IsNaN(newGCode.Y)) newGCode.Y = oldGCode.Y;
                 oldGCode = newGCode;
             }
             
