@@ -172,6 +172,17 @@ namespace Cubicreator.UICore
 
         }
 
+        /// <summary>
+        /// Caption colour of an enabled button at rest.
+        /// </summary>
+        protected virtual Color IdleFontColor
+        {
+            get
+            {
+                return HyMiretoConstant.Theme.TOOL_BAR_FONT_NORMAL_COLOR;
+            }
+        }
+
         public override void RenderNode(Bitmap oBitmap)
         {
             using (Graphics oGraphics = Graphics.FromImage(oBitmap))
@@ -204,7 +215,7 @@ namespace Cubicreator.UICore
                         break;
                     case HyTouchState.UP:
                     default:
-                        this.m_TextNode.FontColor = (this is HyButtonToggle && ((HyButtonToggle)this).Toggle) ? HyMiretoConstant.Theme.TOOL_BAR_FONT_TOGGLE_COLOR : HyMiretoConstant.Theme.TOOL_BAR_FONT_NORMAL_COLOR;
+                        this.m_TextNode.FontColor = this.IdleFontColor;
                         break;
                     case HyTouchState.MOVE:
                         this.m_TextNode.FontColor = HyMiretoConstant.Theme.TOOL_BAR_FONT_FOCUSED_COLOR;

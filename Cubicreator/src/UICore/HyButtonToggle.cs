@@ -28,6 +28,17 @@ namespace Cubicreator.UICore
             }
         }
 
+        /// <summary>
+        /// At rest the caption shows the toggle colour while toggled, also when the base draws it.
+        /// </summary>
+        protected override Color IdleFontColor
+        {
+            get
+            {
+                return this.Toggle ? HyMiretoConstant.Theme.TOOL_BAR_FONT_TOGGLE_COLOR : HyMiretoConstant.Theme.TOOL_BAR_FONT_NORMAL_COLOR;
+            }
+        }
+
         public override void RenderNode(Bitmap oBitmap)
         {
             using (Graphics oGraphics = Graphics.FromImage(oBitmap))
@@ -52,14 +63,7 @@ namespace Cubicreator.UICore
             if (this.Enable)
             {
                 // Toggle colour is the default; the touch state below can override it.
-                if (this.Toggle)
-                {
-                    this.m_TextNode.FontColor = HyMiretoConstant.Theme.TOOL_BAR_FONT_TOGGLE_COLOR;
-                }
-                else
-                {
-                    this.m_TextNode.FontColor = HyMiretoConstant.Theme.TOOL_BAR_FONT_NORMAL_COLOR;
-                }
+                this.m_TextNode.FontColor = this.IdleFontColor;
 
                 switch (this.TouchState)
                 {
